@@ -1,0 +1,21 @@
+namespace jp.co.lordario.Stock
+{
+    /// <summary>
+    /// トレンド。
+    /// </summary>
+    public enum EnumTrend
+    {
+        /// <summary>
+        /// トレンド無し。
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// 上昇。
+        /// </summary>
+        Up = 1,
+        /// <summary>
+        /// 下降。
+        /// </summary>
+        Down = 2,
+    }
+}

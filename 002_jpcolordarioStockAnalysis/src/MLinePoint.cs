@@ -89,12 +89,12 @@ namespace jp.co.lordario.Stock.Analysis {
         /// <returns>ポイントから現時点までの騰落度数を返します</returns>
         public double RiseNFallFreq {
             get {
-                if (this.Trend == EnumTrend.up) {
+                if (this.Trend == EnumTrend.Up) {
                     // In an up trend, returns 1 minus point value over close. For example, point
                     // 100 and close 125 give 0.2.
                     return 1 - this.PointValue / this._ave.StockData[this.CurrentIndex].ClosePrice;
                 }
-                else if (this.Trend == EnumTrend.dow) {
+                else if (this.Trend == EnumTrend.Down) {
                     // In a down trend, returns close over point value minus one. For example,
                     // close 80 and point 100 give -0.2. Any other trend returns 0.
                     return this._ave.StockData[this.CurrentIndex].ClosePrice / this.PointValue - 1;

@@ -48,7 +48,7 @@ namespace jp.co.lordario.Stock.Chart
             float xPos = prevX;
             float prevYHigh = GetYPosition(_data[index].High);
             float prevYLow = GetYPosition(_data[index].Low);
-            IHighLowLinePoint pt;
+            HighLowValue pt;
 
             // Each day draws a step. A vertical segment at prevX moves from the old level to the
             // new one, then a horizontal segment runs to xPos.

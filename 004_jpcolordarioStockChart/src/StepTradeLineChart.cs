@@ -179,7 +179,7 @@ namespace jp.co.lordario.Stock.Chart
             return base.ReadyToDraw() && _stepConfig != null && _chartConfig != null &&
                 StepLineConfig.Use && StepLineConfig.WithdrawPoint > 0.0 &&
                 StepLineConfig.Interval > 0.0 && _chartConfig.Visible &&
-                _stockData.DataType.DataType == EnumStockDataType.DAY;
+                _stockData.DataType.DataType == EnumStockDataType.Day;
         }
 
         // プロパティ

@@ -12,7 +12,10 @@ namespace jp.co.lordario.Stock.Chart
         /// <summary>
         /// Sell policy: step prices fall from the go price.
         /// </summary>
-        Sel = 2
+        Sel = 2,
+        Step = Buy,
+        GoWithdraw = Sel,
+        Short = Sel
     }
 
 }

@@ -33,5 +33,16 @@ namespace jp.co.lordario.Stock
         /// 無視
         /// </summary>
         Ignore = 0x10,
+        /// <summary>
+        /// 前の銘柄無し
+        /// </summary>
+        NotPreviousBrand = 0x20,
+        /// <summary>
+        /// 次の銘柄無し
+        /// </summary>
+        NotNextBrand = 0x40,
+        NONE = None,
+        NoMoreBrandBefore = NotPreviousBrand,
+        NoMoreBrandAfter = NotNextBrand,
     }
 }

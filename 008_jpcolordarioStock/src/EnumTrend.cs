@@ -17,5 +17,7 @@ namespace jp.co.lordario.Stock
         /// 下降。
         /// </summary>
         Down = 2,
+        PlusTrend = Up,
+        MinusTrend = Down,
     }
 }

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using jp.co.lordario.Stock;
 using jp.co.lordario.Stock.Chart;
 using jp.co.lordario.Dratanor;
-using jp.co.lordario.Dratanor.Data;
-using jp.co.lordario.Dratanor.Controls.Properties;
 
 namespace jp.co.lordario.Dratanor.Controls
 {

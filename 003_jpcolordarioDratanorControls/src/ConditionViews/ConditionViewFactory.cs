@@ -106,12 +106,10 @@ namespace jp.co.lordario.Dratanor.Controls.ConditionViews
                 }
 
             }
-            else if (condition.Type == EnumAnalysisType.ControlBuy)
+            else if (condition.Type == EnumAnalysisType.DefectBuy)
             {
                 if (mode == ConditionViewMode.PreMain)
                 {
-                    // ControlBuy maps to the Defect views and DefectBuyCondition; the type name
-                    // and class name differ.
                     view = new DefectBuyView(container, txt, (DefectBuyCondition)condition);
                 }
                 else
@@ -141,7 +139,7 @@ namespace jp.co.lordario.Dratanor.Controls.ConditionViews
                     view = new SuddenRiseBuyUnqualifiedView(container, txt, (SuddenRiseBuyCondition)condition);
                 }
             }
-            else if (condition.Type == EnumAnalysisType.BalanceBuy1)
+            else if (condition.Type == EnumAnalysisType.BalanceBuy)
             {
                 if (mode == ConditionViewMode.PreMain)
                 {
@@ -177,7 +175,7 @@ namespace jp.co.lordario.Dratanor.Controls.ConditionViews
                 }
 
             }
-            else if(condition.Type == EnumAnalysisType.SuddenFallSell)
+            else if(condition.Type == EnumAnalysisType.SuddenFallSel)
             {
                 if (mode == ConditionViewMode.PreMain)
                 {
@@ -188,7 +186,7 @@ namespace jp.co.lordario.Dratanor.Controls.ConditionViews
                     view = new SuddenFallSelUnqualifiednView(container, txt, (SuddenFallSelCondition)condition);
                 }
             }
-            else if(condition.Type == EnumAnalysisType.ControlSell)
+            else if(condition.Type == EnumAnalysisType.DefectSel)
             {
                 if (mode == ConditionViewMode.PreMain)
                 {
@@ -199,7 +197,7 @@ namespace jp.co.lordario.Dratanor.Controls.ConditionViews
                     view = new DefectSelUnqualifiedView(container, txt, (DefectSelCondition)condition);
                 }
             }
-            else if (condition.Type == EnumAnalysisType.ReverseSell)
+            else if (condition.Type == EnumAnalysisType.ReverseSel)
             {
                 if (mode == ConditionViewMode.PreMain)
                 {

@@ -45,7 +45,7 @@ namespace jp.co.lordario.Dratanor.Controls.ConditionViews
 				ConditionText txt = reader.Read(c.Type);
 				switch(c.Type)
 				{
-					case EnumAnalysisType.BalanceBuy1:
+					case EnumAnalysisType.BalanceBuy:
 					{
 						// If c is not a BalanceBuyCondition, the as-cast yields null and
 						// WriteBalanceBuy1 throws on con.Name.

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using jp.co.lordario.Dratanor.Analysis;
-using jp.co.lordario.Dratanor.MarketObjects;
 
 namespace jp.co.lordario.Dratanor.Controls.ConditionViews
 {

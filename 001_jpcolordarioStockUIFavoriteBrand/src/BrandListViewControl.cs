@@ -56,7 +56,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
                 return;
             }
 
-            cmbMarket.Enabled = enabled;
+            ((Control)cmbMarket).Enabled = enabled;
         }
         private void SetBrandList(BrandCollection brands)
         {
@@ -216,8 +216,8 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
         /// </summary>
         private void InitializeComponent()
         {
-            this.cmbMarket = new jp.co.lordario.Stock.UI.FavoriteBrandControls.MarketComboBox();
-            this.lbBrand = new jp.co.lordario.Stock.UI.FavoriteBrandControls.BrandListBox();
+            this.cmbMarket = new jp.co.lordario.Stock.UI.MarketComboBox();
+            this.lbBrand = new jp.co.lordario.Stock.UI.BrandListBox();
             this.SuspendLayout();
             // 
             // cmbMarket

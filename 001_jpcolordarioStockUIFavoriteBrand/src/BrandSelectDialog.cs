@@ -13,7 +13,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 	{
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnCancel;
-		private jp.co.lordario.Stock.UI.FavoriteBrandControls.BrandTextBox txtBrand;
+		private jp.co.lordario.Stock.UI.BrandTextBox txtBrand;
 		/// <summary>
 		/// 必要なデザイナ変数です。
 		/// </summary>
@@ -85,7 +85,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.txtBrand = new jp.co.lordario.Stock.UI.FavoriteBrandControls.BrandTextBox();
+			this.txtBrand = new jp.co.lordario.Stock.UI.BrandTextBox();
 			this.btnOK = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();

@@ -34,7 +34,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 			_brandManager = mng;
 		}
 
-		protected override void OnParentChanged(ToolStrip oldParent, ToolStrip newParent)
+		protected override void OnParentChanged(System.Windows.Forms.ToolStrip oldParent, System.Windows.Forms.ToolStrip newParent)
 		{
 			base.OnParentChanged(oldParent, newParent);
 			if( newParent == null )

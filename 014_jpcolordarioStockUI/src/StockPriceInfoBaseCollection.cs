@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using jp.co.lordario.Stock.DataProvider;
 
 namespace jp.co.lordario.Stock.UI
 {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using jp.co.lordario.Dratanor.Analysis;
 using System.Drawing;
+using jp.co.lordario.UI;
 
 namespace jp.co.lordario.Dratanor.Controls.ConditionViews.Views
 {

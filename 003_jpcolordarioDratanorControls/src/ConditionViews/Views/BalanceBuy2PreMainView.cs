@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jp.co.lordario.Dratanor.Analysis;
+using jp.co.lordario.UI;
 
 namespace jp.co.lordario.Dratanor.Controls.ConditionViews.Views
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using jp.co.lordario.Dratanor;
 using jp.co.lordario.Dratanor.Analysis;
+using jp.co.lordario.UI;
 
 namespace jp.co.lordario.Dratanor.Controls.ConditionViews.Views
 {

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using jp.co.lordario.Dratanor.Analysis;
+using jp.co.lordario.UI;
 
 using DR = jp.co.lordario.Dratanor.Analysis.DefineReader;
 using Utility = jp.co.lordario.Dratanor.Utility;

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.ComponentModel;
 using StockUI = jp.co.lordario.Stock.UI;
 
-namespace jp.co.lordario.Dratanor.Controls.Dialogs {
+namespace jp.co.lordario.UI {
 	/// <summary>
 	/// 株価ダイアログ。
 	/// </summary>

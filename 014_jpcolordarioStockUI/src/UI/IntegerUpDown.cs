@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace jp.co.lordario.Dratanor.Controls
+namespace jp.co.lordario.UI
 {
     /// <summary>
     /// Hides the base Value with an int in the range 1 to 1000.

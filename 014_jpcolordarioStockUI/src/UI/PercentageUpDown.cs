@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace jp.co.lordario.Dratanor.Controls
+namespace jp.co.lordario.UI
 {
     public class PercentageUpDown : NumericUpDown
     {           

@@ -37,6 +37,7 @@ namespace jp.co.lordario.Stock
 		private CacheFileManager _fileManager;
 		private int _cacheDays;
 		private bool _useCacheFile;
+		private StockDataFactoryFilterType _filterType;
 
 		private class CacheFileManager
 		{
@@ -285,6 +286,15 @@ namespace jp.co.lordario.Stock
 			_cacheDays = cacheDays;
 			_useCacheFile = true;
 			_fileManager = new CacheFileManager();
+		}
+
+		/// <summary>
+		/// キャッシュ日数を既定（1日）として、対象データの種類を指定してインスタンスを初期化します。
+		/// </summary>
+		public StockDataFactoryWithLocalCache(IStockDataFactory baseFac, StockDataFactoryFilterType filterType)
+			: this(baseFac, 1)
+		{
+			_filterType = filterType;
 		}
 
 		private CacheFileManager FileManager

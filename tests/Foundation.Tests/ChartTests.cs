@@ -1,0 +1,46 @@
+using System.Drawing;
+using jp.co.lordario.Stock;
+using jp.co.lordario.Stock.Analysis;
+using jp.co.lordario.Stock.Chart;
+using Xunit;
+
+public class ChartTests
+{
+    [Fact]
+    public void MovingAverageAndMLineFollowTheCloses()
+    {
+        var data = TestData.Daily(30);
+        var ave = new PriceMoveAverage(5, data);
+        Assert.Equal(4, ave.StartIndex);
+        Assert.Equal(102, ave[4]);
+        Assert.Equal(127, ave[29]);
+        var mline = new MLineData(ave, 1);
+        Assert.Equal(EnumTrend.Up, mline[29].Trend);
+        var hl = new StockPriceHighLowLine(10, data);
+        Assert.Equal(131, hl[29].High);
+    }
+
+    [Fact]
+    public void CandleChartDrawsIntoABitmap()
+    {
+        var data = TestData.Daily(30);
+        var chart = new CandleChart(new StockChartConfig(true, Color.Red));
+        chart.Rect = chart.ClientRect = new Rectangle(0, 0, 300, 200);
+        chart.StockData = data;
+        chart.ChartSpan = new ChartSpan(data);
+        chart.ChartPriceRange = PriceRange.Adjust(data.GetRange());
+        using (var bmp = new Bitmap(300, 200))
+        {
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                chart.Draw(g);
+            }
+            int red = 0;
+            for (int x = 0; x < 300; x++)
+                for (int y = 0; y < 200; y++)
+                    if (bmp.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()) red++;
+            Assert.True(red > 100, "candles drawn: " + red);
+        }
+    }
+}

@@ -103,13 +103,13 @@ namespace jp.co.lordario.Stock.Data.SqlServer
 		/// <param name="supplementNoneTrade">補完するかどうか</param>
 		/// <param name="useAdjustValue">調整値を適用するかどうか</param>
 		/// <returns><see cref="StockData"/>の新しいインスタンス</returns>
-		protected override StockData CreateNewStockDataInstance (Brand brand, StockDataType dataType, DateSpan span, bool supplementNoneTrade, bool useAdjustValue)
+		protected override jp.co.lordario.Stock.StockData CreateNewStockDataInstance (Brand brand, StockDataType dataType, DateSpan span, bool supplementNoneTrade, bool useAdjustValue)
 		{			
 			// The reader is disposed on leaving, so StockData must read every record in its
 			// constructor. The supplement and adjust flags are not used here.
 			using(IStockRecordReader reader = base.StockRecordReaderFactory.Create( brand, dataType.DataType, span))
 			{
-				return new StockData(reader);
+				return new jp.co.lordario.Stock.StockData(reader);
 			}
 		}
 	}

@@ -59,14 +59,14 @@ namespace jp.co.lordario.Stock.Data.SqlServer.Remoting {
 			throw new NotSupportedException("リモートオブジェクトでは銘柄辞書を作成することは出来ません。");
 		}
 
-		public StockData GetDefaultStockData(jp.co.lordario.DateSpan span, StockDataType dataType) {
+		public jp.co.lordario.Stock.StockData GetDefaultStockData(jp.co.lordario.DateSpan span, StockDataType dataType) {
 			using (SqlConnection con = this.GetConnectiion()){
 				return this.GetFactory(con).GetDefaultStockData(span, dataType);
 			}
 			
 		}
 
-		public StockData CreateStockData(Brand brand,StockDataType dataType,jp.co.lordario.DateSpan span,bool supplementNoneTrade,bool useAdjustValue) {
+		public jp.co.lordario.Stock.StockData CreateStockData(Brand brand,StockDataType dataType,jp.co.lordario.DateSpan span,bool supplementNoneTrade,bool useAdjustValue) {
 			using (SqlConnection con = this.GetConnectiion()){
 				try{
 					return this.GetFactory(con).CreateStockData(brand, dataType, span,supplementNoneTrade,useAdjustValue);
@@ -76,7 +76,7 @@ namespace jp.co.lordario.Stock.Data.SqlServer.Remoting {
 			}
 			
 		}
-		public StockData CreateStockData(Brand brand,StockDataType dataType,jp.co.lordario.DateSpan span) {
+		public jp.co.lordario.Stock.StockData CreateStockData(Brand brand,StockDataType dataType,jp.co.lordario.DateSpan span) {
 			using (SqlConnection con = this.GetConnectiion()){
 				try{
 					return this.GetFactory(con).CreateStockData(brand, dataType, span);

@@ -66,7 +66,7 @@ namespace jp.co.lordario.Dratanor
 					SetActiveBuyPoint(i);
 				// Only days that both qualify and were actually analysed are listed as qualified
 				// points.
-				if(analysisType != EnumAnalysisType.Unqualified && analysisType != EnumAnalysisType.NoAnalyze)
+				if(analysisType != EnumAnalysisType.Unqualified && analysisType != EnumAnalysisType.None)
 					numList.Add(i);
 				_items[i] = analysisType;
 			}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using jp.co.lordario.Dratanor.DataAccess;
 using jp.co.lordario.Dratanor.Analysis;
 using jp.co.lordario.Stock.Analysis;
 using jp.co.lordario.Stock;

@@ -1,6 +1,5 @@
 using System;
 
-using jp.co.lordario.Stock.Serialize;
 
 namespace jp.co.lordario.Dratanor.Analysis
 {

@@ -3,7 +3,6 @@ using Drawing = System.Drawing;
 using Microsoft.Win32;
 
 using jp.co.lordario.Stock;
-using jp.co.lordario.Stock.Serialize;
 using jp.co.lordario.Stock.Chart;
 
 namespace jp.co.lordario.Dratanor.Chart

@@ -36,7 +36,7 @@ namespace jp.co.lordario.Dratanor.Chart
 			//描画の開始地点と初点位置を取得
 			BriskFrequencyData source = _data.Source.CreateBriskFrequencyData();
 			// Sets the first x position and data index from the source's start index.
-			SetStartPosition(source.StartIndex, ref x1, ref start, false);
+			SetStartPosition(source.StartIndex, out x1, out start, false);
 			y1 = GetYPosition(1d + source.GetReduceValue(start));
 			// The first point is consumed here, so the loop draws segments from the second point
 			// on.

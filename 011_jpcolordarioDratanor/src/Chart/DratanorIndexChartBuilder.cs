@@ -651,7 +651,7 @@ namespace jp.co.lordario.Dratanor.Chart
         {
             get
             {
-                return default(jp.co.lordario.Stock.Chart.ChartType);
+                return default(ChartType);
             }
             set
             {}

@@ -25,6 +25,9 @@ namespace jp.co.lordario.Dratanor.Chart
 		Brisk				= XSBrisk | SBrisk | MBrisk | LBrisk,
 		Dissocation			= XSDissociation | SDissociation | MDissociation | LDissociation,
 		RiseAndFall			= XSRiseAndFall | SRiseAndFall | MRiseAndFall | LRiseAndFall,
+		MUpDown				= MRiseAndFall,
+		SmActive			= SBrisk | MBrisk,
+		LmDeviation			= MDissociation | LDissociation,
 
 	}
 }

@@ -330,7 +330,7 @@ namespace jp.co.lordario.Dratanor.Config
 			if(e.Analyzer == null)
 				return; 
 			// Only removals touch the disk. Additions and other changes are not written here.
-			if(e.ChangeType == AnalyzerCollectionChangeType.Remove)
+			if(e.ChangeType == AnalyzerCollectionChangeType.Delete)
 				DeleteConditionFile(e.Analyzer);
 		}
 

@@ -2,11 +2,7 @@ using System;
 
 using jp.co.lordario.Stock;
 using jp.co.lordario.Stock.Chart;
-using jp.co.lordario.Stock.BackTest;
-using jp.co.lordario.Stock.Data;
 
-using jp.co.lordario.Marking.TAP;
-using jp.co.lordario.Marking.TAP.Data;
 
 namespace jp.co.lordario.Dratanor.IndexRevolution
 {

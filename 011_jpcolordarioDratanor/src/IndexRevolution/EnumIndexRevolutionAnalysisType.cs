@@ -9,6 +9,7 @@ namespace jp.co.lordario.Dratanor.IndexRevolution
 	public enum EnumIndexRevolutionAnalysisType
 	{
 		None			= 0x00000000,
+		NONE			= None,
 		SuddenRiseBuy	= 0x00000001,
 		DefectBuy		= 0x00000002,
 		ActiveBuy1		= 0x00000004,

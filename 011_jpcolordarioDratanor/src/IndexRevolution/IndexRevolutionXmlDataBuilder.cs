@@ -1,7 +1,6 @@
 using System;
 using jp.co.lordario.Stock;
 using jp.co.lordario.Stock.Analysis;
-using jp.co.lordario.Stock.Data.DB;
 using jp.co.lordario.Dratanor.Config;
 namespace jp.co.lordario.Dratanor.IndexRevolution
 {

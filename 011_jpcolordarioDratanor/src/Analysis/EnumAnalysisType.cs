@@ -29,5 +29,11 @@ namespace jp.co.lordario.Dratanor.Analysis
 		/// </summary>
 		BuyGroup = SuddenRiseBuy | DefectBuy | ActiveBuy | ReverseBuy | BalanceBuy | BalanceBuy2,
 		SelGroup = SuddenFallSel | ReverseSel | DefectSel,
+
+		/// <summary>
+		/// AnalysisConditionDialog.SetDefaultAnalyzer で開く条件: NoAction は見送り (不合格) 条件、Usr は条件を開かずに分析条件を選ぶ。
+		/// </summary>
+		NoAction = Unqualified,
+		Usr = None,
 	}
 }

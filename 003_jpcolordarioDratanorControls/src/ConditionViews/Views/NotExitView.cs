@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using jp.co.lordario.Dratanor.Analysis;
 
-using DR = jp.co.lordario.Dratanor.Analysis.DefineReader;
-using Utility = jp.co.lordario.Dratanor.Utility;
 
 namespace jp.co.lordario.Dratanor.Controls.ConditionViews.Views {
 	/// <summary>

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using jp.co.lordario.Dratanor.Analysis;
 using jp.co.lordario.UI;
 
-using DR = jp.co.lordario.Dratanor.Analysis.DefineReader;
-using Utility = jp.co.lordario.Dratanor.Utility;
 
 namespace jp.co.lordario.Dratanor.Controls.ConditionViews.Views {
 	public class ReverseBuyPreMainView : ConditionViewBase {
@@ -66,7 +64,7 @@ namespace jp.co.lordario.Dratanor.Controls.ConditionViews.Views {
 			// Each control is placed relative to the one before it, so this order must be kept.
 			gbPre.Width = ViewContainer.Width - 2 * SideMargin;
 			// 前提条件
-			SetCheckBoxBound(chkPre);
+			SetCheckBoxBound(chkPre, null);
 			SetLabelBounds(lblPre1, chkPre, gbPre);
 			SetInputControlLocation(pudPre, lblPre1, gbPre);
 			SetLabelBounds(lblPre2, pudPre, gbPre);
@@ -75,7 +73,7 @@ namespace jp.co.lordario.Dratanor.Controls.ConditionViews.Views {
 									lblPre2.Bottom + VerticalMargin * 3);
 			// 主要条件
 			gbMain.Width = gbPre.Width;
-			SetCheckBoxBound(chkMain);
+			SetCheckBoxBound(chkMain, null);
 			SetLabelBounds(lblMain1, chkMain, gbMain);
 			SetInputControlLocation(iudMain, lblMain1, gbMain);
 			SetLabelBounds(lblMain2, iudMain, gbMain);

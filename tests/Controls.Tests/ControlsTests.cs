@@ -104,4 +104,142 @@ public class ControlsTests
             Assert.True(Inked(index.Image) > 1000);
         }
     }
+
+    [Fact]
+    public void IndexChartMenuSwitchesTheIndexChartType()
+    {
+        var data = Data();
+        var builder = new DratanorIndexChartBuilder(new DratanorChartConfig(true)) { ChartSize = new DratanorIndexChartSize() };
+        var menu = new DratanorIndexChartSelectMenu();
+        var box = new DratanorChartBox { Size = new Size(600, 150), Builder = builder, DratanorData = data, ContextMenu = menu };
+        box.Span = new ChartSpan(data.StockData, data.StockData[data.Count - 1].MarketDate, 120, 0);
+        menu.SelectedMenuChanged += delegate { builder.ChartType = menu.SelectedChart; box.Draw(); };
+        Assert.Equal(DratanorIndexChartType.MUpDown, menu.SelectedChart);
+
+        menu.MenuItems[2].PerformClick();
+        Assert.Equal(DratanorIndexChartType.SmActive, builder.ChartType);
+        Assert.Equal(new[] { false, false, true }, menu.MenuItems.Cast<MenuItem>().Select(m => m.Checked));
+        int brisk = Inked(box.Image);
+        menu.MenuItems[1].PerformClick();
+        Assert.Equal(DratanorIndexChartType.LmDeviation, builder.ChartType);
+        Assert.NotEqual(brisk, Inked(box.Image));
+    }
+
+    [Fact]
+    public void AnalyzerComboBoxListsEditableItemsOnlyWhenAskedAndFollowsTheCollection()
+    {
+        var items = Manager().GetAnalyzers();
+        var standard = items[0];
+        var fixedItem = (DratanorAnalyzerItem)standard.Clone();
+        fixedItem.Name = "固定";
+        fixedItem.ReadOnly = true;
+        items.Add(fixedItem);
+        var combo = new AnalyzerComboBox { Analyzers = items };
+        Assert.Equal(new[] { fixedItem }, combo.Items.Cast<object>());
+        combo.VisibleEditableItem = true;
+        combo.SelectedItem = standard;
+        items.Remove(fixedItem);
+        Assert.Equal(new[] { standard }, combo.Items.Cast<object>());
+        Assert.Same(standard, combo.SelectedItem);
+    }
+
+    [Fact]
+    public void DetailPanelsDrawADay()
+    {
+        var data = Data();
+        var panels = new StockPriceInfoEx[] { new StockPriceInfoEx(), new BalanceBuy1Info(), new BalanceBuy2Info(), new BalanceBuy3Info(), new BalanceBuyCommonInfo(), new LowPirceAlertInfo() };
+        var dratanor = new DratanorDataInfo();
+        foreach (StockPriceInfoBase p in panels.Cast<StockPriceInfoBase>().Concat(new[] { dratanor }))
+        {
+            p.Width = 200;
+            if (p is StockPriceInfoEx) ((StockPriceInfoEx)p).DratanorData = data; else dratanor.DratanorData = data;
+            p.Clear();
+            var blank = (Bitmap)p.Image.Clone();
+            p.Draw(data.Count - 30);
+            var bmp = (Bitmap)p.Image;
+            bool changed = false;
+            for (int x = 0; x < bmp.Width && !changed; x++)
+                for (int y = 0; y < bmp.Height && !changed; y++)
+                    changed = bmp.GetPixel(x, y) != blank.GetPixel(x, y);
+            Assert.True(changed, p.GetType().Name);
+        }
+    }
+
+    [Fact]
+    public void ConditionDialogAppliesAnEditedValueToTheAnalyzer()
+    {
+        var items = Manager().GetAnalyzers();
+        var item = items[0];
+        using (var dlg = new AnalysisConditionDialog())
+        {
+            dlg.TextReader = Texts();
+            dlg.Analyzers = items;
+            int applied = 0;
+            dlg.ConditionApplied += delegate { applied++; };
+            dlg.SetDefaultAnalyzer(item, EnumAnalysisType.BalanceBuy);
+            dlg.Show();
+
+            var pre = All<PercentageUpDown>(Named<TabPage>(dlg, "tpPreMain")).First();
+            pre.Value = 0.25;
+            Named<Button>(dlg, "btnApply").PerformClick();
+            Assert.Equal(1, applied);
+            Assert.Equal(0.25, item.IndexAnalyzer.Condition.BalanceBuy1.Pre.Value, 9);
+            Assert.Contains("Value=\"0.25\"", new DratanorAnalysisConditionXmlWriter().Write(item));
+        }
+    }
+
+    [Fact]
+    public void EveryConditionOfTheStandardAnalyzerGetsItsViewsFromTheShippedTexts()
+    {
+        var node = new AnalyzerItemNode(Manager().GetAnalyzer(null), Texts());
+        var conditions = node.Nodes.Cast<RootConditionNode>().SelectMany(r => r.Nodes.Cast<ConditionNode>()).ToList();
+        Assert.Equal(19, conditions.Count);
+        foreach (ConditionNode c in conditions)
+        {
+            c.CreateView();
+            Assert.NotNull(c.PreMainView);
+            Assert.NotNull(c.UnqualifiedView);
+            Assert.False(c.IsConditionEdited, c.Text);
+        }
+        Assert.Empty(Texts().Read(EnumAnalysisType.None).PreMain);
+    }
+
+    [Fact]
+    public void NewConditionIsACopyOfTheSelectedAnalyzerUnderAFreeName()
+    {
+        var items = Manager().GetAnalyzers();
+        using (var dlg = new AnalysisConditionDialog())
+        {
+            dlg.TextReader = Texts();
+            dlg.Analyzers = items;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                var create = Application.OpenForms.OfType<NewConditionDialog>().FirstOrDefault();
+                if (create == null) return;
+                timer.Stop();
+                Named<Button>(create, "btnOK").PerformClick();
+            };
+            dlg.Show();
+            timer.Start();
+            Named<Button>(dlg, "btnNew").PerformClick();
+            Assert.Equal(2, items.Count);
+            Assert.Equal("ユーザー定義1", items[1].Name);
+            Assert.False(items[1].ReadOnly);
+            Assert.NotSame(items[0].NormalAnalyzer.Condition, items[1].NormalAnalyzer.Condition);
+            Assert.Equal(2, Named<TreeView>(dlg, "tvConditions").Nodes.Count);
+        }
+    }
+
+    [Fact]
+    public void StepPriceChooserGivesTheCheckedPrice()
+    {
+        var rec = new StockRecord(new DateTime(2024, 1, 4), 1000, 1100, 900, 1050, 1000);
+        using (var dlg = new StockPriceSelectDialog(rec))
+        {
+            Assert.Equal(1050, dlg.SelectedValue);
+            Named<RadioButton>(dlg, "rbHigh").Checked = true;
+            Assert.Equal(1100, dlg.SelectedValue);
+        }
+    }
 }

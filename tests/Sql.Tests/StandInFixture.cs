@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -11,10 +10,9 @@ using Xunit;
 namespace Sql.Tests
 {
 	/// <summary>
-	/// Starts the SQL Server stand-in (mono SqlServerStandIn.exe) on a free loopback port, points the
-	/// appSettings the project reads (stockDBConnection, dratanorDBConnecton) at it, and stops it by its
-	/// process at the end. Each test class of the collection gets the stand-in's state as the earlier
-	/// ones left it, so the tests write only rows that no other test reads.
+	/// Starts the SQL Server stand-in (mono SqlServerStandIn.exe) on the port of the stockDBConnection
+	/// setting in App.config, which the project's own classes read, and stops it by its process at the end.
+	/// The test classes of the collection share its state, so each test writes only rows no other test reads.
 	/// </summary>
 	public class StandIn : IDisposable
 	{
@@ -23,17 +21,12 @@ namespace Sql.Tests
 
 		public StandIn()
 		{
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			int port = ((IPEndPoint)free.LocalEndpoint).Port;
-			free.Stop();
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			_process = Process.Start(new ProcessStartInfo("mono", "SqlServerStandIn.exe " + port) { WorkingDirectory = dir, UseShellExecute = false });
-			ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=StockDB;User ID=lordario;Password=lordario;Pooling=false";
-			File.WriteAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile,
-				"<configuration><appSettings><add key=\"stockDBConnection\" value=\"" + ConnectionString + "\"/>"
-				+ "<add key=\"dratanorDBConnecton\" value=\"" + ConnectionString + "\"/></appSettings></configuration>");
-			ConfigurationManager.RefreshSection("appSettings");
+			ConnectionString = ConfigurationManager.AppSettings["stockDBConnection"];
+			int port = int.Parse(new SqlConnectionStringBuilder(ConnectionString).DataSource.Split(',')[1]);
+			// Another run's stand-in may still hold the port for a few seconds.
+			for(int i = 0; !Free(port) && i < 600; i++)
+				Thread.Sleep(100);
+			_process = Process.Start(new ProcessStartInfo("mono", "SqlServerStandIn.exe " + port) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
 			for(int i = 0; ; i++)
 			{
 				try
@@ -47,6 +40,21 @@ namespace Sql.Tests
 						throw;
 					Thread.Sleep(100);
 				}
+			}
+		}
+
+		static bool Free(int port)
+		{
+			try
+			{
+				TcpListener l = new TcpListener(IPAddress.Loopback, port);
+				l.Start();
+				l.Stop();
+				return true;
+			}
+			catch(SocketException)
+			{
+				return false;
 			}
 		}
 

@@ -63,6 +63,7 @@ namespace Sql.Tests
 			Assert.Same(b, markets.FindByName("東証二部"));
 			BrandCollection all = Dic().GetBrandCollection();
 			Assert.True(all.Count >= 12);
+			Assert.Equal("1001A", Dic().GetBrandCollection(BrandAttribute.Index).Cast<Brand>().Single().BrandID);
 			BrandCollection some = Dic().GetBrandCollection(new[] { b, markets.FindByCode("C") });
 			Assert.Equal(new[] { "3003B", "7203C" }, some.Cast<Brand>().Select(x => x.BrandID));
 		}

@@ -106,10 +106,10 @@ namespace jp.co.lordario.Stock.Data.SqlServer
 		protected override jp.co.lordario.Stock.StockData CreateNewStockDataInstance (Brand brand, StockDataType dataType, DateSpan span, bool supplementNoneTrade, bool useAdjustValue)
 		{			
 			// The reader is disposed on leaving, so StockData must read every record in its
-			// constructor. The supplement and adjust flags are not used here.
+			// constructor.
 			using(IStockRecordReader reader = base.StockRecordReaderFactory.Create( brand, dataType.DataType, span))
 			{
-				return new jp.co.lordario.Stock.StockData(reader);
+				return new jp.co.lordario.Stock.StockData(reader, supplementNoneTrade, useAdjustValue);
 			}
 		}
 	}

@@ -26,6 +26,7 @@ namespace Sql.Tests
 		public void ReadsABrandsChartDataThroughTheLocalCacheFactory()
 		{
 			ClientFactory fac = new ClientFactory();
+			fac.DeleteCacheFiles();
 			DateTime last = fac.GetLastDate(StockDataType.Day);
 			Assert.Equal(new DateTime(2026, 12, 11), last);
 			Brand sony = fac.CreateBrandDictionary().FindByCode("6758").Single();

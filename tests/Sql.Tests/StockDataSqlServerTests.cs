@@ -78,6 +78,7 @@ namespace Sql.Tests
 			StockData week = fac.CreateStockData(toyota, StockDataType.Week, span);
 			StockData month = fac.CreateStockData(toyota, StockDataType.Month, new DateSpan(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30)));
 			Assert.Equal(21, day.Count);
+			Assert.False(fac.CreateStockData(toyota, StockDataType.Day, span, false, false).UseAdjustValue);
 			Assert.Equal(new DateTime(2026, 11, 2), day[0].MarketDate);
 			Assert.Equal(new DateTime(2026, 11, 6), week[0].MarketDate);
 			Assert.Equal(day[4].ClosePrice, week[0].ClosePrice);

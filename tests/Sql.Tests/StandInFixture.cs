@@ -24,8 +24,12 @@ namespace Sql.Tests
 			ConnectionString = ConfigurationManager.AppSettings["stockDBConnection"];
 			int port = int.Parse(new SqlConnectionStringBuilder(ConnectionString).DataSource.Split(',')[1]);
 			// Another run's stand-in may still hold the port for a few seconds.
-			for(int i = 0; !Free(port) && i < 600; i++)
+			for(int i = 0; !Free(port); i++)
+			{
+				if(i == 600)
+					throw new InvalidOperationException("Port " + port + " is taken: is a stand-in left running?");
 				Thread.Sleep(100);
+			}
 			_process = Process.Start(new ProcessStartInfo("mono", "SqlServerStandIn.exe " + port) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
 			for(int i = 0; ; i++)
 			{

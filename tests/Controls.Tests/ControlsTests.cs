@@ -189,6 +189,22 @@ public class ControlsTests
     }
 
     [Fact]
+    public void DefaultAnalyzerOpensTheFirstConditionOfTheTypeOrTheAnalyzerAlone()
+    {
+        var items = Manager().GetAnalyzers();
+        using (var dlg = new AnalysisConditionDialog { TextReader = Texts(), Analyzers = items })
+        {
+            var tree = Named<TreeView>(dlg, "tvConditions");
+            dlg.SetDefaultAnalyzer(items[0], EnumAnalysisType.NoAction);
+            Assert.Equal(EnumAnalysisType.Unqualified, ((ConditionNode)tree.SelectedNode).Condition.Type);
+            Assert.NotEmpty(Named<TabPage>(dlg, "tpPreMain").Controls);
+            dlg.SetDefaultAnalyzer(items[0], EnumAnalysisType.Usr);
+            Assert.IsType<AnalyzerItemNode>(tree.SelectedNode);
+            Assert.Empty(Named<TabPage>(dlg, "tpPreMain").Controls);
+        }
+    }
+
+    [Fact]
     public void EveryConditionOfTheStandardAnalyzerGetsItsViewsFromTheShippedTexts()
     {
         var node = new AnalyzerItemNode(Manager().GetAnalyzer(null), Texts());

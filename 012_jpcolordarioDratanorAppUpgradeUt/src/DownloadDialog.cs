@@ -7,7 +7,6 @@ using System.Runtime.Remoting.Channels;
 
 using jp.co.lordario.Dratanor.App.UpgradeUtil.ws.Update;
 
-using jp.co.lordario.Dratanor.App.Common;
 
 namespace jp.co.lordario.Dratanor.App.UpgradeUtil
 {

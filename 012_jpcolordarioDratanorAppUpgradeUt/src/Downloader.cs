@@ -5,7 +5,6 @@ using System.IO;
 
 using jp.co.lordario.Dratanor.App.UpgradeUtil.ws.Update;
 
-using jp.co.lordario.Dratanor.App.Common;
 
 namespace jp.co.lordario.Dratanor.App.UpgradeUtil
 {

@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using jp.co.lordario.Dratanor.App.UpgradeUtil.ws.Update;
+using Version = System.Version;
 
 namespace jp.co.lordario.Dratanor.App.UpgradeUtil
 {

@@ -136,8 +136,8 @@ namespace jp.co.lordario.Web.WebService.DratanorService
             string dataDir = Util.GetUserDirectory(userName, true);
             string fileName = Path.Combine(dataDir, Util.StepTradeLineConfigFileName);
             
-            StepLineConfigXmlReader reader = new StepLineConfigXmlReader(fileName);
-            return reader.Read();
+            StepLineConfigXmlReader reader = new StepLineConfigXmlReader();
+            return reader.Read(fileName);
         }
 
         public void UpdateStepLineConfig(string userName, BrandStepLineConfigCollection configList)
@@ -147,8 +147,8 @@ namespace jp.co.lordario.Web.WebService.DratanorService
 
             if(File.Exists(fileName) || configList.Count > 0)
             {
-                StepLineConfigXmlWriter writer = new StepLineConfigXmlWriter(fileName);
-                writer.Write(configList);
+                StepLineConfigXmlWriter writer = new StepLineConfigXmlWriter();
+                writer.Write(configList, fileName);
             }
         }
 

@@ -73,7 +73,7 @@ namespace jp.co.lordario.Web.WebService.DratanorService
             using(Login_v10 ws = new Login_v10())
             {
                 ws.Url = Util.LoginWebServiceUrl;
-                LoginResultInfo result = ws.Login(userName, pswd, EnumProductType.KyutoInet);
+                LoginResultInfo result = ws.Login(userName, pswd, jp.co.lordario.Web.WebService.DratanorService.ws.Login.EnumProductType.KyutoInet);
 
                 if(result.Result != LoginResultType.Success)
                     return result;
@@ -99,6 +99,20 @@ namespace jp.co.lordario.Web.WebService.DratanorService
 
                 return result;
             }
+        }
+
+        [WebMethod]
+        public string GetRequisiteConfig(string userName, out string[] analyzerList, out string appConfig)
+        {
+            string dataConfig;
+            new RemoteConfigManager().GetUserConfig2(userName, out dataConfig, out analyzerList, out appConfig);
+            return dataConfig;
+        }
+
+        [WebMethod]
+        public void UpdateUserConfig(string userName, string dataConfig, string appConfig, ConditionDictonary[] userConditions)
+        {
+            new RemoteConfigManager().UpdateUserConfig2(userName, dataConfig, appConfig, userConditions);
         }
 	}
 }

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="jp.co.lordario.Web.WebService.DratanorService.YochiWebService" %>

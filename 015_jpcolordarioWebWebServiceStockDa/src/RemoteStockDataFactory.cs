@@ -30,9 +30,8 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 		/// </summary>
 		private IStockDataFactory GetFactory(SqlConnection con)
 		{
-			// The factory is created with false as its second argument on every call; each call
-			// also gets a fresh factory, so nothing is kept between calls.
-			return new StockDataFactory(con, false);
+			// Each call gets a fresh factory, so nothing is kept between calls.
+			return new StockDataFactory(con);
 		}
 
 		#region IStockDataFactory メンバ
@@ -68,7 +67,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 			throw new System.NotSupportedException("リモートオブジェクトでは銘柄辞書を作成することは出来ません。");
 		}
 
-		public StockDataBase GetDefaultStockData(DateSpan span, StockDataType dataType)
+		public jp.co.lordario.Stock.StockData GetDefaultStockData(DateSpan span, StockDataType dataType)
 		{
 			using (SqlConnection con = GetConnectiion())
 			{
@@ -76,7 +75,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 			}
 		}
 
-		public StockDataBase CreateStockData(Brand brand, StockDataType dataType, DateSpan span, bool supplementNoneTrade, bool useAdjustValue)
+		public jp.co.lordario.Stock.StockData CreateStockData(Brand brand, StockDataType dataType, DateSpan span, bool supplementNoneTrade, bool useAdjustValue)
 		{
 
 			using (SqlConnection con = GetConnectiion())
@@ -96,7 +95,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 			}
 		}
 
-		public StockDataBase CreateStockData(Brand brand, StockDataType dataType, DateSpan span)
+		public jp.co.lordario.Stock.StockData CreateStockData(Brand brand, StockDataType dataType, DateSpan span)
 		{
 			using (SqlConnection con = GetConnectiion())
 			{
@@ -156,6 +155,11 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 			}
 		}
 		
+		public IStockRecordReaderFactory StockRecordReaderFactory
+		{
+			get { throw new System.NotSupportedException(); }
+		}
+
 		#endregion
 	}
 }

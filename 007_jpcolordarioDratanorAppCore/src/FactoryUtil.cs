@@ -2,7 +2,6 @@ using System.Drawing.Design;
 using jp.co.lordario.Stock;
 using jp.co.lordario.Stock.Analysis;
 using System;
-using jp.co.lordario.Dratanor.Analysis.Config;
 using jp.co.lordario.Dratanor.Data;
 
 namespace jp.co.lordario.Dratanor.App.Core

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using jp.co.lordario.Dratanor.Config.Xml;
 
 namespace jp.co.lordario.Dratanor.App.Core.Config
 {

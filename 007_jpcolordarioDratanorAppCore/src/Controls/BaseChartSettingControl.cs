@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using jp.co.lordario.Dratanor.App.Core.Constant;
 using jp.co.lordario.Dratanor.App.Core.Config;
 using jp.co.lordario.Dratanor.Config;
 using jp.co.lordario.Dratanor;

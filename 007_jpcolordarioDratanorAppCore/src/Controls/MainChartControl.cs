@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using jp.co.lordario.Stock.UI;
 using jp.co.lordario.Dratanor.Chart;
 using jp.co.lordario.Dratanor.Controls;
-using jp.co.lordario.Dratanor.UI;
 
 namespace jp.co.lordario.Dratanor.App.Core.Controls
 {

@@ -6,7 +6,6 @@ using jp.co.lordario;
 using jp.co.lordario.Stock;
 
 using jp.co.lordario.Dratanor.Analysis;
-using jp.co.lordario.Dratanor.Data.Dratanor;
 using jp.co.lordario.Stock.Data.Xml;
 using jp.co.lordario.Stock.UI;
 

@@ -6,7 +6,6 @@ using System.Data;
 
 using jp.co.lordario;
 using jp.co.lordario.Dratanor.App.Core.Config;
-using jp.co.lordario.Dratanor.App.Core.Services;
 using jp.co.lordario.Dratanor.App.Core.Controls;
 using jp.co.lordario.Dratanor.App.Core.Print;
 using jp.co.lordario.Dratanor.Controls;

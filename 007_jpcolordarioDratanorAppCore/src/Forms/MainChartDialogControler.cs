@@ -229,7 +229,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 			combo.EndUpdate();
 			combo.SelectedIndexChanged += new EventHandler(MarketDateList_SelectedIndexChanged);
 
-			WithoutFlickerScrollBar scrollBar = View.ChartScrollBar;
+			ScrollBar scrollBar = View.ChartScrollBar;
 			scrollBar.SuspendLayout();
 			scrollBar.Minimum = 0;
 			// The scroll bar can only reach Maximum - LargeChange + 1, so LargeChange - 1 is added

@@ -9,9 +9,7 @@ using jp.co.lordario.Stock.Data.Xml;
 using jp.co.lordario.Dratanor;
 using jp.co.lordario.Dratanor.App.Core.Config;
 using jp.co.lordario.Dratanor.Chart;
-using jp.co.lordario.Dratanor.Configs;
 using jp.co.lordario.Dratanor.Data;
-using jp.co.lordario.Dratanor.UI;
 
 namespace jp.co.lordario.Dratanor.App.Core.Forms
 {

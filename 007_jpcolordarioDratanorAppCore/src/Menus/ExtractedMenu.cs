@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using jp.co.lordario.Stock.UI.ExtractedBrands;
 using jp.co.lordario.Dratanor.App.Core.Forms;
 using jp.co.lordario.Dratanor.Data.SqlServer;
 

@@ -63,6 +63,7 @@ namespace Sql.Tests
 			Assert.Same(b, markets.FindByName("東証二部"));
 			BrandCollection all = Dic().GetBrandCollection();
 			Assert.True(all.Count >= 12);
+			Assert.Equal("1001A", Dic().GetBrandCollection(BrandAttribute.Index).Cast<Brand>().Single().BrandID);
 			BrandCollection some = Dic().GetBrandCollection(new[] { b, markets.FindByCode("C") });
 			Assert.Equal(new[] { "3003B", "7203C" }, some.Cast<Brand>().Select(x => x.BrandID));
 		}
@@ -77,6 +78,7 @@ namespace Sql.Tests
 			StockData week = fac.CreateStockData(toyota, StockDataType.Week, span);
 			StockData month = fac.CreateStockData(toyota, StockDataType.Month, new DateSpan(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30)));
 			Assert.Equal(21, day.Count);
+			Assert.False(fac.CreateStockData(toyota, StockDataType.Day, span, false, false).UseAdjustValue);
 			Assert.Equal(new DateTime(2026, 11, 2), day[0].MarketDate);
 			Assert.Equal(new DateTime(2026, 11, 6), week[0].MarketDate);
 			Assert.Equal(day[4].ClosePrice, week[0].ClosePrice);

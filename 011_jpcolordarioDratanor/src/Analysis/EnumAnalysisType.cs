@@ -35,5 +35,8 @@ namespace jp.co.lordario.Dratanor.Analysis
 		/// </summary>
 		NoAction = Unqualified,
 		Usr = None,
+		/// <summary>銘柄抽出の一覧に出す買いシグナル (BreakThrough) と売りシグナル (BreakDown)。</summary>
+		BreakThrough = BuyGroup,
+		BreakDown = SelGroup,
 	}
 }

@@ -28,6 +28,8 @@ namespace jp.co.lordario.Dratanor.Chart
 		MUpDown				= MRiseAndFall,
 		SmActive			= SBrisk | MBrisk,
 		LmDeviation			= MDissociation | LDissociation,
+		/// <summary>設定に指標チャートの指定がないときの既定 (指標メニューの先頭の項目)。</summary>
+		Candle				= MUpDown,
 
 	}
 }

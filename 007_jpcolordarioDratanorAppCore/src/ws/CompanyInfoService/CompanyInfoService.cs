@@ -11,7 +11,10 @@ namespace jp.co.lordario.Dratanor.App.Core.ws.CompanyInfoService {
         
         /// <remarks/>
         public CompanyInfoService() {
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["companyInfoServiceUrl"];
+            string url = System.Configuration.ConfigurationManager.AppSettings["companyInfoServiceUrl"];
+            if ((url != null)) {
+                this.Url = url;
+            }
         }
         
         /// <remarks/>

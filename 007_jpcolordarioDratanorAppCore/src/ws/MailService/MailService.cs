@@ -11,7 +11,10 @@ namespace jp.co.lordario.Dratanor.App.Core.ws.MailService {
         
         /// <remarks/>
         public MailService() {
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["mailInfoServiceUrl"];
+            string url = System.Configuration.ConfigurationManager.AppSettings["mailInfoServiceUrl"];
+            if ((url != null)) {
+                this.Url = url;
+            }
         }
         
         /// <remarks/>

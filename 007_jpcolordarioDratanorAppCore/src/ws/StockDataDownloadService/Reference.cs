@@ -7,6 +7,7 @@ namespace jp.co.lordario.Dratanor.App.Core.ws.StockDataDownloadService {
     using System.ComponentModel;
     using System.Web.Services.Protocols;
     using System;
+    using jp.co.lordario.Stock;
     
     
     /// <remarks/>

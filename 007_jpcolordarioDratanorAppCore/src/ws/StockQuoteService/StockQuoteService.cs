@@ -11,7 +11,10 @@ namespace jp.co.lordario.Dratanor.App.Core.ws.StockQuoteService {
         
         /// <remarks/>
         public StockQuoteService() {
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["stockQuoteServiceUrl"];
+            string url = System.Configuration.ConfigurationManager.AppSettings["stockQuoteServiceUrl"];
+            if ((url != null)) {
+                this.Url = url;
+            }
         }
         
         /// <remarks/>

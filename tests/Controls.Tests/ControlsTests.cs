@@ -130,17 +130,18 @@ public class ControlsTests
     {
         var items = Manager().GetAnalyzers();
         var standard = items[0];
-        var fixedItem = (DratanorAnalyzerItem)standard.Clone();
-        fixedItem.Name = "固定";
-        fixedItem.ReadOnly = true;
-        items.Add(fixedItem);
+        Assert.True(standard.ReadOnly);
+        var user = (DratanorAnalyzerItem)standard.Clone();
+        user.Name = "ユーザー";
+        user.ReadOnly = false;
+        items.Add(user);
         var combo = new AnalyzerComboBox { Analyzers = items };
-        Assert.Equal(new[] { fixedItem }, combo.Items.Cast<object>());
-        combo.VisibleEditableItem = true;
-        combo.SelectedItem = standard;
-        items.Remove(fixedItem);
         Assert.Equal(new[] { standard }, combo.Items.Cast<object>());
-        Assert.Same(standard, combo.SelectedItem);
+        combo.VisibleEditableItem = true;
+        combo.SelectedItem = user;
+        items.Remove(standard);
+        Assert.Equal(new[] { user }, combo.Items.Cast<object>());
+        Assert.Same(user, combo.SelectedItem);
     }
 
     [Fact]
@@ -169,7 +170,9 @@ public class ControlsTests
     public void ConditionDialogAppliesAnEditedValueToTheAnalyzer()
     {
         var items = Manager().GetAnalyzers();
-        var item = items[0];
+        var item = (DratanorAnalyzerItem)items[0].Clone();
+        item.ReadOnly = false;
+        items.Add(item);
         using (var dlg = new AnalysisConditionDialog())
         {
             dlg.TextReader = Texts();

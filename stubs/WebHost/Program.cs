@@ -132,6 +132,7 @@ namespace Lordario.Stubs.WebHost
     class Worker : SimpleWorkerRequest
     {
         readonly string _verb;
+        readonly string _page;
         readonly string[] _headers;
         readonly byte[] _body;
         public readonly ManualResetEvent Done = new ManualResetEvent(false);
@@ -143,11 +144,17 @@ namespace Lordario.Stubs.WebHost
             : base(page, query, TextWriter.Null)
         {
             _verb = verb;
+            _page = page;
             _headers = headers;
             _body = body;
         }
 
         public override string GetHttpVerbName() { return _verb; }
+        // SimpleWorkerRequest takes what follows a page's first '/' as path info; files in subfolders need the whole path.
+        public override string GetUriPath() { return "/" + _page; }
+        public override string GetFilePath() { return "/" + _page; }
+        public override string GetPathInfo() { return ""; }
+        public override string GetFilePathTranslated() { return Path.Combine(GetAppPathTranslated(), _page); }
         public override string GetLocalAddress() { return "127.0.0.1"; }
         public override string GetRemoteAddress() { return "127.0.0.1"; }
 

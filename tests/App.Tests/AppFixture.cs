@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Xml;
+using jp.co.lordario.Dratanor.App.Core;
+using jp.co.lordario.Dratanor.App.Core.Config;
+using jp.co.lordario.Dratanor.App.Core.Forms;
+using Xunit;
+
+namespace App.Tests
+{
+	/// <summary>
+	/// Collection "App": starts the SQL stand-in on the port of stockDBConnection and the web host serving temporary
+	/// copies of the 016 site (port of yochiXmlWebServiceUrl) and of stubs/WebServices (port of updateServiceUrl),
+	/// their web.config pointed at that SQL stand-in and login server (App.config); stops them by process at the end.
+	/// The tests of the collection share these servers and the process-wide FactoryUtil.AppConfigManager of User.
+	/// </summary>
+	public class AppFixture : IDisposable
+	{
+		/// <summary>The user whose settings the main window reads, saved as a successful DoLogin saves it.</summary>
+		public const string User = "taro";
+		readonly Process _sql, _host;
+		readonly string _dir = Path.Combine(Path.GetTempPath(), "AppTests" + Guid.NewGuid().ToString("N"));
+		public readonly string Site, Services;
+
+		public AppFixture()
+		{
+			string root = AppDomain.CurrentDomain.BaseDirectory;
+			while(!File.Exists(Path.Combine(root, "Lordario.slnx")))
+				root = Path.GetDirectoryName(root.TrimEnd('/'));
+			Site = Path.Combine(_dir, "site");
+			Services = Path.Combine(_dir, "services");
+			Copy(Path.Combine(root, "016_jpcolordarioWebWebServiceDratano/site"), Site);
+			Copy(Path.Combine(root, "stubs/WebServices"), Services);
+			string stock = ConfigurationManager.AppSettings["stockDBConnection"];
+			int web = new Uri(ConfigurationManager.AppSettings["updateServiceUrl"]).Port;
+			int yochi = new Uri(ConfigurationManager.AppSettings["yochiXmlWebServiceUrl"]).Port;
+			SetKey(Path.Combine(Site, "web.config"), "dratanorDBConnecton", ConfigurationManager.AppSettings["dratanorDBConnecton"]);
+			SetKey(Path.Combine(Site, "web.config"), "loginServiceUrl", "http://127.0.0.1:" + web + "/Login_v10.asmx");
+			SetKey(Path.Combine(Services, "web.config"), "stockDBConnection", stock);
+			_sql = Start("SqlServerStandIn.exe " + Port(stock), Port(stock));
+			_host = Start("WebHost.exe " + yochi + " " + Site + " " + web + " " + Services, yochi, web);
+			// Under the test host the first web-service client switches the configuration system to one that no
+			// longer reads this assembly's .config: the settings are put back after that switch.
+			NameValueCollection settings = new NameValueCollection(ConfigurationManager.AppSettings);
+			new jp.co.lordario.Dratanor.App.Core.ws.Yochi.UserSetting.UserSettingService().Dispose();
+			foreach(string key in settings)
+				ConfigurationManager.AppSettings[key] = settings[key];
+			// The proxy's default URL comes from Settings, which the test host reads from its own .config.
+			ApplicationSettingsBase app = (ApplicationSettingsBase)typeof(FactoryUtil).Assembly
+				.GetType("jp.co.lordario.Dratanor.App.Core.Properties.Settings").GetProperty("Default").GetValue(null, null);
+			app["jp_co_lordario_Dratanor_App_Core_ws_Yochi_UserSetting_UserSettingService"] = settings["yochiXmlWebServiceUrl"];
+			new LoginManager().SaveUserInfo(new UserInfo(User, "pswd"));
+		}
+
+		/// <summary>The main window as Starter.Main builds it after DoLogin, shown as Application.Run shows it.</summary>
+		public MainChartDialogControler OpenMainWindow(NotifyMessageEventHandler notify)
+		{
+			MainChartForm mcf = new MainChartForm(notify);
+			MainChartDialogControler mcdc = new MainChartDialogControler(mcf);
+			mcdc.InitProcessChanged += notify;
+			new WindowConfig().SetMainWindowBounds(mcdc.MainForm);
+			mcdc.Start();
+			mcdc.MainForm.Show();
+			return mcdc;
+		}
+
+		static int Port(string connection)
+		{
+			return int.Parse(new SqlConnectionStringBuilder(connection).DataSource.Split(',')[1]);
+		}
+
+		static void SetKey(string webConfig, string key, string value)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.Load(webConfig);
+			((XmlElement)doc.SelectSingleNode("//add[@key='" + key + "']")).SetAttribute("value", value);
+			doc.Save(webConfig);
+		}
+
+		static void Copy(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach(string f in Directory.GetFiles(from))
+				File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+			foreach(string d in Directory.GetDirectories(from))
+				Copy(d, Path.Combine(to, Path.GetFileName(d)));
+		}
+
+		static Process Start(string args, params int[] ports)
+		{
+			// Another run's process may still hold a port for a while.
+			foreach(int port in ports)
+				for(int i = 0; !Free(port); i++)
+				{
+					if(i == 1800)
+						throw new InvalidOperationException("Port " + port + " is taken: is a stand-in left running?");
+					Thread.Sleep(100);
+				}
+			Process p = Process.Start(new ProcessStartInfo("mono", args) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
+			foreach(int port in ports)
+				for(int i = 0; ; i++)
+				{
+					try
+					{
+						new TcpClient("127.0.0.1", port).Close();
+						break;
+					}
+					catch(SocketException)
+					{
+						if(i == 300 || p.HasExited)
+							throw;
+						Thread.Sleep(100);
+					}
+				}
+			return p;
+		}
+
+		static bool Free(int port)
+		{
+			try
+			{
+				TcpListener l = new TcpListener(IPAddress.Loopback, port);
+				l.Start();
+				l.Stop();
+				return true;
+			}
+			catch(SocketException)
+			{
+				return false;
+			}
+		}
+
+		public void Dispose()
+		{
+			foreach(Process p in new[] { _host, _sql })
+			{
+				p.Kill();
+				p.WaitForExit();
+			}
+			Directory.Delete(_dir, true);
+		}
+	}
+
+	[CollectionDefinition("App")]
+	public class AppCollection : ICollectionFixture<AppFixture>
+	{
+	}
+}

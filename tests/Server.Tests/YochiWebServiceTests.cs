@@ -94,6 +94,22 @@ namespace Server.Tests
 		}
 
 		[Fact]
+		public void ASaveWithAConditionNameOutsideTheUserDirectoryKeepsTheSavedConditions()
+		{
+			using(UserSettingService ws = Proxy())
+			{
+				string[] analyzers;
+				string appConfig;
+				ws.GetRequisiteConfig("keeper", out analyzers, out appConfig);
+				ws.UpdateUserConfig("keeper", null, null, new[] { new ConditionDictonary { Name = "条件A", Data = analyzers[0] } });
+				ConditionDictonary bad = new ConditionDictonary { Name = "../../default/条件B", Data = analyzers[0] };
+				Assert.Throws<SoapException>(() => ws.UpdateUserConfig("keeper", null, null, new[] { bad }));
+				Assert.Equal(new[] { "条件A.condition" }, Directory.GetFiles(Path.Combine(_host.Dir, "site/users/keeper")).Select(Path.GetFileName));
+				Assert.False(File.Exists(Path.Combine(_host.Dir, "site/default/条件B.condition")));
+			}
+		}
+
+		[Fact]
 		public void AUserNameOutsideTheUserDirectoryIsRejected()
 		{
 			using(UserSettingService ws = Proxy())

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Data.SqlClient;
@@ -6,7 +7,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using jp.co.lordario.Dratanor.App.Core;
 using jp.co.lordario.Dratanor.App.Core.Config;
@@ -145,6 +148,45 @@ namespace App.Tests
 				p.WaitForExit();
 			}
 			Directory.Delete(_dir, true);
+		}
+	}
+
+	/// <summary>
+	/// While it lives, answers every message box (or other modal form of type T) that this thread shows, from a
+	/// timer, and keeps their texts.
+	/// </summary>
+	public class Answering : IDisposable
+	{
+		static readonly FieldInfo Text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
+			.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+		readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
+		public readonly List<string> Texts = new List<string>();
+
+		public Answering(DialogResult answer)
+			: this(f => f.DialogResult = answer)
+		{
+		}
+
+		/// <summary>act runs on each open modal form and should close it.</summary>
+		public Answering(Action<Form> act)
+		{
+			_timer.Interval = 50;
+			_timer.Tick += delegate
+			{
+				foreach(Form f in Application.OpenForms)
+					if(f.Visible && f.Modal)
+					{
+						Texts.Add(Text.DeclaringType.IsInstanceOfType(f) ? (string)Text.GetValue(f) : f.Text);
+						act(f);
+						return;
+					}
+			};
+			_timer.Start();
+		}
+
+		public void Dispose()
+		{
+			_timer.Dispose();
 		}
 	}
 

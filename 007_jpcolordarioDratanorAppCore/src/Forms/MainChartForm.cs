@@ -30,6 +30,8 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 			SuspendLayout();
 			_tab.Dock = DockStyle.Fill;
 			_tab.TabPages.Add(_chartTab);
+			// タブページはタブのハンドルができるまで大きさを受け取らないので、チャートの設計時の大きさにしておく
+			_chartTab.Size = new Size(856, 632);
 			_hintLabel.Spring = true;
 			_hintLabel.TextAlign = ContentAlignment.MiddleLeft;
 			_status.Items.Add(_hintLabel);

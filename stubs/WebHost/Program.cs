@@ -98,6 +98,7 @@ namespace Lordario.Stubs.WebHost
                     else if (!WebHeaderCollection.IsRestricted(outHeaders[i], true))
                         res.Headers.Add(outHeaders[i], outHeaders[i + 1]);
                 }
+                res.KeepAlive = false;
                 res.ContentLength64 = data.Length;
                 res.OutputStream.Write(data, 0, data.Length);
             }

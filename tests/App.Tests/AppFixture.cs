@@ -29,6 +29,7 @@ namespace App.Tests
 		/// <summary>The user whose settings the main window reads, saved as a successful DoLogin saves it.</summary>
 		public const string User = "taro";
 		readonly Process _sql, _host;
+		readonly NameValueCollection _settings;
 		readonly string _dir = Path.Combine(Path.GetTempPath(), "AppTests" + Guid.NewGuid().ToString("N"));
 		public readonly string Site, Services;
 
@@ -51,15 +52,16 @@ namespace App.Tests
 			_host = Start("WebHost.exe " + yochi + " " + Site + " " + web + " " + Services, yochi, web);
 			// Under the test host the first web-service client switches the configuration system to one that no
 			// longer reads this assembly's .config: the settings are put back after that switch.
-			NameValueCollection settings = new NameValueCollection(ConfigurationManager.AppSettings);
+			_settings = new NameValueCollection(ConfigurationManager.AppSettings);
 			new jp.co.lordario.Dratanor.App.Core.ws.Yochi.UserSetting.UserSettingService().Dispose();
-			foreach(string key in settings)
-				ConfigurationManager.AppSettings[key] = settings[key];
+			PutSettingsBack();
 			// The proxy's default URL comes from Settings, which the test host reads from its own .config.
 			ApplicationSettingsBase app = (ApplicationSettingsBase)typeof(FactoryUtil).Assembly
 				.GetType("jp.co.lordario.Dratanor.App.Core.Properties.Settings").GetProperty("Default").GetValue(null, null);
-			app["jp_co_lordario_Dratanor_App_Core_ws_Yochi_UserSetting_UserSettingService"] = settings["yochiXmlWebServiceUrl"];
+			app["jp_co_lordario_Dratanor_App_Core_ws_Yochi_UserSetting_UserSettingService"] = _settings["yochiXmlWebServiceUrl"];
 			new LoginManager().SaveUserInfo(new UserInfo(User, "pswd"));
+			// The settings manager reads the user from the registry once, at its first use.
+			Assert.NotNull(FactoryUtil.AppConfigManager);
 		}
 
 		/// <summary>The main window as Starter.Main builds it after DoLogin, shown as Application.Run shows it.</summary>
@@ -72,6 +74,19 @@ namespace App.Tests
 			mcdc.Start();
 			mcdc.MainForm.Show();
 			return mcdc;
+		}
+
+		/// <summary>What Starter.Main does when the main window has closed (Settings.Save drops the settings put back).</summary>
+		public void SaveMainWindowBounds(Form f)
+		{
+			new WindowConfig().SaveMainWindowBounds(f);
+			PutSettingsBack();
+		}
+
+		void PutSettingsBack()
+		{
+			foreach(string key in _settings)
+				ConfigurationManager.AppSettings[key] = _settings[key];
 		}
 
 		static int Port(string connection)

@@ -30,6 +30,11 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 			SuspendLayout();
 			_tab.Dock = DockStyle.Fill;
 			_tab.TabPages.Add(_chartTab);
+			// チャートは表示前に初期化して描くので、タブのハンドルがまだないうちもチャートのタブをタブの大きさに合わせる
+			_tab.Resize += delegate(object sender, EventArgs e)
+			{
+				if (!_tab.IsHandleCreated) _chartTab.Bounds = _tab.DisplayRectangle;
+			};
 			_hintLabel.Spring = true;
 			_hintLabel.TextAlign = ContentAlignment.MiddleLeft;
 			_status.Items.Add(_hintLabel);

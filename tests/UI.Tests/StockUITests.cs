@@ -190,5 +190,35 @@ namespace UI.Tests
             Assert.Equal(new[] { "7267OS", "9984OS" }, ids);
             form.Dispose();
         }
+
+        [Fact]
+        public void AppendFavoriGroupHelper_AsksAgainKeepingTheTypedName()
+        {
+            var manager = new jp.co.lordario.Stock.Data.Xml.NamedBrandManager(System.IO.Path.GetTempFileName() + ".xml");
+            manager.CreateNew("私の銘柄");
+            string shownAgain = null;
+            TestData.OnDialog<InputDialog>(d =>
+            {
+                d.InputText = "私の銘柄";
+                d.DialogResult = DialogResult.OK;
+                // The duplicate name is refused in a message box, then the prompt comes back.
+                TestData.OnDialog<Form>(box =>
+                {
+                    box.Close();
+                    TestData.OnDialog<InputDialog>(again =>
+                    {
+                        shownAgain = again.InputText;
+                        again.InputText = "自動車";
+                        again.DialogResult = DialogResult.OK;
+                    });
+                }, f => !(f is InputDialog));
+            });
+
+            NamedBrandCollection created = new AppendFavoriGroupHelper(null).CreateNew(manager);
+
+            Assert.Equal("私の銘柄", shownAgain);
+            Assert.Equal("自動車", created.Name);
+            Assert.Same(created, manager.GetBrands("自動車"));
+        }
     }
 }

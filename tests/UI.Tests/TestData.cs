@@ -55,13 +55,18 @@ namespace UI.Tests
         /// <summary>Runs act on the next open form of type T (a modal dialog) from a timer of this thread.</summary>
         public static void OnDialog<T>(Action<T> act) where T : Form
         {
+            OnDialog<T>(act, f => true);
+        }
+
+        public static void OnDialog<T>(Action<T> act, Func<Form, bool> which) where T : Form
+        {
             Timer t = new Timer();
             t.Interval = 50;
             t.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (f is T && f.Visible)
+                    if (f is T && f.Visible && which(f))
                     {
                         t.Stop();
                         t.Dispose();

@@ -15,8 +15,8 @@ namespace jp.co.lordario.Stock.UI
 		private int _titleHeight;
 		private int _itemHeight;
 		private int _fixedAreaWidth;
-		private StringAlignment _fixedAlign;
-		private StringAlignment _varAlign;
+		private StringFormat _fixedTextFormat;
+		private StringFormat _varTextFormat;
 		private Font _titleFont;
 		private Font _detailFont;
 		private Color _titleForeColor;
@@ -55,8 +55,8 @@ namespace jp.co.lordario.Stock.UI
 		{
 			_titleHeight = 20;
 			_itemHeight = 15;
-			_fixedAlign = StringAlignment.Near;
-			_varAlign = StringAlignment.Near;
+			_fixedTextFormat = CreateFormat(StringAlignment.Near);
+			_varTextFormat = CreateFormat(StringAlignment.Near);
 			_titleFont = Control.DefaultFont;
 			_detailFont = Control.DefaultFont;
 			_titleForeColor = Color.Black;
@@ -257,24 +257,26 @@ namespace jp.co.lordario.Stock.UI
 
 		public StringAlignment FixedAlign
 		{
-			get { return _fixedAlign; }
-			set { _fixedAlign = value; }
+			get { return _fixedTextFormat.Alignment; }
+			set { _fixedTextFormat.Alignment = value; }
 		}
 
 		public StringAlignment VarAlign
 		{
-			get { return _varAlign; }
-			set { _varAlign = value; }
+			get { return _varTextFormat.Alignment; }
+			set { _varTextFormat.Alignment = value; }
 		}
 
+		/// <summary>項目名の書式です (FixedAlign、上下中央)。</summary>
 		protected StringFormat FixedTextFormat
 		{
-			get { return CreateFormat(_fixedAlign); }
+			get { return _fixedTextFormat; }
 		}
 
+		/// <summary>値の書式です (VarAlign、上下中央)。</summary>
 		protected StringFormat VarTextFormat
 		{
-			get { return CreateFormat(_varAlign); }
+			get { return _varTextFormat; }
 		}
 
 		private static StringFormat CreateFormat(StringAlignment align)

@@ -25,7 +25,12 @@ public class ControlsTests
     {
         string root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "Lordario.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-        return Path.Combine(root, "016_jpcolordarioWebWebServiceDratano/site/default");
+        // A copy: removing an item from the local manager's collection deletes its file.
+        string dir = Path.Combine(Path.GetTempPath(), "controls-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        foreach (string f in Directory.GetFiles(Path.Combine(root, "016_jpcolordarioWebWebServiceDratano/site/default")))
+            File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+        return dir;
     }
 
     static DratanorConfigXmlManager Manager() { return new DratanorConfigXmlManager(Path.Combine(Site(), "GoldenRule.config")); }

@@ -11,7 +11,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 		{
 			FileVersionInfo ver = FileVersionInfo.GetVersionInfo(Application.ExecutablePath);
 			Label label = new Label();
-			label.Text = string.Format("急騰予知\r\n\r\nバージョン {0}", ver.FileVersion);
+			label.Text = string.Format("急騰予知\r\n\r\nバージョン {0}.{1}", ver.FileMajorPart, ver.FileMinorPart);
 			label.SetBounds(12, 12, 260, 60);
 			Button ok = new Button();
 			ok.Text = "OK";

@@ -25,7 +25,7 @@ public class ControlsTests
     {
         string root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "Lordario.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-        // A copy: removing an item from the local manager's collection deletes its file.
+        // A fresh copy: removing an analyzer from the manager's collection deletes its file.
         string dir = Path.Combine(Path.GetTempPath(), "controls-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         foreach (string f in Directory.GetFiles(Path.Combine(root, "016_jpcolordarioWebWebServiceDratano/site/default")))

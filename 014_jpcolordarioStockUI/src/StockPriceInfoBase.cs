@@ -33,7 +33,6 @@ namespace jp.co.lordario.Stock.UI
 		private bool _initialized;
 		private bool _resetting;
 		private ContextMenuStrip _menu;
-		private ToolStripMenuItem _detailMenuItem;
 
 		/// <summary>コンテキストメニューの「上へ移動」で発生します。</summary>
 		public event EventHandler MoveUp;
@@ -181,9 +180,6 @@ namespace jp.co.lordario.Stock.UI
 			_menu = new ContextMenuStrip();
 			_menu.Items.Add("上へ移動", null, delegate { if(MoveUp != null) MoveUp(this, EventArgs.Empty); });
 			_menu.Items.Add("下へ移動", null, delegate { if(MoveDown != null) MoveDown(this, EventArgs.Empty); });
-			_detailMenuItem = new ToolStripMenuItem("詳細を表示", null, delegate { HideDetail = !HideDetail; });
-			_menu.Items.Add(_detailMenuItem);
-			_menu.Opening += delegate { _detailMenuItem.Checked = !_hideDetail; };
 		}
 
 		public bool ContextMenuVisible

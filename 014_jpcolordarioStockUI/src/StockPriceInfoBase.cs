@@ -15,8 +15,8 @@ namespace jp.co.lordario.Stock.UI
 		private int _titleHeight;
 		private int _itemHeight;
 		private int _fixedAreaWidth;
-		private StringAlignment _fixedAlign;
-		private StringAlignment _varAlign;
+		private StringFormat _fixedTextFormat;
+		private StringFormat _varTextFormat;
 		private Font _titleFont;
 		private Font _detailFont;
 		private Color _titleForeColor;
@@ -33,7 +33,6 @@ namespace jp.co.lordario.Stock.UI
 		private bool _initialized;
 		private bool _resetting;
 		private ContextMenuStrip _menu;
-		private ToolStripMenuItem _detailMenuItem;
 
 		/// <summary>コンテキストメニューの「上へ移動」で発生します。</summary>
 		public event EventHandler MoveUp;
@@ -55,8 +54,8 @@ namespace jp.co.lordario.Stock.UI
 		{
 			_titleHeight = 20;
 			_itemHeight = 15;
-			_fixedAlign = StringAlignment.Near;
-			_varAlign = StringAlignment.Near;
+			_fixedTextFormat = CreateFormat(StringAlignment.Near);
+			_varTextFormat = CreateFormat(StringAlignment.Near);
 			_titleFont = Control.DefaultFont;
 			_detailFont = Control.DefaultFont;
 			_titleForeColor = Color.Black;
@@ -181,9 +180,6 @@ namespace jp.co.lordario.Stock.UI
 			_menu = new ContextMenuStrip();
 			_menu.Items.Add("上へ移動", null, delegate { if(MoveUp != null) MoveUp(this, EventArgs.Empty); });
 			_menu.Items.Add("下へ移動", null, delegate { if(MoveDown != null) MoveDown(this, EventArgs.Empty); });
-			_detailMenuItem = new ToolStripMenuItem("詳細を表示", null, delegate { HideDetail = !HideDetail; });
-			_menu.Items.Add(_detailMenuItem);
-			_menu.Opening += delegate { _detailMenuItem.Checked = !_hideDetail; };
 		}
 
 		public bool ContextMenuVisible
@@ -257,24 +253,26 @@ namespace jp.co.lordario.Stock.UI
 
 		public StringAlignment FixedAlign
 		{
-			get { return _fixedAlign; }
-			set { _fixedAlign = value; }
+			get { return _fixedTextFormat.Alignment; }
+			set { _fixedTextFormat.Alignment = value; }
 		}
 
 		public StringAlignment VarAlign
 		{
-			get { return _varAlign; }
-			set { _varAlign = value; }
+			get { return _varTextFormat.Alignment; }
+			set { _varTextFormat.Alignment = value; }
 		}
 
+		/// <summary>項目名の書式です (FixedAlign、上下中央)。</summary>
 		protected StringFormat FixedTextFormat
 		{
-			get { return CreateFormat(_fixedAlign); }
+			get { return _fixedTextFormat; }
 		}
 
+		/// <summary>値の書式です (VarAlign、上下中央)。</summary>
 		protected StringFormat VarTextFormat
 		{
-			get { return CreateFormat(_varAlign); }
+			get { return _varTextFormat; }
 		}
 
 		private static StringFormat CreateFormat(StringAlignment align)

@@ -13,6 +13,8 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 		StockBoardDialogModel _model;
 		Timer _timer;
         public event EventHandler OnEditMenuClick;
+        /// <summary>ボードの行をダブルクリックした銘柄を通知する。</summary>
+        public event BrandChangeEventHandler SelectedBrandChanged;
 
         /// <summary>
         /// Only wires events here. The timer is created on Load, so nothing refreshes before the
@@ -47,6 +49,10 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 		private void Init()
 		{
             _view.MainTab.TabPages.AddRange( Model.CreateEmptyPages() );
+			foreach( TabPage page in _view.MainTab.TabPages )
+			{
+				page.ControlAdded += new ControlEventHandler( Page_ControlAdded );
+			}
 			// Setting SelectedIndex to its current value raises no change event, so the first page
 			// is built by calling the handler directly.
 			if( _view.MainTab.TabPages.Count > 0 )
@@ -61,6 +67,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 			// maximum of 60 gives 3600000.
 			_timer.Interval = _view.UpdateIntervalControl.Value * 1000 * 60;
 			_timer.Start();
+			_view.FormClosed += new FormClosedEventHandler( View_FormClosed );
 		}
 
 		public StockBoardDialog View
@@ -87,6 +94,25 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
                 MessageBox.Show( 
                     _view, ex.ToString()	
                     );
+			}
+		}
+
+		private void View_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			_timer.Stop();
+		}
+
+		private void Page_ControlAdded(object sender, ControlEventArgs e)
+		{
+			((BrandBoardListViewControl)e.Control).ListView.DoubleClick += new EventHandler( ListView_DoubleClick );
+		}
+
+		private void ListView_DoubleClick(object sender, EventArgs e)
+		{
+			ListView list = (ListView)sender;
+			if( SelectedBrandChanged != null && list.SelectedItems.Count > 0 )
+			{
+				SelectedBrandChanged( this, ((BrandListViewItem)list.SelectedItems[0]).Brand );
 			}
 		}
 

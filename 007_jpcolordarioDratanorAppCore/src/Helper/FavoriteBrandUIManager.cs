@@ -41,6 +41,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Helper
 			StockBoardDialog dlg = new StockBoardDialog();
 			StockBoardDialogControler c = new StockBoardDialogControler(dlg, BrandManager, new StockBoardQuoteManager());
 			c.OnEditMenuClick += delegate(object sender, EventArgs e) { ShowFavoriteBrandEditDialog(); };
+			c.SelectedBrandChanged += new BrandChangeEventHandler(_controler.BrandList_SelectedBrandChanged);
 			dlg.StartPosition = FormStartPosition.CenterParent;
 			dlg.Show(_controler.View.ParentForm);
 		}

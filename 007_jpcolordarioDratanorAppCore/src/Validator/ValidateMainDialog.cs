@@ -122,6 +122,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Validator
 					XmlDataDocument doc = new XmlDataDocument(ds);
 					XmlProcessingInstruction pi = doc.CreateProcessingInstruction("xml-stylesheet","type='text/xsl' href='"+jp.co.lordario.Dratanor.App.Core.Config.Util.ValidatedDataXsltFilePath + "'");
 					doc.InsertBefore(pi,doc.DocumentElement);
+					System.IO.File.WriteAllText(Util.ValidatedDataXsltFilePath, new jp.co.lordario.Dratanor.App.Core.Helper.TextResourceLoader().GetValidatedDataXsltText());
 					doc.Save( jp.co.lordario.Dratanor.App.Core.Config.Util.ValidatedDataXmlFilePath);
 					if(MessageBoxService.ShowYesNoMessage(this,"検証が完了しました。検証結果を表示しますか?") == DialogResult.Yes){
 						ShowResult();

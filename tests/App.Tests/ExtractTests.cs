@@ -35,6 +35,10 @@ namespace App.Tests
 
 		public ExtractTests(AppFixture fx)
 		{
+			// each main window keeps pool threads asleep in its background checks (mail: 2 minutes); the list, the
+			// extraction and the web-service clients need free ones
+			System.Threading.ThreadPool.SetMinThreads(100, 100);
+			System.Net.ServicePointManager.MaxServicePointIdleTime = 100;
 			_boxes.Tick += delegate
 			{
 				foreach(Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())

@@ -35,9 +35,7 @@ namespace App.Tests
 
 		public ExtractTests(AppFixture fx)
 		{
-			// each main window keeps pool threads asleep in its background checks (mail: 2 minutes); the list, the
-			// extraction and the web-service clients need free ones
-			System.Threading.ThreadPool.SetMinThreads(100, 100);
+			// a web-service connection kept alive from an earlier test timed out when reused
 			System.Net.ServicePointManager.MaxServicePointIdleTime = 100;
 			_boxes.Tick += delegate
 			{

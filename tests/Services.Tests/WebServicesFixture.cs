@@ -14,9 +14,9 @@ using Xunit;
 namespace Services.Tests
 {
 	/// <summary>
-	/// Starts the SQL Server stand-in on the port of stockDBConnection and the web host serving the copy of
-	/// stubs/WebServices in site/ on the port of the service URLs (App.config), the site's web.config pointed at
-	/// that SQL stand-in; stops both by their processes at the end.
+	/// Starts the SQL Server stand-in and the web host serving the copy of stubs/WebServices in site/, each on a free
+	/// port, points the site's web.config and the settings of App.config (stockDBConnection, the service URLs) at
+	/// them, and stops both by their processes at the end.
 	/// </summary>
 	public class WebServicesFixture : IDisposable
 	{
@@ -24,33 +24,48 @@ namespace Services.Tests
 
 		public WebServicesFixture()
 		{
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			string con = ConfigurationManager.AppSettings["stockDBConnection"];
-			string webConfig = Path.Combine(dir, "site", "web.config");
+			NameValueCollection settings = new NameValueCollection(ConfigurationManager.AppSettings);
+			int sqlPort = FreePort(), webPort = FreePort();
+			SqlConnectionStringBuilder con = new SqlConnectionStringBuilder(settings["stockDBConnection"]);
+			con.DataSource = "127.0.0.1," + sqlPort;
+			settings["stockDBConnection"] = con.ConnectionString;
+			foreach(string key in settings.AllKeys)
+				if(key.EndsWith("Url"))
+					settings[key] = new UriBuilder(settings[key]) { Port = webPort }.Uri.AbsoluteUri;
+			string webConfig = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site", "web.config");
 			XmlDocument doc = new XmlDocument();
 			doc.Load(webConfig);
-			((XmlElement)doc.SelectSingleNode("//add[@key='stockDBConnection']")).SetAttribute("value", con);
+			((XmlElement)doc.SelectSingleNode("//add[@key='stockDBConnection']")).SetAttribute("value", con.ConnectionString);
 			doc.Save(webConfig);
-			_sql = Start("SqlServerStandIn.exe", int.Parse(new SqlConnectionStringBuilder(con).DataSource.Split(',')[1]), "");
-			_host = Start("WebHost.exe", new Uri(ConfigurationManager.AppSettings["updateServiceUrl"]).Port, " site");
+			_sql = Start("SqlServerStandIn.exe " + sqlPort, sqlPort);
+			try
+			{
+				_host = Start("WebHost.exe " + webPort + " site", webPort);
+			}
+			catch
+			{
+				Stop(_sql);
+				throw;
+			}
 			// Under the test host (not in a plain exe) the first web-service client switches the configuration system
-			// to one that no longer reads this assembly's .config: the settings are put back after that switch.
-			NameValueCollection settings = new NameValueCollection(ConfigurationManager.AppSettings);
+			// to one that no longer reads this assembly's .config: the settings are put in after that switch.
 			new MailService().Dispose();
 			foreach(string key in settings)
 				ConfigurationManager.AppSettings[key] = settings[key];
 		}
 
-		static Process Start(string exe, int port, string args)
+		static int FreePort()
 		{
-			// Another run's process may still hold the port for a few seconds.
-			for(int i = 0; !Free(port); i++)
-			{
-				if(i == 600)
-					throw new InvalidOperationException("Port " + port + " is taken: is a stand-in left running?");
-				Thread.Sleep(100);
-			}
-			Process p = Process.Start(new ProcessStartInfo("mono", exe + " " + port + args) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
+			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			int port = ((IPEndPoint)l.LocalEndpoint).Port;
+			l.Stop();
+			return port;
+		}
+
+		static Process Start(string args, int port)
+		{
+			Process p = Process.Start(new ProcessStartInfo("mono", args) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
 			for(int i = 0; ; i++)
 			{
 				try
@@ -61,34 +76,26 @@ namespace Services.Tests
 				catch(SocketException)
 				{
 					if(i == 300 || p.HasExited)
+					{
+						Stop(p);
 						throw;
+					}
 					Thread.Sleep(100);
 				}
 			}
 		}
 
-		static bool Free(int port)
+		static void Stop(Process p)
 		{
-			try
-			{
-				TcpListener l = new TcpListener(IPAddress.Loopback, port);
-				l.Start();
-				l.Stop();
-				return true;
-			}
-			catch(SocketException)
-			{
-				return false;
-			}
+			if(!p.HasExited)
+				p.Kill();
+			p.WaitForExit();
 		}
 
 		public void Dispose()
 		{
-			foreach(Process p in new[] { _host, _sql })
-			{
-				p.Kill();
-				p.WaitForExit();
-			}
+			Stop(_host);
+			Stop(_sql);
 		}
 	}
 

@@ -52,6 +52,9 @@ namespace App.Tests
 			_host = Start("WebHost.exe " + yochi + " " + Site + " " + web + " " + Services, yochi, web);
 			// Under the test host the first web-service client switches the configuration system to one that no
 			// longer reads this assembly's .config: the settings are put back after that switch.
+			// Mono's SOAP client leaves each response undisposed, holding its connection until a collection
+			// (mono/mono#10774): past the default of two per host, calls waited and timed out.
+			ServicePointManager.DefaultConnectionLimit = 100;
 			_settings = new NameValueCollection(ConfigurationManager.AppSettings);
 			new jp.co.lordario.Dratanor.App.Core.ws.Yochi.UserSetting.UserSettingService().Dispose();
 			PutSettingsBack();

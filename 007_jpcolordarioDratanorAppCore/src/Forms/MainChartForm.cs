@@ -35,8 +35,6 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 			{
 				if (!_tab.IsHandleCreated) _chartTab.Bounds = _tab.DisplayRectangle;
 			};
-			// タブページはタブのハンドルができるまで大きさを受け取らないので、チャートの設計時の大きさにしておく
-			_chartTab.Size = new Size(856, 632);
 			_hintLabel.Spring = true;
 			_hintLabel.TextAlign = ContentAlignment.MiddleLeft;
 			_status.Items.Add(_hintLabel);

@@ -26,9 +26,9 @@ namespace App.Tests
 
 		public FavoritesTests(AppFixture fixture)
 		{
-			// The stand-in web host hangs a request that comes while another request sets up the same site, as the
-			// main window's upgrade check does at start: the quote page is set up first.
-			new StockBoardQuoteManager().GetQuote("1001");
+			// A web-service call made on the UI thread now and then waits out its timeout under Mono once WinForms has
+			// put its SynchronizationContext on the test thread (no message loop runs it): keep xunit's.
+			WindowsFormsSynchronizationContext.AutoInstall = false;
 			_main = fixture.OpenMainWindow(delegate { });
 		}
 

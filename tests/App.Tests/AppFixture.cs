@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Data.SqlClient;
@@ -6,7 +7,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using jp.co.lordario.Dratanor.App.Core;
 using jp.co.lordario.Dratanor.App.Core.Config;
@@ -26,6 +29,7 @@ namespace App.Tests
 		/// <summary>The user whose settings the main window reads, saved as a successful DoLogin saves it.</summary>
 		public const string User = "taro";
 		readonly Process _sql, _host;
+		readonly NameValueCollection _settings;
 		readonly string _dir = Path.Combine(Path.GetTempPath(), "AppTests" + Guid.NewGuid().ToString("N"));
 		public readonly string Site, Services;
 
@@ -48,15 +52,16 @@ namespace App.Tests
 			_host = Start("WebHost.exe " + yochi + " " + Site + " " + web + " " + Services, yochi, web);
 			// Under the test host the first web-service client switches the configuration system to one that no
 			// longer reads this assembly's .config: the settings are put back after that switch.
-			NameValueCollection settings = new NameValueCollection(ConfigurationManager.AppSettings);
+			_settings = new NameValueCollection(ConfigurationManager.AppSettings);
 			new jp.co.lordario.Dratanor.App.Core.ws.Yochi.UserSetting.UserSettingService().Dispose();
-			foreach(string key in settings)
-				ConfigurationManager.AppSettings[key] = settings[key];
+			PutSettingsBack();
 			// The proxy's default URL comes from Settings, which the test host reads from its own .config.
 			ApplicationSettingsBase app = (ApplicationSettingsBase)typeof(FactoryUtil).Assembly
 				.GetType("jp.co.lordario.Dratanor.App.Core.Properties.Settings").GetProperty("Default").GetValue(null, null);
-			app["jp_co_lordario_Dratanor_App_Core_ws_Yochi_UserSetting_UserSettingService"] = settings["yochiXmlWebServiceUrl"];
+			app["jp_co_lordario_Dratanor_App_Core_ws_Yochi_UserSetting_UserSettingService"] = _settings["yochiXmlWebServiceUrl"];
 			new LoginManager().SaveUserInfo(new UserInfo(User, "pswd"));
+			// The settings manager reads the user from the registry once, at its first use.
+			Assert.NotNull(FactoryUtil.AppConfigManager);
 		}
 
 		/// <summary>The main window as Starter.Main builds it after DoLogin, shown as Application.Run shows it.</summary>
@@ -69,6 +74,19 @@ namespace App.Tests
 			mcdc.Start();
 			mcdc.MainForm.Show();
 			return mcdc;
+		}
+
+		/// <summary>What Starter.Main does when the main window has closed (Settings.Save drops the settings put back).</summary>
+		public void SaveMainWindowBounds(Form f)
+		{
+			new WindowConfig().SaveMainWindowBounds(f);
+			PutSettingsBack();
+		}
+
+		void PutSettingsBack()
+		{
+			foreach(string key in _settings)
+				ConfigurationManager.AppSettings[key] = _settings[key];
 		}
 
 		static int Port(string connection)
@@ -145,6 +163,45 @@ namespace App.Tests
 				p.WaitForExit();
 			}
 			Directory.Delete(_dir, true);
+		}
+	}
+
+	/// <summary>
+	/// While it lives, answers every message box (or other modal form of type T) that this thread shows, from a
+	/// timer, and keeps their texts.
+	/// </summary>
+	public class Answering : IDisposable
+	{
+		static readonly FieldInfo Text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
+			.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+		readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
+		public readonly List<string> Texts = new List<string>();
+
+		public Answering(DialogResult answer)
+			: this(f => f.DialogResult = answer)
+		{
+		}
+
+		/// <summary>act runs on each open modal form and should close it.</summary>
+		public Answering(Action<Form> act)
+		{
+			_timer.Interval = 50;
+			_timer.Tick += delegate
+			{
+				foreach(Form f in Application.OpenForms)
+					if(f.Visible && f.Modal)
+					{
+						Texts.Add(Text.DeclaringType.IsInstanceOfType(f) ? (string)Text.GetValue(f) : f.Text);
+						act(f);
+						return;
+					}
+			};
+			_timer.Start();
+		}
+
+		public void Dispose()
+		{
+			_timer.Dispose();
 		}
 	}
 

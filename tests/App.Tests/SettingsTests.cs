@@ -82,6 +82,16 @@ namespace App.Tests
 			return dlg.AveDayTab.Controls.Find("nupDay", true).Cast<NumericUpDown>().First(n => n.Enabled);
 		}
 
+		/// <summary>Closes the main window as the user exits; the save must show no message.</summary>
+		static void Exit(MainChartDialogControler main)
+		{
+			using (Answering boxes = new Answering(DialogResult.OK))
+			{
+				main.MainForm.Close();
+				Assert.Empty(boxes.Texts);
+			}
+		}
+
 		static int[] Periods(MainChartDialogControler main)
 		{
 			return main.View.MainChart.DratanorData.PriceAves.Cast<VisiblePriceMoveAverage>().Select(a => a.Day).ToArray();
@@ -111,12 +121,12 @@ namespace App.Tests
 			Assert.Contains(37, applied);
 			Assert.Equal(Color.Orange.ToArgb(), back.ToArgb());
 
-			main.MainForm.Close();
+			Exit(main);
 			typeof(FactoryUtil).GetField("_appConfigManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			MainChartDialogControler again = _app.OpenMainWindow(delegate { });
 			Assert.Contains(37, Periods(again));
 			Assert.Equal(Color.Orange.ToArgb(), again.View.MainChart.Config.BackColor.ToArgb());
-			again.MainForm.Close();
+			Exit(again);
 		}
 
 		[Fact]
@@ -130,7 +140,7 @@ namespace App.Tests
 			});
 			Assert.DoesNotContain(0, Periods(main));
 			Assert.Contains(1, Periods(main));
-			main.MainForm.Close();
+			Exit(main);
 		}
 
 		static string Signals(MainChartDialogControler main)
@@ -159,7 +169,7 @@ namespace App.Tests
 				Press(f, "btnOK");
 			});
 			Assert.NotEqual(before, Signals(main));
-			main.MainForm.Close();
+			Exit(main);
 		}
 
 		[Fact]
@@ -173,7 +183,7 @@ namespace App.Tests
 				Press(f, "btnOK");
 			});
 			Assert.Contains(name, main.View.ConditionList.Items.Cast<DratanorAnalyzerItem>().Select(a => a.Name));
-			main.MainForm.Close();
+			Exit(main);
 			Assert.True(File.Exists(Path.Combine(_app.Site, "users", AppFixture.User, name + ".condition")));
 		}
 
@@ -189,7 +199,7 @@ namespace App.Tests
 				Assert.Equal(new[] { "ローカルキャッシュファイルを削除しました。" }, boxes.Texts);
 			}
 			Assert.DoesNotContain(cached, File.Exists);
-			main.MainForm.Close();
+			Exit(main);
 		}
 	}
 }

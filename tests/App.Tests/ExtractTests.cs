@@ -264,16 +264,27 @@ namespace App.Tests
 			}
 			Assert.NotEmpty(expected);
 			DratanorExtractedDataSet saved = new DratanorExtractedXmlDataManager(Util.ExtractedDataFileName).GetExtractedDataSet(span);
-			Assert.Equal(expected, saved.ExtractData.Select("", "MarketDate ASC").Cast<DratanorExtractedDataSet.ExtractDataRow>()
+			Assert.Equal(expected, saved.ExtractData.Select("AnalysisName = '急落'", "MarketDate ASC").Cast<DratanorExtractedDataSet.ExtractDataRow>()
 				.Select(r => r.MarketDate.ToString("yyyy/MM/dd") + " " + r.AnalysisResult));
-			Assert.Equal(expected.Count, hits.Items.Count);
-			Assert.Equal("2026/06/01  3003 | ヒューリック (東証二部)\t急騰後売り転換限定型 (急落)", hits.Items[0]);
+			List<string> ours = hits.Items.Cast<string>().Where(h => h.EndsWith("(急落)")).ToList();
+			Assert.Equal(expected.Count, ours.Count);
+			Assert.Equal("2026/06/01  3003 | ヒューリック (東証二部)\t急騰後売り転換限定型 (急落)", ours[0]);
 		}
 
 		[Fact]
 		public void ExtractionWithoutAUserAnalyzerGivesTheMessage()
 		{
-			ExtractMenu(1).PerformClick();
+			// conditions that other tests saved for the user are set aside
+			List<DratanorAnalyzerItem> own = FactoryUtil.AppConfigManager.ConfigManager.GetAnalyzers().Cast<DratanorAnalyzerItem>().Where(a => !a.ReadOnly).ToList();
+			own.ForEach(a => a.ReadOnly = true);
+			try
+			{
+				ExtractMenu(1).PerformClick();
+			}
+			finally
+			{
+				own.ForEach(a => a.ReadOnly = false);
+			}
 			Assert.Equal("ユーザー独自の分析条件が設定されていないため、この処理は実行できません。", _messages.Single());
 		}
 

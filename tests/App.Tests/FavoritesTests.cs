@@ -26,8 +26,8 @@ namespace App.Tests
 
 		public FavoritesTests(AppFixture fixture)
 		{
-			// A web-service call made on the UI thread now and then waits out its timeout under Mono once WinForms has
-			// put its SynchronizationContext on the test thread (no message loop runs it): keep xunit's.
+			// With WinForms' SynchronizationContext on the test thread (no message loop runs it), a web-service call
+			// made on the UI thread now and then waited out its 100 s timeout under Mono: xunit's is kept.
 			WindowsFormsSynchronizationContext.AutoInstall = false;
 			_main = fixture.OpenMainWindow(delegate { });
 		}
@@ -35,6 +35,7 @@ namespace App.Tests
 		public void Dispose()
 		{
 			_main.MainForm.Dispose();
+			WindowsFormsSynchronizationContext.AutoInstall = true;
 		}
 
 		[Fact]

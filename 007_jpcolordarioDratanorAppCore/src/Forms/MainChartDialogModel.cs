@@ -156,6 +156,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
                 // other builder throws here, and the settings below are then left unsaved.
                 AppConfig.DefaultIndexChart = ((DratanorIndexChartBuilder)(object)Controler.View.IndexChart.Builder).ChartType;
                 AppConfig.ChartSpanListIndex = Controler.View.ChartSpanList.SelectedIndex;
+                AppConfig.IndexChartVisible = Controler.View.IndexChart.Visible;
 
                 Controler.View.DetailPanel.UpdateConfig(AppConfig);
 

@@ -55,6 +55,11 @@ namespace App.Tests
 			// Mono's SOAP client leaves each response undisposed, holding its connection until a collection
 			// (mono/mono#10774): past the default of two per host, calls waited and timed out.
 			ServicePointManager.DefaultConnectionLimit = 100;
+			// No message loop runs in the tests: with WinForms' SynchronizationContext on the test thread, a web-service
+			// call made there now and then waited out its 100 s timeout under Mono, so xunit's context is kept.
+			System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
+			// Each main window's background checks sleep on pool threads.
+			System.Threading.ThreadPool.SetMinThreads(64, 64);
 			_settings = new NameValueCollection(ConfigurationManager.AppSettings);
 			new jp.co.lordario.Dratanor.App.Core.ws.Yochi.UserSetting.UserSettingService().Dispose();
 			PutSettingsBack();

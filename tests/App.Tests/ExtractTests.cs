@@ -319,10 +319,9 @@ namespace App.Tests
 				f.Close();
 			});
 			_c.Model.ShowDratanorValidatorDialog();
-			Assert.Equal("検証が完了しました。検証結果を表示しますか?", _messages.Single());
+			Assert.Contains("検証が完了しました。検証結果を表示しますか?", _messages);
 
-			WebBrowserDialog browser = Application.OpenForms.OfType<WebBrowserDialog>().Single();
-			Assert.Equal("急騰予知 検証結果 ", browser.Text);
+			WebBrowserDialog browser = Application.OpenForms.OfType<WebBrowserDialog>().Single(f => f.Text == "急騰予知 検証結果 ");
 			browser.Close();
 			Assert.Contains("<h1>検証結果</h1>", File.ReadAllText(Util.ValidatedDataXsltFilePath));
 

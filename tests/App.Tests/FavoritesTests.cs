@@ -26,16 +26,12 @@ namespace App.Tests
 
 		public FavoritesTests(AppFixture fixture)
 		{
-			// With WinForms' SynchronizationContext on the test thread (no message loop runs it), a web-service call
-			// made on the UI thread now and then waited out its 100 s timeout under Mono: xunit's is kept.
-			WindowsFormsSynchronizationContext.AutoInstall = false;
 			_main = fixture.OpenMainWindow(delegate { });
 		}
 
 		public void Dispose()
 		{
 			_main.MainForm.Dispose();
-			WindowsFormsSynchronizationContext.AutoInstall = true;
 		}
 
 		[Fact]

@@ -29,9 +29,6 @@ namespace App.Tests
 		public WebHelpTests(AppFixture app)
 		{
 			_app = app;
-			// Each main window leaves its background checkers asleep on thread-pool threads, and Mono's web clients
-			// need pool threads too: with only as many as there are cores, a later window's web calls wait long.
-			ThreadPool.SetMinThreads(32, 32);
 		}
 
 		static object Field(object o, string name)

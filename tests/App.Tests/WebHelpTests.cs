@@ -236,7 +236,7 @@ namespace App.Tests
 			Assert.Equal(new[] { "新しいバージョンはありません。" }, CheckUpgrade(v => v, f => f.DialogResult = DialogResult.OK, t => t.Count > 0));
 		}
 
-		[Fact(Skip = "Passes alone, but under load the update dialog that the check shows from a thread-pool thread at times never runs the download; its leftovers then disturb the next test")]
+		[Fact]
 		public void UpgradeCheckFindsTheNewVersionAndDownloadsIt()
 		{
 			string dest = new UpdateDetailInfoModel().CreateSaveFileName(jp.co.lordario.Dratanor.App.UpgradeUtil.ws.Update.FileType.MSI);

@@ -8,9 +8,11 @@ namespace App.Tests
 	[Collection("App")]
 	public class ConfigManagerTests
 	{
-		DratanorAppConfigManagerXml Manager(string user)
+		/// <summary>The manager of the user saved at login, as Starter saves it after DoLogin.</summary>
+		static DratanorAppConfigManagerXml Manager(string user)
 		{
-			return new DratanorAppConfigManagerXml(new UserInfo(user, "pswd"));
+			new LoginManager().SaveUserInfo(new UserInfo(user, "pswd"));
+			return new DratanorAppConfigManagerXml();
 		}
 
 		[Fact]
@@ -36,6 +38,7 @@ namespace App.Tests
 			Assert.Equal(analyzers.Count, again.ConfigManager.GetAnalyzers().Count);
 			// another user still gets the defaults
 			Assert.NotEqual(7, Manager("hanako").AppConfig.ChartSpanListIndex);
+			new LoginManager().SaveUserInfo(new UserInfo(AppFixture.User, "pswd"));
 		}
 	}
 }

@@ -16,14 +16,8 @@ namespace jp.co.lordario.Dratanor.App.Core.Config
 
 		/// <summary>保存されているログイン情報のユーザーの設定を扱う。</summary>
 		public DratanorAppConfigManagerXml()
-			: this(new LoginManager().GetUserInfo())
 		{
-		}
-
-		/// <summary>指定したユーザーの設定を扱う。</summary>
-		public DratanorAppConfigManagerXml(ILoginInfo loginInfo)
-		{
-			_configManager = new DratanorConfigManagerXml(loginInfo);
+			_configManager = new DratanorConfigManagerXml(new LoginManager().GetUserInfo());
 		}
 
 		public override DratanorAppConfig AppConfig

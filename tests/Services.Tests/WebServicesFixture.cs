@@ -1,52 +1,32 @@
 using System;
 using System.Collections.Specialized;
 using System.Configuration;
-using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Xml;
 using jp.co.lordario.Dratanor.App.Core.ws.MailService;
 using Xunit;
 
 namespace Services.Tests
 {
 	/// <summary>
-	/// Starts the SQL Server stand-in and the web host serving the copy of stubs/WebServices in site/, each on a free
-	/// port, points the site's web.config and the settings of App.config (stockDBConnection, the service URLs) at
-	/// them, and stops both by their processes at the end.
+	/// Starts the web host serving the copy of stubs/WebServices in site/ on a free port, points the service URLs of
+	/// App.config at it, and stops it by its process at the end.
 	/// </summary>
 	public class WebServicesFixture : IDisposable
 	{
-		readonly Process _sql, _host;
+		readonly Process _host;
 
 		public WebServicesFixture()
 		{
 			NameValueCollection settings = new NameValueCollection(ConfigurationManager.AppSettings);
-			int sqlPort = FreePort(), webPort = FreePort();
-			SqlConnectionStringBuilder con = new SqlConnectionStringBuilder(settings["stockDBConnection"]);
-			con.DataSource = "127.0.0.1," + sqlPort;
-			settings["stockDBConnection"] = con.ConnectionString;
+			int webPort = FreePort();
 			foreach(string key in settings.AllKeys)
 				if(key.EndsWith("Url"))
 					settings[key] = new UriBuilder(settings[key]) { Port = webPort }.Uri.AbsoluteUri;
-			string webConfig = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site", "web.config");
-			XmlDocument doc = new XmlDocument();
-			doc.Load(webConfig);
-			((XmlElement)doc.SelectSingleNode("//add[@key='stockDBConnection']")).SetAttribute("value", con.ConnectionString);
-			doc.Save(webConfig);
-			_sql = Start("SqlServerStandIn.exe " + sqlPort, sqlPort);
-			try
-			{
-				_host = Start("WebHost.exe " + webPort + " site", webPort);
-			}
-			catch
-			{
-				Stop(_sql);
-				throw;
-			}
+			_host = Start("WebHost.exe " + webPort + " site", webPort);
 			// Under the test host (not in a plain exe) the first web-service client switches the configuration system
 			// to one that no longer reads this assembly's .config: the settings are put in after that switch.
 			new MailService().Dispose();
@@ -95,7 +75,6 @@ namespace Services.Tests
 		public void Dispose()
 		{
 			Stop(_host);
-			Stop(_sql);
 		}
 	}
 

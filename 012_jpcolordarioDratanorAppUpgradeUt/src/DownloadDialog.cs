@@ -168,7 +168,8 @@ namespace jp.co.lordario.Dratanor.App.UpgradeUtil
         public void Execute(UpdateInfo_v3 ui, string dest)
         {            
             DownloadDelegate dd = new DownloadDelegate(ExecuteDownload);
-            dd.BeginInvoke(ui, dest, new AsyncCallback(DownloadComplete), dd);
+            // ダウンロードはダイアログの表示時に開始する(終了通知の Close が表示前に来ないように)
+            this.Load += delegate { dd.BeginInvoke(ui, dest, new AsyncCallback(DownloadComplete), dd); };
             this.ShowDialog();
         }
 

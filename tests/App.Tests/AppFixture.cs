@@ -16,6 +16,8 @@ using jp.co.lordario.Dratanor.App.Core.Config;
 using jp.co.lordario.Dratanor.App.Core.Forms;
 using Xunit;
 
+[assembly: App.Tests.ClosesWhatItOpens]
+
 namespace App.Tests
 {
 	/// <summary>
@@ -31,6 +33,8 @@ namespace App.Tests
 		readonly Process _sql, _host;
 		readonly NameValueCollection _settings;
 		readonly string _dir = Path.Combine(Path.GetTempPath(), "AppTests" + Guid.NewGuid().ToString("N"));
+		readonly UpdateRequests _updateRequests = new UpdateRequests();
+		int _updateChecks;
 		public readonly string Site, Services;
 
 		public AppFixture()
@@ -44,6 +48,7 @@ namespace App.Tests
 			Copy(Path.Combine(root, "stubs/WebServices"), Services);
 			string stock = ConfigurationManager.AppSettings["stockDBConnection"];
 			int web = new Uri(ConfigurationManager.AppSettings["updateServiceUrl"]).Port;
+			WebRequest.RegisterPrefix(ConfigurationManager.AppSettings["updateServiceUrl"], _updateRequests);
 			int yochi = new Uri(ConfigurationManager.AppSettings["yochiXmlWebServiceUrl"]).Port;
 			SetKey(Path.Combine(Site, "web.config"), "dratanorDBConnecton", ConfigurationManager.AppSettings["dratanorDBConnecton"]);
 			SetKey(Path.Combine(Site, "web.config"), "loginServiceUrl", "http://127.0.0.1:" + web + "/Login_v10.asmx");
@@ -80,8 +85,45 @@ namespace App.Tests
 			mcdc.InitProcessChanged += notify;
 			new WindowConfig().SetMainWindowBounds(mcdc.MainForm);
 			mcdc.Start();
+			// Its silent update check at its start
+			ExpectUpdateCheck();
 			mcdc.MainForm.Show();
 			return mcdc;
+		}
+
+		/// <summary>One more update check (a request to the update service) is on its way.</summary>
+		public void ExpectUpdateCheck()
+		{
+			Interlocked.Increment(ref _updateChecks);
+		}
+
+		/// <summary>
+		/// Whether every update check expected so far has sent its request and had its answer, so that none reads the
+		/// update stand-in's data file any more (the silent checks of closed windows run late now and then).
+		/// </summary>
+		public bool UpdateChecksAnswered
+		{
+			get { return _updateRequests.Answered(_updateChecks); }
+		}
+
+		/// <summary>Creates the requests to the update service as the default does, and keeps them.</summary>
+		class UpdateRequests : IWebRequestCreate
+		{
+			readonly List<HttpWebRequest> _sent = new List<HttpWebRequest>();
+
+			public WebRequest Create(Uri uri)
+			{
+				HttpWebRequest request = (HttpWebRequest)WebRequest.CreateDefault(uri);
+				lock(_sent)
+					_sent.Add(request);
+				return request;
+			}
+
+			public bool Answered(int expected)
+			{
+				lock(_sent)
+					return _sent.Count >= expected && _sent.TrueForAll(r => r.HaveResponse);
+			}
 		}
 
 		/// <summary>What Starter.Main does when the main window has closed (Settings.Save drops the settings put back).</summary>
@@ -175,14 +217,16 @@ namespace App.Tests
 	}
 
 	/// <summary>
-	/// While it lives, answers every message box (or other modal form of type T) that this thread shows, from a
-	/// timer, and keeps their texts.
+	/// While it lives, answers every message box (or other modal form) that is shown, from a timer of this thread, and
+	/// keeps their texts.
 	/// </summary>
 	public class Answering : IDisposable
 	{
 		static readonly FieldInfo Text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
 			.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 		readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
+		/// <summary>Forms of other threads whose act is on its way (acted once while they stay open).</summary>
+		readonly HashSet<Form> _sent = new HashSet<Form>();
 		public readonly List<string> Texts = new List<string>();
 
 		public Answering(DialogResult answer)
@@ -190,26 +234,88 @@ namespace App.Tests
 		{
 		}
 
-		/// <summary>act runs on each open modal form and should close it.</summary>
+		/// <summary>act runs on each open modal form, on the form's own thread, and should close it.</summary>
 		public Answering(Action<Form> act)
 		{
 			_timer.Interval = 50;
 			_timer.Tick += delegate
 			{
-				foreach(Form f in Application.OpenForms)
-					if(f.Visible && f.Modal)
+				_sent.RemoveWhere(f => !f.Visible);
+				foreach(Form f in OpenForms())
+					if(f.Visible && f.Modal && !_sent.Contains(f))
 					{
 						Texts.Add(Text.DeclaringType.IsInstanceOfType(f) ? (string)Text.GetValue(f) : f.Text);
-						act(f);
+						if(f.InvokeRequired && _sent.Add(f))
+							f.BeginInvoke(act, f);
+						else
+							act(f);
 						return;
 					}
 			};
 			_timer.Start();
 		}
 
+		/// <summary>The open forms of every thread (read by index: another thread may open one meanwhile).</summary>
+		public static List<Form> OpenForms()
+		{
+			List<Form> forms = new List<Form>();
+			FormCollection open = Application.OpenForms;
+			for(int i = 0; i < open.Count; i++)
+				forms.Add(open[i]);
+			return forms;
+		}
+
 		public void Dispose()
 		{
 			_timer.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Around each test of the assembly: the modal forms that earlier tests' background work left open are closed before
+	/// it, and the forms it leaves open (windows, dialogs and message boxes of any thread) after it; a modal form still
+	/// open LimitSeconds after it began is cancelled, so that a test whose answer never comes fails instead of waiting.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Assembly)]
+	public class ClosesWhatItOpensAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+	{
+		const int LimitSeconds = 90;
+		static List<Form> _open;
+		static System.Threading.Timer _watchdog;
+
+		public override void Before(MethodInfo test)
+		{
+			Close(Answering.OpenForms().FindAll(f => f.Modal), true);
+			_open = Answering.OpenForms();
+			_watchdog = new System.Threading.Timer(delegate { Close(Answering.OpenForms().FindAll(f => f.Modal), false); }, null, LimitSeconds * 1000, 1000);
+		}
+
+		public override void After(MethodInfo test)
+		{
+			_watchdog.Dispose();
+			Close(Answering.OpenForms().FindAll(f => !_open.Contains(f)), true);
+		}
+
+		/// <summary>Closes each form on its own thread (a modal one answers Cancel); wait: for a while, until they are.</summary>
+		static void Close(List<Form> forms, bool wait)
+		{
+			foreach(Form f in forms)
+			{
+				Form form = f;
+				MethodInvoker close = delegate
+				{
+					if(form.Modal)
+						form.DialogResult = DialogResult.Cancel;
+					else
+						form.Dispose();
+				};
+				if(!form.InvokeRequired)
+					close();
+				else if(form.IsHandleCreated)
+					form.BeginInvoke(close);
+			}
+			for(int i = 0; wait && i < 100 && forms.Exists(f => f.Visible); i++)
+				Thread.Sleep(50);
 		}
 	}
 

@@ -36,8 +36,8 @@ namespace App.Tests
 		public void ASecondCopyGetsItsMessage()
 		{
 			ManualResetEvent held = new ManualResetEvent(false), done = new ManualResetEvent(false);
-			new Thread(() => { using(Mutex m = new Mutex(false, "yochi")) { m.WaitOne(); held.Set(); done.WaitOne(); m.ReleaseMutex(); } }).Start();
-			held.WaitOne();
+			new Thread(() => { using(Mutex m = new Mutex(false, "yochi")) { m.WaitOne(); held.Set(); done.WaitOne(30000); m.ReleaseMutex(); } }).Start();
+			Assert.True(held.WaitOne(30000));
 			using(Answering boxes = new Answering(DialogResult.OK))
 			{
 				Starter.Main();

@@ -211,10 +211,10 @@ namespace App.Tests
 			List<string> shown = new List<string>();
 			try
 			{
-				// The window's silent check runs at its start, before the data file changes.
-				DateTime settle = DateTime.Now.AddSeconds(3);
-				Until(() => DateTime.Now > settle);
+				// The data file changes once the silent checks of this window and the earlier ones have had their answer.
+				Until(() => _app.UpdateChecksAnswered);
 				File.WriteAllText(data, old.Replace("NewVersion=\"1.1.0.0\"", "NewVersion=\"" + onServer(current) + "\""));
+				_app.ExpectUpdateCheck();
 				using(Answering boxes = new Answering(answer))
 				{
 					Item(Menu<HelpMenu>(mcdc), "プログラム更新の確認(&U)").PerformClick();
@@ -249,12 +249,15 @@ namespace App.Tests
 				if(f is UpdateDetailInfoDialog && detail == null)
 				{
 					detail = (UpdateDetailInfoDialog)f;
-					f.BeginInvoke(new MethodInvoker(delegate
+					try
 					{
 						Call(detail.ExecuteButton, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(detail.ExecuteButton.Links[0]));
+					}
+					finally
+					{
 						detail.Close();
 						ran = true;
-					}));
+					}
 				}
 			}, t => ran);
 			Assert.Equal("アップデートのお知らせ", shown[0]);
@@ -268,7 +271,7 @@ namespace App.Tests
 			BackgroundUtil util = new BackgroundUtil(mcdc);
 			Thread worker = new Thread(() => Call(util, handler, null, e));
 			worker.Start();
-			worker.Join();
+			Assert.True(worker.Join(30000));
 		}
 
 		[Fact]

@@ -289,6 +289,23 @@ namespace App.Tests
 		}
 
 		[Fact]
+		public void ExtractionWithNoMarketGivesTheMessageAndTheNextRunWorks()
+		{
+			Extract(UserAnalyzer(), Week, d =>
+			{
+				foreach(CheckBox m in d.MarketPanel.Controls)
+					m.Checked = false;
+				d.StartStopButton.PerformClick();
+				PumpUntil(() => _messages.Count == 2 && !d.Model.IsRunning && d.MarketPanel.Enabled);
+				foreach(CheckBox m in d.MarketPanel.Controls)
+					m.Checked = m.Text.Contains("二部");
+				d.StartStopButton.PerformClick();
+			});
+			Assert.Equal("市場が選択されていません。", _messages[1]);
+			Assert.True(File.Exists(Util.ExtractedDataFileName));
+		}
+
+		[Fact]
 		public void StopCancelsTheRunAndSavesNothing()
 		{
 			ListBox hits = null;

@@ -201,8 +201,8 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms {
                 BeforeStart();
                 Market[] markets = GetSelectedMarkets();
                 if (markets.Length == 0) {
-                    // Thrown inside try, so AfterExecute still re-enables the controls; the
-                    // exception then reaches CompleteEvent through EndInvoke.
+                    // Thrown inside try, so AfterExecute still re-enables the controls; CompleteEvent
+                    // shows the message through EndInvoke.
                     throw new InvalidOperationException("市場が選択されていません。");
                 }
                 SetProgressInfo(0, "銘柄一覧を取得しています...");
@@ -274,13 +274,24 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms {
         }
         /// <summary>メインスレッドのコントロール状態を元に戻す</summary>
         private void CompleteEvent(IAsyncResult asr) {
-            // EndInvoke rethrows any exception from ExecuteInternal; it is not caught here, so
-            // AfterExecute below is skipped when it throws.
+            // EndInvoke rethrows any exception from ExecuteInternal; its message is shown on the form.
             MethodInvoker invoker = asr.AsyncState as MethodInvoker;
             if (invoker != null) {
-                invoker.EndInvoke(asr);
+                try {
+                    invoker.EndInvoke(asr);
+                } catch (Exception ex) {
+                    ShowErrorMessage(ex);
+                }
             }
             AfterExecute();
+        }
+        /// <summary>エラーメッセージを表示する</summary>
+        private void ShowErrorMessage(Exception ex) {
+            if (Form.InvokeRequired) {
+                Form.Invoke(new ShowErrorMessageDelegate(ShowErrorMessage), ex);
+            } else {
+                MessageBoxService.ShowErrorMessage(Form, ex);
+            }
         }
 
         /* 銘柄が変わったら進捗を進める */
@@ -414,6 +425,8 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms {
         private delegate void SetListItemDelegate(string s);
 
         private delegate void SetProgressInfoDelegate(int percent, string msg);
+
+        private delegate void ShowErrorMessageDelegate(Exception ex);
 
         #endregion
 

@@ -48,11 +48,12 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 
 		private void Init()
 		{
-            _view.MainTab.TabPages.AddRange( Model.CreateEmptyPages() );
-			foreach( TabPage page in _view.MainTab.TabPages )
+			TabPage[] pages = Model.CreateEmptyPages();
+			foreach( TabPage page in pages )
 			{
 				page.ControlAdded += new ControlEventHandler( Page_ControlAdded );
 			}
+            _view.MainTab.TabPages.AddRange( pages );
 			// Setting SelectedIndex to its current value raises no change event, so the first page
 			// is built by calling the handler directly.
 			if( _view.MainTab.TabPages.Count > 0 )

@@ -100,9 +100,21 @@ namespace App.Tests
 		public void ADoubleClickOnABoardRowShowsThatBrandsChart()
 		{
 			Brand other = FactoryUtil.StockDataFactory.CreateBrandDictionary().FindByCode("9432")[0];
-			FavoriteBrandUIManager.BrandManager.CreateNew(_group).Add(other);
-			StockBoardDialog board = OpenBoard();
-			ListView list = Find<BrandBoardListViewControl>(board.MainTab.SelectedTab).ListView;
+			// the group is the board's first tab: the other tests' groups are set aside while it opens
+			INamedBrandManager groups = FavoriteBrandUIManager.BrandManager;
+			NamedBrandCollection[] kept = groups.GetNames().Select(groups.GetBrands).ToArray();
+			Array.ForEach(groups.GetNames(), groups.Delete);
+			groups.CreateNew(_group).Add(other);
+			StockBoardDialog board;
+			try
+			{
+				board = OpenBoard();
+			}
+			finally
+			{
+				Array.ForEach(kept, groups.Add);
+			}
+			ListView list = Find<BrandBoardListViewControl>(board.MainTab.TabPages[0]).ListView;
 			list.Items[0].Selected = true;
 			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
 			Assert.Equal("9432", _main.View.MainChart.DratanorData.StockData.Brand.Code);

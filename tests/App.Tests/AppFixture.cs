@@ -57,9 +57,6 @@ namespace App.Tests
 			_host = Start("WebHost.exe " + yochi + " " + Site + " " + web + " " + Services, yochi, web);
 			// Under the test host the first web-service client switches the configuration system to one that no
 			// longer reads this assembly's .config: the settings are put back after that switch.
-			// Mono's SOAP client leaves each response undisposed, holding its connection until a collection
-			// (mono/mono#10774): past the default of two per host, calls waited and timed out.
-			ServicePointManager.DefaultConnectionLimit = 100;
 			// No message loop runs in the tests: with WinForms' SynchronizationContext on the test thread, a web-service
 			// call made there now and then waited out its 100 s timeout under Mono, so xunit's context is kept.
 			System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;

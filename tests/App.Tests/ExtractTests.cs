@@ -35,8 +35,6 @@ namespace App.Tests
 
 		public ExtractTests(AppFixture fx)
 		{
-			// a web-service connection kept alive from an earlier test timed out when reused
-			System.Net.ServicePointManager.MaxServicePointIdleTime = 100;
 			_boxes.Tick += delegate
 			{
 				foreach(Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())

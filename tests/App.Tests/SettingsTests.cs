@@ -25,9 +25,6 @@ namespace App.Tests
 		public SettingsTests(AppFixture app)
 		{
 			_app = app;
-			// Under Mono a web-service call sent on a kept-alive connection that the web host stand-in has
-			// closed now and then waits for its whole timeout: idle connections are not kept.
-			System.Net.ServicePointManager.MaxServicePointIdleTime = 1;
 		}
 
 		/// <summary>Clicks an item of the 設定 menu; act runs on the first visible form that which picks while it is open.</summary>

@@ -296,9 +296,8 @@ namespace App.Tests
 		/// <summary>Closes each form on its own thread (a modal one answers Cancel); wait: for a while, until they are.</summary>
 		static void Close(List<Form> forms, bool wait)
 		{
-			foreach(Form f in forms)
+			foreach(Form form in forms)
 			{
-				Form form = f;
 				MethodInvoker close = delegate
 				{
 					if(form.Modal)

@@ -15,6 +15,9 @@ namespace jp.co.lordario.Dratanor.App {
 		[STAThread]
 		public static void Main() {
 			Application.EnableVisualStyles();
+			// No WinForms SynchronizationContext: a form shown on a pool thread (the update notice) would leave
+			// it there, and under Mono a web-service call resumed on that thread waits out its timeout.
+			WindowsFormsSynchronizationContext.AutoInstall=false;
 			AppDomain.CurrentDomain.UnhandledException+=new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
 			MainChartDialogControler mcdc=null;
 			// A named mutex shared by every copy; the one that acquires it keeps it until exit.

@@ -57,8 +57,8 @@ namespace App.Tests
 			_host = Start("WebHost.exe " + yochi + " " + Site + " " + web + " " + Services, yochi, web);
 			// Under the test host the first web-service client switches the configuration system to one that no
 			// longer reads this assembly's .config: the settings are put back after that switch.
-			// No message loop runs in the tests: with WinForms' SynchronizationContext on the test thread, a web-service
-			// call made there now and then waited out its 100 s timeout under Mono, so xunit's context is kept.
+			// As Starter.Main does: no WinForms SynchronizationContext, which under Mono made web-service calls wait out
+			// their 100 s timeout (no message loop runs in the tests), so xunit's context is kept.
 			System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
 			// Each main window's background checks sleep on pool threads.
 			System.Threading.ThreadPool.SetMinThreads(64, 64);

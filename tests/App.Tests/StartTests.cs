@@ -58,7 +58,12 @@ namespace App.Tests
 				f.DialogResult = f is LoginDialog && logins++ == 0 ? DialogResult.OK : DialogResult.Cancel;
 			}))
 			{
+				// Starter.Main turns WinForms' SynchronizationContext off before its first form (the fixture has it off too).
+				WindowsFormsSynchronizationContext.AutoInstall = true;
 				Starter.Main();
+				bool contextOff = !WindowsFormsSynchronizationContext.AutoInstall;
+				WindowsFormsSynchronizationContext.AutoInstall = false;
+				Assert.True(contextOff);
 				Assert.True(splash);
 				Assert.Equal(3, boxes.Texts.Count);
 				Assert.Equal("ログイン", boxes.Texts[0]);

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Configuration;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
@@ -30,6 +31,7 @@ namespace App.Tests
 	{
 		/// <summary>The user whose settings the main window reads, saved as a successful DoLogin saves it.</summary>
 		public const string User = "taro";
+		static readonly string Bin = Path.GetDirectoryName(typeof(AppFixture).Assembly.Location);
 		readonly Process _sql, _host;
 		readonly NameValueCollection _settings;
 		readonly string _dir = Path.Combine(Path.GetTempPath(), "AppTests" + Guid.NewGuid().ToString("N"));
@@ -39,7 +41,20 @@ namespace App.Tests
 
 		public AppFixture()
 		{
-			string root = AppDomain.CurrentDomain.BaseDirectory;
+			// The tests run in the test host's AppDomain (xunit.runner.json), not in one of their own that the runner unloads
+			// with WinForms in it (under Mono that unload crashed the host now and then): the .config there is the host's,
+			// so this assembly's settings are read from its own .config.
+			Configuration config = ConfigurationManager.OpenExeConfiguration(typeof(AppFixture).Assembly.Location);
+			_settings = new NameValueCollection();
+			foreach(KeyValueConfigurationElement setting in config.AppSettings.Settings)
+				_settings[setting.Key] = setting.Value;
+			// Under the test host the first web-service client switches the configuration system to one that no
+			// longer reads this assembly's .config: the settings are put back after that switch.
+			new jp.co.lordario.Dratanor.App.Core.ws.Yochi.UserSetting.UserSettingService().Dispose();
+			PutSettingsBack();
+			foreach(ConnectionManagementElement connections in ((ConnectionManagementSection)config.GetSection("system.net/connectionManagement")).ConnectionManagement)
+				ServicePointManager.DefaultConnectionLimit = connections.MaxConnection;
+			string root = Bin;
 			while(!File.Exists(Path.Combine(root, "Lordario.slnx")))
 				root = Path.GetDirectoryName(root.TrimEnd('/'));
 			Site = Path.Combine(_dir, "site");
@@ -55,16 +70,11 @@ namespace App.Tests
 			SetKey(Path.Combine(Services, "web.config"), "stockDBConnection", stock);
 			_sql = Start("SqlServerStandIn.exe " + Port(stock), Port(stock));
 			_host = Start("WebHost.exe " + yochi + " " + Site + " " + web + " " + Services, yochi, web);
-			// Under the test host the first web-service client switches the configuration system to one that no
-			// longer reads this assembly's .config: the settings are put back after that switch.
 			// As Starter.Main does: no WinForms SynchronizationContext, which under Mono made web-service calls wait out
 			// their 100 s timeout (no message loop runs in the tests), so xunit's context is kept.
 			System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
 			// Each main window's background checks sleep on pool threads.
 			System.Threading.ThreadPool.SetMinThreads(64, 64);
-			_settings = new NameValueCollection(ConfigurationManager.AppSettings);
-			new jp.co.lordario.Dratanor.App.Core.ws.Yochi.UserSetting.UserSettingService().Dispose();
-			PutSettingsBack();
 			// The proxy's default URL comes from Settings, which the test host reads from its own .config.
 			ApplicationSettingsBase app = (ApplicationSettingsBase)typeof(FactoryUtil).Assembly
 				.GetType("jp.co.lordario.Dratanor.App.Core.Properties.Settings").GetProperty("Default").GetValue(null, null);
@@ -168,7 +178,7 @@ namespace App.Tests
 						throw new InvalidOperationException("Port " + port + " is taken: is a stand-in left running?");
 					Thread.Sleep(100);
 				}
-			Process p = Process.Start(new ProcessStartInfo("mono", args) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
+			Process p = Process.Start(new ProcessStartInfo("mono", args) { WorkingDirectory = Bin, UseShellExecute = false });
 			foreach(int port in ports)
 				for(int i = 0; ; i++)
 				{
@@ -204,6 +214,11 @@ namespace App.Tests
 
 		public void Dispose()
 		{
+			// While the servers still run: every silent update check has had its answer, and what is still open is closed
+			// as after each test.
+			for(int i = 0; i < 300 && !UpdateChecksAnswered; i++)
+				Thread.Sleep(100);
+			ClosesWhatItOpensAttribute.Close(Answering.OpenForms(), true);
 			foreach(Process p in new[] { _host, _sql })
 			{
 				p.Kill();
@@ -294,7 +309,7 @@ namespace App.Tests
 		}
 
 		/// <summary>Closes each form on its own thread (a modal one answers Cancel); wait: for a while, until they are.</summary>
-		static void Close(List<Form> forms, bool wait)
+		internal static void Close(List<Form> forms, bool wait)
 		{
 			foreach(Form form in forms)
 			{

@@ -32,6 +32,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
             _treeView.AfterSelect += new TreeViewEventHandler(_treeView_AfterSelect);
             _treeView.Dock = DockStyle.Fill;
             this.Controls.Add(_treeView);
+            _treeView.BringToFront();
         }
 
         /// <summary>

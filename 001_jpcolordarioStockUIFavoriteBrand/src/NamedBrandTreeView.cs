@@ -27,7 +27,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
             // The Delete key goes through the same confirmation as the delete link.
             KeyDown += delegate(object sender, KeyEventArgs e)
             {
-                if (e.KeyCode == Keys.Delete) { Delete(); }
+                if (e.KeyCode == Keys.Delete) { DeleteMenu_Click(sender, e); }
             };
         }
         /// <summary>

@@ -101,6 +101,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 		private void View_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			_timer.Stop();
+			_timer.Dispose();
 		}
 
 		private void Page_ControlAdded(object sender, ControlEventArgs e)

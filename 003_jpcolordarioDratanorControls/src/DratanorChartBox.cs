@@ -166,9 +166,19 @@ namespace jp.co.lordario.Dratanor.Controls
         /// </returns>
         public IStockRecord GetStockRecordAtMousePoint(int x)
         {
-            // No clamping here, unlike CreateChartMouseEventArgs; an x inside the area can still
-            // give an index past DataEndIndex.
-            return ((IAnalysisData)this.DratanorData).StockData[GetStockDataIndexOnMousePoint(x)];
+            // Clamped to the range from 0 to DataEndIndex, as in CreateChartMouseEventArgs.
+            int index = GetStockDataIndexOnMousePoint(x);
+
+            if (index < 0)
+            {
+                index = 0;
+            }
+            else if (index > this.Span.DataEndIndex)
+            {
+                index = this.Span.DataEndIndex;
+            }
+
+            return ((IAnalysisData)this.DratanorData).StockData[index];
         }
 
         /// <summary>

@@ -198,7 +198,7 @@ namespace jp.co.lordario.Dratanor.Controls
 
             using (Graphics g = this.CreateGraphic())
             {
-                // Lines are drawn over the existing image without clearing it first.
+                // DrawAllLines clears the image to transparent before it draws the lines again.
                 LinePainter.DrawAllLines(g);
             }
 
@@ -223,6 +223,9 @@ namespace jp.co.lordario.Dratanor.Controls
         {
             this.LinePainter.Lines.Clear();
             this.LinePainter.Prices.Clear();
+
+            if (this.Image == null)
+                return;
 
             using (Graphics g = CreateGraphic())
             {

@@ -79,7 +79,7 @@ namespace jp.co.lordario.Stock.Chart {
             try {
                 foreBrush = new SolidBrush(this.ForeColor);
                 // Equal colours need no gradient, so a plain solid brush fills the band.
-                if (BackColor1 == BackColor2) {
+                if (BackColor1 == BackColor2 || ClientRect.Width < 1 || ClientRect.Height < 1) {
                     backBrush = new SolidBrush(BackColor1);
                 } else {
                     backBrush = new LinearGradientBrush(ClientRect, BackColor1, BackColor2, GradientMode);

@@ -136,9 +136,9 @@ namespace jp.co.lordario.Stock.Data.SqlServer
 					//必須(NOT NULL)
 					cmd.Parameters.AddWithValue("@companyName", b.CompanyName);
 					//kanaはNOT NULLで登録するため、未設定値をNULLではなくstring.Emptyにする。
-					cmd.Parameters.AddWithValue("@kana", (object)string.Empty);
+					cmd.Parameters.AddWithValue("@kana", (object)(b.kana ?? string.Empty));
 					//urlはNOT NULLで登録するため、未設定値をNULLではなくstring.Emptyにする。
-					cmd.Parameters.AddWithValue("@url", string.Empty);
+					cmd.Parameters.AddWithValue("@url", b.URL ?? string.Empty);
 					//必須
 					cmd.Parameters.AddWithValue("@priceUnit", b.PriceUnit);
 					//必須

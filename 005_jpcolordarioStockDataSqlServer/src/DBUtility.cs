@@ -27,6 +27,7 @@ namespace jp.co.lordario.Stock.Data.SqlServer
 			if(commandText == string.Empty)
 				throw new ArgumentException("param is empty","commandText");
 			using(SqlCommand command = new SqlCommand(commandText,this._con)){
+				command.CommandTimeout = Math.Max(command.CommandTimeout,this._con.ConnectionTimeout);
 				if(parameters != null)
 					command.Parameters.AddRange(parameters);
 				// Opened only when closed; this method leaves it open afterwards.

@@ -41,8 +41,9 @@ namespace jp.co.lordario.Dratanor.Data.SqlServer {
 				// CloseConnection. So the passed connection must be closed when Extract is called,
 				// or Open throws.
 				_con.Open();
-				SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+				SqlDataReader reader = null;
 				try {
+					reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
 					while(reader.Read()) {
 						// row data を作る
 						IndexRevolutionDataSet.ExtractedDataRow row = extractedData.ExtractedData.NewExtractedDataRow();
@@ -95,7 +96,12 @@ namespace jp.co.lordario.Dratanor.Data.SqlServer {
 					}
 				}
 				finally {
-					reader.Close();
+					if(reader != null) {
+						reader.Close();
+					}
+					else {
+						_con.Close();
+					}
 				}
 			}
 			return extractedData;

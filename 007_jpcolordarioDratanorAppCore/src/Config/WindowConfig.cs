@@ -43,9 +43,9 @@ namespace jp.co.lordario.Dratanor.App.Core.Config
         {
             Properties.Settings.Default.WindowMaxAtStart =
                 f.WindowState == FormWindowState.Maximized;
-            // The size is saved only when the window is not maximized, so the restore size is not
-            // overwritten with the maximized bounds.
-            if ((Properties.Settings.Default.WindowMaxAtStart == false))
+            // The size is saved only when the window is in the normal state, so the restore size is not
+            // overwritten with the maximized or minimized bounds.
+            if ((f.WindowState == FormWindowState.Normal))
             {
                 Properties.Settings.Default.WindowSizeAtStart = f.Size;
             }

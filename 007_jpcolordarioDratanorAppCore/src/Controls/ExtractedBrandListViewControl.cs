@@ -256,12 +256,14 @@ namespace jp.co.lordario.Dratanor.App.Core.Controls
         /// </summary>
         private void ShowList(string fileName)
         {
+            // The file is read first, so a file that cannot be read leaves the old data set in use.
+            DratanorExtractedDataSet ds = new DratanorExtractedDataSet();
+            ds.ReadXml(fileName);
             if (_ds != null)
             {
                 _ds.Dispose();
             }
-            _ds = new DratanorExtractedDataSet();
-            _ds.ReadXml(fileName);
+            _ds = ds;
             if (_ds.ExtractData.Count == 0)
             {
                 MessageBox.Show(this, "指定されたファイルには抽出結果データがありません。");
@@ -288,6 +290,10 @@ namespace jp.co.lordario.Dratanor.App.Core.Controls
                 ExecuttButtonClick(this, EventArgs.Empty);
             }
             _dateList = _dratanorFac.ExtractedDataManager.GetDateList();
+            if (_dateList.Length > 0)
+            {
+                _enableSpan = new jp.co.lordario.DateSpan(_dateList[0], _dateList[_dateList.Length - 1]);
+            }
         }
         private void SetDateSpan()
         {
@@ -575,7 +581,14 @@ namespace jp.co.lordario.Dratanor.App.Core.Controls
                 {
                     if (System.IO.File.Exists(dlg.FileName))
                     {
-                        ShowList(dlg.FileName);
+                        try
+                        {
+                            ShowList(dlg.FileName);
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBoxService.ShowErrorMessage(this, ex);
+                        }
                     }
                 }
             }

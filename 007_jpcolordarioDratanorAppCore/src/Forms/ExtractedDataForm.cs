@@ -174,7 +174,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 			
 
 			_ds.ExtractData.DefaultView.RowFilter = string.Format("AnalysisName='{0}'", 
-				cmbAnalyzers.Name);
+				cmbAnalyzers.SelectedItem.Name);
 			_ds.ExtractData.DefaultView.Sort = "BrandID ASC";
 			// Binding Tag to BrandID makes dgData.Tag follow the current row of ExtractData. The
 			// double-click handler reads the brand from it.

@@ -290,8 +290,8 @@ namespace App.Tests
 				Assert.StartsWith(mail.Title, icon.BalloonTipText);
 				List<string> window = BrowserWindow(mcdc);
 				Call(icon, "OnBalloonTipClicked", EventArgs.Empty);
-				Assert.Equal(Setting("mailMagazineUrl") + "?u=" + Convert.ToBase64String(Encoding.ASCII.GetBytes(AppFixture.User))
-					+ "&p=" + Convert.ToBase64String(Encoding.ASCII.GetBytes("pswd")), window.Last());
+				Assert.Equal(Setting("mailMagazineUrl") + "?u=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(AppFixture.User)))
+					+ "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("pswd"))), window.Last());
 				Assert.False(icon.Visible);
 			}
 			finally

@@ -25,8 +25,8 @@ namespace jp.co.lordario.Dratanor.App.Core.Helper
             {
                 return url;
             }
-            string username = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(user.UserName));
-            string password = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(user.Password));
+            string username = Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(user.UserName)));
+            string password = Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(user.Password)));
 
             return string.Format("{0}?u={1}&p={2}", url, username, password);
         }

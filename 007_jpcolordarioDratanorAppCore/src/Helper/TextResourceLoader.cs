@@ -21,18 +21,19 @@ namespace jp.co.lordario.Dratanor.App.Core.Helper
 			public string GetContentText()
 			{
 				// The first call and every call after collection go to the web service.
-				if (_target.IsAlive == false)
+				string text = _target.Target as string;
+				if (text == null)
 				{
 					using (UserSettingService ws = new UserSettingService())
 					{
 						ws.Url = Config.Util.XmlWebServiceUrl;
-						_target.Target = ws.GetConditionText();
+						text = ws.GetConditionText();
+						_target.Target = text;
 					}
 				}
 
-				// Read back from the weak reference; the local cast keeps the returned string
-				// alive for the caller.
-				return _target.Target as string;
+				// The local variable keeps the returned string alive for the caller.
+				return text;
 			}
 
 			static System.WeakReference _target;

@@ -102,12 +102,30 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
 
 			if (_brandInfoMenu.DropDownItems.Count == 0)
 			{
-				_brandInfoMenu.RefreshMenus();
+				try
+				{
+					_brandInfoMenu.RefreshMenus();
+				}
+				catch (Exception ex)
+				{
+					MessageBoxService.ShowErrorMessage(
+						_mainControler.View,
+						ex);
+				}
 			}
 
 			if (_rcmdMenu.DropDownItems.Count == 0)
 			{
-				_rcmdMenu.RefreshMenus();
+				try
+				{
+					_rcmdMenu.RefreshMenus();
+				}
+				catch (Exception ex)
+				{
+					MessageBoxService.ShowErrorMessage(
+						_mainControler.View,
+						ex);
+				}
 			}
 		}
 	}

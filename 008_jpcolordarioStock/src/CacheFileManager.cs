@@ -7,6 +7,7 @@ namespace jp.co.lordario.Stock {
     public class CacheFileManager {
         private DirectoryInfo _dir;
         private SaveDataInfo _saveData;
+        private readonly object _saveLock = new object();
 
         public CacheFileManager() {
             _dir = new DirectoryInfo(Path.GetTempPath());
@@ -14,8 +15,8 @@ namespace jp.co.lordario.Stock {
 
         private void SaveInternal() {
             try {
-                // Both branches and any exception still clear _saveData in finally. A second Save
-                // issued before this runs can replace the pending data.
+                // Both branches and any exception still clear _saveData in finally. Save sets
+                // _saveData and calls this under _saveLock, so each call keeps its own data.
                 if (_saveData == null || _saveData.StockData.Count == 0) {
                     return;
                 }
@@ -62,7 +63,11 @@ namespace jp.co.lordario.Stock {
         private void FileSaveComplete(IAsyncResult ar) {
             FileSaveDelegate d = ar.AsyncState as FileSaveDelegate;
             if (d != null) {
-                d.EndInvoke(ar);
+                try {
+                    d.EndInvoke(ar);
+                } catch (Exception) {
+                    // A failed save only means no cache file is written; the data was already returned.
+                }
             }
         }
 
@@ -70,8 +75,12 @@ namespace jp.co.lordario.Stock {
             if (saveData == null) {
                 throw new ArgumentNullException("saveData");
             }
-            _saveData = saveData;
-            FileSaveDelegate d = new FileSaveDelegate(SaveInternal);
+            FileSaveDelegate d = delegate {
+                lock (_saveLock) {
+                    _saveData = saveData;
+                    SaveInternal();
+                }
+            };
             d.BeginInvoke(new AsyncCallback(FileSaveComplete), d);
         }
 

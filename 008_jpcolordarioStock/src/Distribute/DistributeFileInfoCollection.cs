@@ -79,9 +79,9 @@ namespace jp.co.lordario.Stock.Distribute
 		/// <param name="items">追加する要素。</param>
 		public void AddRange(DistributeFileInfoCollection items)
 		{			
-			// The AddRange overloads neither sort nor filter null, so Sorted can be true while the
-			// list is out of order.
+			// The AddRange overloads do not filter null.
 			this.InnerList.AddRange(items);
+			if ( this.Sorted ) this.Sort();
 		}
 
 		/// <summary>
@@ -91,6 +91,7 @@ namespace jp.co.lordario.Stock.Distribute
 		public void AddRange(IDistributeFileInfo[] items)
 		{
 			this.InnerList.AddRange(items);
+			if ( this.Sorted ) this.Sort();
 		}
 
 		#endregion

@@ -324,7 +324,8 @@ namespace jp.co.lordario.Stock
             }
 
             int startIndex = IndexOf(startDate, false);
-            int endIndex = IndexOf(endDate, false);
+            int endIndex = IndexOf(endDate, true);
+            if (endIndex < 0) endIndex = ~endIndex - 1;
 
             // Seeded from the start record so the loop needs no sentinel values. High and low are
             // tracked separately.
@@ -365,7 +366,8 @@ namespace jp.co.lordario.Stock
             }
 
             int startIndex = IndexOf(startDate, false);
-            int endIndex = IndexOf(endDate, false);
+            int endIndex = IndexOf(endDate, true);
+            if (endIndex < 0) endIndex = ~endIndex - 1;
 
             // Volume is returned in a PriceRange; max holds the highest volume and min the lowest.
             double max = this[startIndex].Volume;
@@ -469,12 +471,12 @@ namespace jp.co.lordario.Stock
                 else if (rec.MarketDate >= this[0].MarketDate)
                 {
                     // 最小値と最大値の間にある場合。
-                    int index = IndexOf(rec, true);
+                    int index = list.BinarySearch(rec, new CompareStockRecordByMarketDate());
 
                     // 重複無し。
                     if (index < 0)
                     {
-                        index = IndexOf(rec, false);
+                        index = ~index;
                         // 重複が無いので見つかった値は追加が必要な指標になる。
                         list.Insert(index, rec);
                     }
@@ -523,10 +525,19 @@ namespace jp.co.lordario.Stock
         /// <param name="span">削除する日付範囲</param>
         public void DeleteRange(DateSpan span)
         {
-            // Non-exact lookup: a start date that does not exist moves to the next later record,
-            // and an end past the data clamps to the last record.
-            int min = IndexOf(span.Start, false);
-            int max = IndexOf(span.End, false);
+            // A start date that does not exist moves to the next later record and an end date that
+            // does not exist moves to the previous record, so a span holding no record deletes
+            // nothing.
+            int min = IndexOf(span.Start, true);
+            if (min < 0)
+            {
+                min = ~min;
+            }
+            int max = IndexOf(span.End, true);
+            if (max < 0)
+            {
+                max = ~max - 1;
+            }
             DeleteRange(min, max);
         }
 
@@ -540,6 +551,12 @@ namespace jp.co.lordario.Stock
             // Both bounds are inclusive: min 2 and max 4 remove three records.
             List<IStockRecord> list = new List<IStockRecord>(_items);
             list.RemoveRange(min, max - min + 1);
+            if (list.Count == 0)
+            {
+                throw new HasNoValidStockDataException(
+                    ErrorMessageUtil.CreateHasNoValidStockDataExceptionMessage(_brand.ToString(), _span.DateSpan)
+                    );
+            }
 
             _items = list.ToArray();
             UpdateDateSpan();

@@ -282,10 +282,11 @@ namespace jp.co.lordario.Stock
                     if (cmp == 0)
                     {
                         // A failure on one record is passed to OnException and the merge
-                        // continues; with no handler, the error is silently dropped.
+                        // continues; with no handler, the error is rethrown.
                         try
                         {
                             this.AppendToDataSource(brandList[destIndex], src[sourceIndex]);
+                            bCount++;
                         }
                         catch (Exception ex)
                         {
@@ -293,10 +294,13 @@ namespace jp.co.lordario.Stock
                             {
                                 this._onException(this, brandList[destIndex], ex);
                             }
+                            else
+                            {
+                                throw;
+                            }
                         }
                         sourceIndex++;
                         destIndex++;
-                        bCount++;
                     }
                     else if (cmp > 0)
                     {

@@ -152,10 +152,11 @@ namespace jp.co.lordario.Stock {
             if (startDate.Date > endDate.Date) {
                 throw new ArgumentException("開始日は終了日より前でなければなりません。", "startDate, endDate");
             }
-            // Both ends snap to the next later record, or to the last one, so the range can take
-            // in a record after endDate.
+            // The start snaps to the next later record, or to the last one; the end snaps to the
+            // last record on or before endDate.
             int startIndex = IndexOf(startDate, false);
-            int endIndex = IndexOf(endDate, false);
+            int endIndex = IndexOf(endDate, true);
+            if (endIndex < 0) endIndex = ~endIndex - 1;
 
             double h = this[startIndex].HighPrice;
             double l = this[startIndex].LowPrice;
@@ -183,7 +184,8 @@ namespace jp.co.lordario.Stock {
             }
 
             int startIndex = IndexOf(startDate, false);
-            int endIndex = IndexOf(endDate, false);
+            int endIndex = IndexOf(endDate, true);
+            if (endIndex < 0) endIndex = ~endIndex - 1;
 
             double max = this[startIndex].Volume;
             double min = max;
@@ -279,15 +281,20 @@ namespace jp.co.lordario.Stock {
         /// </summary>
         /// <param name="span"></param>
         public void DeleteRange(DateSpan span) {
-            // Each end resolves to the next held record on or after its date, so the deletion can
-            // reach one record past span.End.
-            int preIndex = IndexOf(span.Start, false);
-            int subIndex = IndexOf(span.End, false);
+            // The start resolves to the first held record on or after span.Start, and the end to
+            // the last held record on or before span.End.
+            int preIndex = IndexOf(span.Start, true);
+            if (preIndex < 0) preIndex = ~preIndex;
+            int subIndex = IndexOf(span.End, true);
+            if (subIndex < 0) subIndex = ~subIndex - 1;
             DeleteRange(preIndex, subIndex);
         }
 
         public void DeleteRange(int min, int max) {
             // Both min and max are inclusive, so the count is max - min + 1.
+            if (max - min + 1 == _items.Count) {
+                throw new HasNoValidStockDataException(ErrorMessageUtil.CreateHasNoValidStockDataExceptionMessage(_brand.ToString(), _span.DateSpan));
+            }
             _items.RemoveRange(min, max - min + 1);
             UpdateDateSpan();
         }

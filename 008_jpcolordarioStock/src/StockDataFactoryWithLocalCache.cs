@@ -43,10 +43,23 @@ namespace jp.co.lordario.Stock
 		{
 			private DirectoryInfo _dir;
 			private SaveDataInfo _saveData;
+			private int _cacheDays;
+			private readonly object _saveLock = new object();
 			public CacheFileManager()
 			{
 				// Cache files live directly in the user's temp folder from Path.GetTempPath.
 				_dir = new DirectoryInfo(Path.GetTempPath());
+			}
+
+			public CacheFileManager(int cacheDays)
+				: this()
+			{
+				_cacheDays = cacheDays;
+			}
+
+			private bool IsExpired(string fn)
+			{
+				return (DateTime.Today - File.GetLastWriteTime(fn).Date).Days >= _cacheDays;
 			}
 
 			/// <summary>
@@ -68,7 +81,7 @@ namespace jp.co.lordario.Stock
 					//保存するファイル名を作成
 					string fn = CreateFileName(_saveData);
 					//該当するファイルがすでに存在するならば中止
-					if(File.Exists(fn))
+					if(File.Exists(fn) && !IsExpired(fn))
 						return;
 					using (FileStream fs = new FileStream(fn, FileMode.Create))
 					{
@@ -136,19 +149,34 @@ namespace jp.co.lordario.Stock
 			{
 				FileSaveDelegate fsd = ar.AsyncState as FileSaveDelegate;
 				if (fsd != null)
-					fsd.EndInvoke(ar);
+				{
+					try
+					{
+						fsd.EndInvoke(ar);
+					}
+					catch (Exception)
+					{
+						// A failed save only means no cache file is written; the data was already returned.
+					}
+				}
 			}
 
 			internal void Save(SaveDataInfo saveData)
 			{
 				if (saveData == null)
 					throw new ArgumentNullException("saveData");
-				// Only one save can be pending at a time: the field holds one item, so a second
-				// Save before the background call runs replaces the first.
-				_saveData = saveData;
-				FileSaveDelegate fsd = new FileSaveDelegate(SaveInternal);
+				// Saves run one at a time: each background call takes the lock and sets the
+				// field to its own data before saving.
+				FileSaveDelegate fsd = delegate
+				{
+					lock (_saveLock)
+					{
+						_saveData = saveData;
+						SaveInternal();
+					}
+				};
 				// The save runs on a thread-pool thread, and FileSaveComplete calls EndInvoke so
-				// the call is completed and any exception from SaveInternal surfaces there.
+				// the call is completed and any exception from SaveInternal is caught there.
 				fsd.BeginInvoke(new AsyncCallback(FileSaveComplete), fsd);
 			}
 
@@ -161,6 +189,8 @@ namespace jp.co.lordario.Stock
 				{
 					string fp = CreateFileName(b, span, dataType.DataType, supplement, adjust);
 					if (!File.Exists(fp))
+						return null;
+					if (IsExpired(fp))
 						return null;
 					using (FileStream f = new FileStream(fp, FileMode.Open))
 					{
@@ -285,7 +315,7 @@ namespace jp.co.lordario.Stock
 			_baseFac = baseFac;
 			_cacheDays = cacheDays;
 			_useCacheFile = true;
-			_fileManager = new CacheFileManager();
+			_fileManager = new CacheFileManager(cacheDays);
 		}
 
 		/// <summary>
@@ -348,10 +378,13 @@ namespace jp.co.lordario.Stock
 					//もしローカルキャッシュファイルが存在しない場合は基礎となるファクトリから取得
 					stockData = _baseFac.CreateStockData(brand, dataType, span, supplementNoneTrade, useAdjustValue);
 					//キャッシュファイルに保存
-					SaveDataInfo sd = new SaveDataInfo(stockData, span);
-					// The freshly fetched data is returned at once while it is being written in
-					// the background.
-					FileManager.Save(sd);
+					if (stockData != null)
+					{
+						SaveDataInfo sd = new SaveDataInfo(stockData, span);
+						// The freshly fetched data is returned at once while it is being written in
+						// the background.
+						FileManager.Save(sd);
+					}
 				}
 			}
 			//もしそうでなければ

@@ -43,7 +43,7 @@ namespace jp.co.lordario
 
 			DateTime current = this.Start;
 			int index = 0;
-			while(current <= this.End)
+			while(current.Date <= this.End.Date)
 			{
 				days[index] = current;
 				++index;

@@ -52,6 +52,7 @@ namespace jp.co.lordario
 		static ProductType _dratanorNet = null;
 		static ProductType _dratanorMoji = null;
 		static ProductType _shihyoNet = null;
+		static ProductType _shihyoMoji = null;
 		static ProductType _takarakabu = null;
 		static ProductType _kyutoInet = null;
 		static ProductType _kyutoNet = null;
@@ -141,6 +142,7 @@ namespace jp.co.lordario
 				case EnumProductType.DratanorNet : return DratanorNet;
 				case EnumProductType.DratanorMoji : return DratanorMoji;
 				case EnumProductType.ShihyoNet : return ShihyoNet;
+				case EnumProductType.ShihyoMoji : return _shihyoMoji ?? (_shihyoMoji = new ProductType(EnumProductType.ShihyoMoji));
 				case EnumProductType.Takarakabu : return Takarakabu;
 				case EnumProductType.KyutoInet : return KyutoInet;
 				case EnumProductType.KyutoNet : return KyutoNet;

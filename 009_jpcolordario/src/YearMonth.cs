@@ -10,11 +10,13 @@ namespace jp.co.lordario
 		int _year;
 		int _month;
 		int _closeDay;
+		// True when no close day was given and the month end was taken; the period is then the calendar month.
+		bool _monthEnd;
 
 		/// <summary>指定された日付の年と月を指定された日で初期化します。</summary>
 		/// <param name="date">年月を含む日付。</param>
 		/// <remarks>締め日はその月の月末を指定したものとみなします。月内に存在しない日付については<see cref="ArgumentOutOfRangeException" />が発生します。</remarks>
-		public YearMonth(DateTime date) : this(date, DateTime.DaysInMonth(date.Year, date.Month)){}
+		public YearMonth(DateTime date) : this(date, DateTime.DaysInMonth(date.Year, date.Month)){ _monthEnd = true; }
 
 		/// <summary>指定された年、月、日で初期化します。</summary>
 		/// <param name="date">年、月を含む日付。</param>
@@ -29,6 +31,7 @@ namespace jp.co.lordario
 			_year = date.Year;
 			_month = date.Month;
 			_closeDay = closeDay;
+			_monthEnd = false;
 		}
 
 		/// <summary>指定された年、月、日で初期化します。</summary>
@@ -45,6 +48,7 @@ namespace jp.co.lordario
 				_year = year;
 				_month = month;
 				_closeDay = closeDay;
+				_monthEnd = false;
 			}
 			catch(Exception ex)
 			{
@@ -62,6 +66,7 @@ namespace jp.co.lordario
 			//本来のコンストラクタを上書きして、
 			//CloseDayだけ月末を設定したものを使う
 			_closeDay = DateTime.DaysInMonth(year, month);
+			_monthEnd = true;
 		}
 
 		/// <summary>月と年(MMYY形式)を表す文字列を指定して初期化します</summary>
@@ -93,6 +98,7 @@ namespace jp.co.lordario
 			// This runs before Verify, so a month outside 1 to 12 throws here from DaysInMonth
 			// rather than from Verify.
 			_closeDay = DateTime.DaysInMonth(_year, _month);
+			_monthEnd = true;
 			Verify();
 		}
 
@@ -106,6 +112,7 @@ namespace jp.co.lordario
 			if(closeDay < 0 || closeDay > this._closeDay)
 				throw new ArgumentOutOfRangeException("closeDay", closeDay, "締め日は指定された月内の日数のいずれかである必要があります。");
 			_closeDay = closeDay;
+			_monthEnd = false;
 		}
 
 		private void Verify()
@@ -128,8 +135,11 @@ namespace jp.co.lordario
 			{
 				// The period starts the day after the same close day one month earlier. Close day
 				// 20 of 2008/11 gives 2008/10/21 to 2008/11/20 23:59:59.999. AddMonths clamps to
-				// the month end, so close day 31 of March 2008 starts on March 1.
-				DateTime tmp = d2.AddMonths(-1);
+				// the month end, so close day 31 of March 2008 starts on March 1. A month-end close
+				// taken by a constructor without a close day covers the calendar month.
+				DateTime tmp = _monthEnd
+					? new DateTime(Year, Month, 1).AddDays(-1.0)
+					: d2.AddMonths(-1);
 				d1 = tmp.AddDays(1.0).Date;
 			}
 			return new DateSpan(d1, d2);

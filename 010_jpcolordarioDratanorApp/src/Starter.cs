@@ -20,7 +20,7 @@ namespace jp.co.lordario.Dratanor.App {
 			WindowsFormsSynchronizationContext.AutoInstall=false;
 			AppDomain.CurrentDomain.UnhandledException+=new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
 			MainChartDialogControler mcdc=null;
-			// A named mutex shared by every copy; the one that acquires it keeps it until exit.
+			// A named mutex shared by every copy; the one that acquires it keeps it until exit, or until it restarts itself.
 			Mutex m=new Mutex(false,"yochi");
 			try {
 				// Zero timeout: a second copy fails at once and shows this message instead of
@@ -48,7 +48,8 @@ namespace jp.co.lordario.Dratanor.App {
 				// Runs only after the main window closes, so its final bounds are saved.
 				new WindowConfig().SaveMainWindowBounds(mcdc.MainForm);
 				if(mcdc.RestartFlag) {
-					// The new process is started before this one releases the mutex.
+					// This process releases the mutex before the new process is started.
+					m.ReleaseMutex();
 					Process.Start(Application.ExecutablePath);
 				}
 			} catch(Exception ex) {

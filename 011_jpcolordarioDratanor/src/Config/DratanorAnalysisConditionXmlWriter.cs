@@ -990,6 +990,7 @@ namespace jp.co.lordario.Dratanor.Config{
 			try{
             	Write(analyzerItem, writer);
 	        }catch{
+				writer.Close();
 				if(File.Exists(fileName)){
 					File.Delete(fileName);
 				}

@@ -178,7 +178,7 @@ namespace jp.co.lordario.Dratanor.Config
 					path = Path.Combine(_analysisDir, "標準型" + ConditionFileExtension);
 				}
 				else
-					path = Path.Combine(_analysisDir, Path.ChangeExtension(name, ConditionFileExtension));
+					path = Path.Combine(_analysisDir, name + ConditionFileExtension);
 				// The result found on disk is not added to the cache, so repeated lookups of an
 				// uncached name read the file each time.
 				analyzer = BuildAnalyzerItem(path, name);

@@ -63,6 +63,16 @@ namespace jp.co.lordario.Dratanor.App.UpgradeUtil
         /// <param name="ar"></param>
         private void DownloadComplete(IAsyncResult ar)
         {
+            if (this.InvokeRequired)
+            {
+                // A dialog that the user already closed (download stopped) has no window to call.
+                if (this.IsHandleCreated)
+                {
+                    this.Invoke(new AsyncCallback(DownloadComplete), new object[] { ar });
+                }
+                return;
+            }
+
             try
             {
                 DownloadDelegate dd = ar.AsyncState as DownloadDelegate;

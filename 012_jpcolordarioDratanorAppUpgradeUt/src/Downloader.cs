@@ -47,6 +47,20 @@ namespace jp.co.lordario.Dratanor.App.UpgradeUtil
 
             try
             {
+                if (res.ContentLength < 0)
+                {
+                    // With no length there is no progress to report; the data is read to its end.
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        byte[] buf = new byte[8192];
+                        int n;
+                        while ((n = dlStream.Read(buf, 0, buf.Length)) > 0)
+                        {
+                            ms.Write(buf, 0, n);
+                        }
+                        return ms.ToArray();
+                    }
+                }
                 byte[] dlData = new byte[res.ContentLength];
                 int dif = (int)res.ContentLength;
                 int tmp = 0;

@@ -38,6 +38,9 @@ namespace jp.co.lordario.Stock.Data.Xml {
             // start tag.
             string name = r.GetAttribute("Name");
             NamedBrandCollection group = new NamedBrandCollection(name);
+            if (r.IsEmptyElement) {
+                return group;
+            }
             r.Read();
             // Walks the group's children until it reaches the first node named Group, which is
             // normally the group's end tag.

@@ -266,13 +266,13 @@ namespace jp.co.lordario.Stock.UI
 				item.Click += new EventHandler (BrandListMenuItem_Click);
 				cm.MenuItems.Add (item);
 			}
-			// The menu is shown, its first item is selected, and then the menu is disposed and
-			// detached. That way the history menu is rebuilt fresh on a later right click.
+			// The menu is shown, its first item is selected, and then the menu is detached and
+			// disposed once its pending command has run. That way the history menu is rebuilt fresh on a later right click.
 			ContextMenu = cm;
 			ContextMenu.MenuItems[0].DefaultItem = true;
 			ContextMenu.Show (this, new System.Drawing.Point (0, this.ClientRectangle.Height + 1));
 			ContextMenu.MenuItems[0].PerformSelect();
-			cm.Dispose();
+			this.BeginInvoke (new MethodInvoker (cm.Dispose));
 
 			ContextMenu = null;
 		}

@@ -41,8 +41,8 @@ namespace jp.co.lordario.Stock.UI
 			}
 			this._config = config;
 			this._dataType = dataType;
-			// Values are pushed to the child controls only after both fields are set, because
-			// UpdateControlValue returns early while either is null.
+			// Values are pushed to the child controls only after both fields are set;
+			// UpdateControlValue returns early while the config is null.
 			this.UpdateControlValue();
 			this.UpdateNameLabel();
 		}
@@ -58,7 +58,7 @@ namespace jp.co.lordario.Stock.UI
 
 		private void UpdateControlValue()
 		{
-			if (this.Config == null || this.DataType == null)
+			if (this.Config == null)
 			{
 				return;
 			}
@@ -71,7 +71,7 @@ namespace jp.co.lordario.Stock.UI
 			this.lblColor.BackColor = this.Config.LineColor;
 
 			// Takes the first character of the data type name, so an empty Name throws here.
-			this.lblName.Text = this.DataType.Name.Substring(0, 1) + "移動平均";
+			this.UpdateNameLabel();
 
 			this.Enabled = true;
 		}

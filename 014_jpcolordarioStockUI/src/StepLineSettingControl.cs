@@ -377,7 +377,7 @@ namespace jp.co.lordario.Stock.UI
 			Label s = sender as Label;
 			if(s == null) return;
 
-			s.BackColor = ColorDialog.Color;
+			ColorDialog.Color = s.BackColor;
 			if(ColorDialog.ShowDialog(this) == DialogResult.OK)
 				s.BackColor = ColorDialog.Color;
 		}

@@ -11,6 +11,16 @@ namespace jp.co.lordario.Stock.UI
             this.DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            // A list that a caller bound before keeps its items and selection.
+            if (this.DataSource == null)
+            {
+                InitList();
+            }
+        }
+
         private void InitList()
         {
             if (!this.DesignMode)

@@ -51,16 +51,16 @@ namespace jp.co.lordario.Stock.UI
 		public void Move(int index, StockPriceInfoBase item)
 		{
 			// An index outside 0 to Count-1 leaves the collection unchanged. Example: with 5
-			// items, index 4 removes the item, leaving 4, then inserts it at 3, which is the last
+			// items, index 4 removes the item, leaving 4, then inserts it at 4, which is the last
 			// slot.
 			if(index < 0 || index > base.Count-1)
 				return;
 
 			this.Remove(item);
 	
-			if(index >= base.Count-1)
+			if(index >= base.Count)
 			{
-				base.List.Insert(base.Count - 1, item);
+				base.List.Insert(base.Count, item);
 				return;
 			}
 

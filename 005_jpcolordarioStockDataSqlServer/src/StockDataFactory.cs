@@ -65,9 +65,10 @@ namespace jp.co.lordario.Stock.Data.SqlServer
 				// Open is called without checking the state, so this throws if the shared
 				// connection is already open.
 				_sqlCon.Open();				
-				SqlDataReader rd = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+				SqlDataReader rd = null;
 				try
 				{									
+					rd = cmd.ExecuteReader(CommandBehavior.CloseConnection);
 					if(rd.Read())
 					{
 						return rd.GetDateTime(0);
@@ -77,7 +78,10 @@ namespace jp.co.lordario.Stock.Data.SqlServer
 				}
 				finally
 				{
-					rd.Close();
+					if(rd != null)
+						rd.Close();
+					else
+						_sqlCon.Close();
 				}
 			}			
 		}

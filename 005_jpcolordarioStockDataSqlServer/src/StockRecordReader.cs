@@ -49,7 +49,15 @@ namespace jp.co.lordario.Stock.Data.SqlServer
 			_cmd = CreateSelectCommand();
 			_cmd.Connection = con;
 			con.Open();
-			_reader = _cmd.ExecuteReader(CommandBehavior.CloseConnection);
+			try
+			{
+				_reader = _cmd.ExecuteReader(CommandBehavior.CloseConnection);
+			}
+			catch
+			{
+				con.Close();
+				throw;
+			}
 		}
 
 		/// <summary>

@@ -236,7 +236,7 @@ namespace jp.co.lordario.Web.WebService.DratanorService
 				{
 					foreach(ConditionDictonary cd in userConditions)
 					{
-						string fileName = Path.Combine(userDir, Path.ChangeExtension(cd.Name, DratanorConfigXmlManager.ConditionFileExtension));
+						string fileName = Path.Combine(userDir, cd.Name + DratanorConfigXmlManager.ConditionFileExtension);
 						if(!this.IsUnderDirectory(userDir, fileName))
 							throw new ArgumentException("invalid condition name", "userConditions");
                         this.WriteFile(fileName, cd.Data, TextEncodeUtility.Shift_JIS);

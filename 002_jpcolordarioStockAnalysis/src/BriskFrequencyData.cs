@@ -128,7 +128,8 @@ namespace jp.co.lordario.Stock.Analysis {
             }
 
             int start = _srcData.StockData.IndexOf(startDate.Date, false);
-            int end = _srcData.StockData.IndexOf(endDate.Date, false);
+            int end = _srcData.StockData.IndexOf(endDate.Date, true);
+            if (end < 0) end = ~end - 1;
             double val;
             double max, min;
             max = min = this[start];

@@ -93,7 +93,8 @@ namespace jp.co.lordario.Stock.Analysis {
             }
 
             int start = _stockData.IndexOf(startDate, false);
-            int end = _stockData.IndexOf(endDate, false);
+            int end = _stockData.IndexOf(endDate, true);
+            if (end < 0) end = ~end - 1;
             double max = this[start];
             double min = this[start];
 

@@ -85,7 +85,8 @@ namespace jp.co.lordario.Stock.Analysis {
             // The date order is not checked here. A start date after the end date makes the loop
             // run zero times and return the start value as both bounds.
             int start = _ave.StockData.IndexOf(startDate, false);
-            int end = _ave.StockData.IndexOf(endDate, false);
+            int end = _ave.StockData.IndexOf(endDate, true);
+            if (end < 0) end = ~end - 1;
 
             // Both bounds are seeded from the first element, and the two independent comparisons
             // below update them separately.

@@ -101,7 +101,8 @@ namespace jp.co.lordario.Stock.Analysis {
             // Dates are resolved against the stock data of _md, so the resulting indexes are valid
             // for this indexer only because both share the same numbering.
             int start = _md.StockData.IndexOf(startDate, false);
-            int end = _md.StockData.IndexOf(endDate, false);
+            int end = _md.StockData.IndexOf(endDate, true);
+            if (end < 0) end = ~end - 1;
 
             double max, min;
             // Seeding both bounds with the first value makes a single-day span return max equal to

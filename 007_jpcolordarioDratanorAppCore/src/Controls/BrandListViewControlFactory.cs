@@ -43,30 +43,32 @@ namespace jp.co.lordario.Dratanor.App.Core.Controls
 		/// 市場銘柄を表示する BrandListViewControl を取得する。
 		/// </summary>
 		public BrandListViewControl GetMarketBrandListViewControl(BrandChangeEventHandler brandChangeEvent){
-			if( _marketBrands.Target == null || !_marketBrands.IsAlive ){
-				BrandListViewControl listView = new BrandListViewControl();
+			BrandListViewControl listView = _marketBrands.Target as BrandListViewControl;
+			if( listView == null ){
+				listView = new BrandListViewControl();
 				listView.BrandDictionary = FactoryUtil.StockDataFactory.CreateBrandDictionary();
 				listView.MarketDictionary = FactoryUtil.StockDataFactory.CreateMarketDictionary();
 				listView.Dock = DockStyle.Fill;
 				listView.SelectedBrandChanged +=  brandChangeEvent;
 				_marketBrands.Target = listView;
 			}
-			return _marketBrands.Target as BrandListViewControl;
+			return listView;
 		}
 		/// <summary>
 		/// マイ銘柄 を表示する FavoriteBrandListViewControl を取得する。
 		/// </summary>
 		public FavoriteBrandListViewControl GetFavoriteBrandListViewControl(INamedBrandManager mng,BrandChangeEventHandler brandChagneEvent,
 															EventHandler editEvent){
-			if( _favoriteBrands.Target == null || !_favoriteBrands.IsAlive){
-				FavoriteBrandListViewControl listView = new FavoriteBrandListViewControl();
+			FavoriteBrandListViewControl listView = _favoriteBrands.Target as FavoriteBrandListViewControl;
+			if( listView == null ){
+				listView = new FavoriteBrandListViewControl();
 				listView.Manager = mng;
 				listView.SelectedBrandChanged += brandChagneEvent;
 				listView.Dock = DockStyle.Fill;
 				listView.EditMenuClick += editEvent;
 				_favoriteBrands.Target = listView;
 			}
-			return _favoriteBrands.Target as FavoriteBrandListViewControl;
+			return listView;
 		}
 		/// <summary>
 		/// 抽出銘柄を表示する ExtractedBrandListViewControl を取得する。
@@ -74,15 +76,16 @@ namespace jp.co.lordario.Dratanor.App.Core.Controls
 		public ExtractedBrandListViewControl GetExtractedBrandListViewControl(IDratanorDataFactory dratanorDatafac,
 			EventHandler executeEvent, SelectedBrandRowChangeEventHandler brandChangeEvent)
 		{
-			if( _extractedBrands.Target == null || !_extractedBrands.IsAlive ){
-				ExtractedBrandListViewControl listView = new ExtractedBrandListViewControl();
+			ExtractedBrandListViewControl listView = _extractedBrands.Target as ExtractedBrandListViewControl;
+			if( listView == null ){
+				listView = new ExtractedBrandListViewControl();
 				listView.ExecuttButtonClick += executeEvent;
 				listView.DratanorDataFactory = dratanorDatafac;
 				listView.SelectedRowChanged += brandChangeEvent;
 				listView.Dock = DockStyle.Fill;
 				_extractedBrands.Target = listView;
 			}
-			return _extractedBrands.Target as ExtractedBrandListViewControl;
+			return listView;
 		}
 	}
 }

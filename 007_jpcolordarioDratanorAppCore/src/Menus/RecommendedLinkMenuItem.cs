@@ -36,12 +36,15 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
         {
             get
             {
-                // A collected or never-created client is replaced on demand.
-                if (!_webServiceRef.IsAlive)
+                // A collected or never-created client is replaced on demand; the local keeps it
+                // alive for the caller.
+                jp.co.lordario.Dratanor.App.Core.ws.CompanyInfoService.CompanyInfoService service = _webServiceRef.Target as jp.co.lordario.Dratanor.App.Core.ws.CompanyInfoService.CompanyInfoService;
+                if (service == null)
                 {
-                    _webServiceRef.Target = new jp.co.lordario.Dratanor.App.Core.ws.CompanyInfoService.CompanyInfoService();
+                    service = new jp.co.lordario.Dratanor.App.Core.ws.CompanyInfoService.CompanyInfoService();
+                    _webServiceRef.Target = service;
                 }
-                return _webServiceRef.Target as jp.co.lordario.Dratanor.App.Core.ws.CompanyInfoService.CompanyInfoService;
+                return service;
             }
         }
 

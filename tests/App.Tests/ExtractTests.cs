@@ -178,6 +178,14 @@ namespace App.Tests
 			ExtractedBrandListViewControl list = ShowList();
 			TreeView tree = Named<TreeView>(list, "tvBrands");
 			PumpUntil(() => tree.Nodes.Count > 0);
+			// a file that is no result file gives a message and keeps the list
+			string listed = Tree(tree), broken = Path.Combine(Path.GetDirectoryName(path), "broken" + Path.GetExtension(path));
+			File.WriteAllText(broken, "not xml");
+			OnFileDialog(broken);
+			Click(Named<LinkLabel>(list, "lnkFromFile"));
+			Assert.Single(_messages);
+			Assert.Equal(listed, Tree(tree));
+			File.Delete(broken);
 			OnFileDialog(path);
 			Click(Named<LinkLabel>(list, "lnkFromFile"));
 			Assert.Equal("離脱買い限定型 (2件): 2914 ＪＴ(東証一部), 8306 三菱ＵＦＪ(東証一部)", Tree(tree));

@@ -54,6 +54,11 @@ public class ConfigTests
         list.Remove(mine);
         Assert.False(File.Exists(Path.Combine(dir, "自分用.condition")));
 
+        // a name with a dot is kept whole in its file name
+        mng.SaveAnalysisCondition(std, "自分用1.5");
+        Assert.Equal("自分用1.5", CoreData.Manager(dir).GetAnalyzer("自分用1.5").Name);
+        File.Delete(Path.Combine(dir, "自分用1.5.condition"));
+
         File.Delete(Path.Combine(dir, "標準型.condition"));
         File.Delete(Path.Combine(dir, "GoldenAnalysisCondition.config"));
         Assert.Throws<AnalysisConditionNotFoundException>(() => CoreData.Manager(dir).GetAnalyzer(null));

@@ -56,6 +56,21 @@ public class StockDataTests
     }
 
     [Fact]
+    public void DatesBetweenHeldRecordsReachNoRecordPastThem()
+    {
+        var d = TestData.Daily(7);   // 1/1 to 1/5, then 1/8 and 1/9
+        Assert.Equal(106, d.GetRange(new DateTime(2024, 1, 1), new DateTime(2024, 1, 6)).High);
+        d.DeleteRange(new DateSpan(new DateTime(2024, 1, 6), new DateTime(2024, 1, 7)));
+        Assert.Equal(7, d.Count);
+        d.DeleteRange(new DateSpan(new DateTime(2024, 1, 2), new DateTime(2024, 1, 3)));
+        d.AddRange(new IStockRecord[] { new StockRecord(new DateTime(2024, 1, 2), 1, 1, 1, 1, 1), new StockRecord(new DateTime(2024, 1, 3), 2, 2, 2, 2, 1) });
+        Assert.Equal(new DateTime(2024, 1, 2), d[1].MarketDate);
+        Assert.Equal(new DateTime(2024, 1, 3), d[2].MarketDate);
+        Assert.Throws<HasNoValidStockDataException>(() => d.DeleteRange(new DateSpan(new DateTime(2024, 1, 1), new DateTime(2024, 1, 9))));
+        Assert.Equal(7, d.Count);
+    }
+
+    [Fact]
     public void OldGenerationStockDataLoadsFromRecords()
     {
         var recs = new[] {

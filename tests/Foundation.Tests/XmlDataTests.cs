@@ -49,11 +49,12 @@ public class XmlDataTests : IDisposable
         string file = Path.Combine(_dir, "favorite.xml");
         var mng = new NamedBrandManager(file);
         Assert.Empty(mng.GetNames());
+        mng.CreateNew("空");
         mng.CreateNew("お気に入り").Add(TestData.Brand("1301", "1301A"));
         mng.Update();
 
         var again = new NamedBrandManager(file);
-        Assert.Equal(new[] { "お気に入り" }, again.GetNames());
+        Assert.Equal(new[] { "空", "お気に入り" }, again.GetNames());
         Assert.Equal("1301A", again.GetBrands("お気に入り")[0].BrandID);
     }
 

@@ -135,6 +135,7 @@ namespace Sql.Tests
 			BrandCollection news = new BrandCollection(new[] { added });
 			dic.UpdateDictionary(new BrandEditInfo(news, new BrandCollection(), new ChangedBrandCollection(), new ChangedBrandCollection()));
 			Assert.Equal("ＥＮＥＯＳ", dic.FindByID("5020A").SymbolName);
+			Assert.Equal("エネオス", dic.FindByID("5020A").kana);
 
 			Brand renamed = new Brand("5020", "5020A", "ＥＮＥＯＳ ＨＤ", "ＥＮＥＯＳホールディングス", a, 1, 1000, "エネオス", "", now, BrandAttribute.None);
 			Brand moved = new Brand("5020", "5020A", "ＥＮＥＯＳ ＨＤ", "ＥＮＥＯＳホールディングス", b, 1, 1000, "エネオス", "", now, BrandAttribute.None);

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the program as a user starts it: builds if needed, starts the SQL Server stand-in (127.0.0.1,14330) and the
-# web host (016 site on 18080, stubs/WebServices on 18081) in the background, waits until their ports answer, then
+# web host (Web.WebService.DratanorService site on 18080, stubs/WebServices on 18081) in the background, waits until their ports answer, then
 # runs the client on the current display. `./start.sh stop` stops the servers.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -12,10 +12,10 @@ if [ "${1:-}" = stop ]; then
 fi
 
 bin=bin/Debug/net48
-app=010_jpcolordarioDratanorApp/$bin/jp.co.lordario.Dratanor.App.exe
+app=jp.co.lordario.Dratanor.App/$bin/jp.co.lordario.Dratanor.App.exe
 sql=stubs/SqlServer/$bin/SqlServerStandIn.exe
 host=stubs/WebHost/$bin/WebHost.exe
-for f in "$app" "$sql" "$host" 016_jpcolordarioWebWebServiceDratano/site/bin/jp.co.lordario.Web.WebService.DratanorService.dll; do
+for f in "$app" "$sql" "$host" jp.co.lordario.Web.WebService.DratanorService/site/bin/jp.co.lordario.Web.WebService.DratanorService.dll; do
   [ -f "$f" ] || { dotnet build Lordario.slnx; break; }
 done
 
@@ -31,8 +31,8 @@ wait_port() {
 # The servers run once; a second start reuses them.
 if ! (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null; then
   mkdir -p "$run/site" "$run/services"
-  # Copies of the site folders: the 016 site writes each user's settings into its users/ folder.
-  cp -r 016_jpcolordarioWebWebServiceDratano/site/. "$run/site"
+  # Copies of the site folders: the Web.WebService.DratanorService site writes each user's settings into its users/ folder.
+  cp -r jp.co.lordario.Web.WebService.DratanorService/site/. "$run/site"
   cp -r stubs/WebServices/. "$run/services"
   mono "$sql" 14330 >"$run/sql.log" 2>&1 &
   echo $! >>"$run/pids"

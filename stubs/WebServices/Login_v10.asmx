@@ -1,7 +1,7 @@
 <%@ WebService Language="C#" Class="Login_v10" %>
 // Stand-in for the maker's licence server (login server Login_v10): it checks a paid product's subscription
 // and expiry, so this stand-in refuses every login (AlreadyExpired, with a message), whatever the input.
-// Only the operation the project calls (MessageName Login2 in 016 ws/Login/Login.Designer.cs) is served.
+// Only the operation the project calls (MessageName Login2 in Web.WebService.DratanorService ws/Login/Login.Designer.cs) is served.
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;

@@ -23,7 +23,7 @@ namespace App.Tests
 {
 	/// <summary>
 	/// Collection "App": starts the SQL stand-in on the port of stockDBConnection and the web host serving temporary
-	/// copies of the 016 site (port of yochiXmlWebServiceUrl) and of stubs/WebServices (port of updateServiceUrl),
+	/// copies of the Web.WebService.DratanorService site (port of yochiXmlWebServiceUrl) and of stubs/WebServices (port of updateServiceUrl),
 	/// their web.config pointed at that SQL stand-in and login server (App.config); stops them by process at the end.
 	/// The tests of the collection share these servers and the process-wide FactoryUtil.AppConfigManager of User.
 	/// </summary>
@@ -59,7 +59,7 @@ namespace App.Tests
 				root = Path.GetDirectoryName(root.TrimEnd('/'));
 			Site = Path.Combine(_dir, "site");
 			Services = Path.Combine(_dir, "services");
-			Copy(Path.Combine(root, "016_jpcolordarioWebWebServiceDratano/site"), Site);
+			Copy(Path.Combine(root, "jp.co.lordario.Web.WebService.DratanorService/site"), Site);
 			Copy(Path.Combine(root, "stubs/WebServices"), Services);
 			string stock = ConfigurationManager.AppSettings["stockDBConnection"];
 			int web = new Uri(ConfigurationManager.AppSettings["updateServiceUrl"]).Port;

@@ -298,7 +298,7 @@ namespace App.Tests
 					Assert.Equal(visible, mcdc.View.IndexChart.Visible);
 					Menu(mcdc, "機能(&F)", "終了(&X)");
 					Assert.False(mcdc.RestartFlag);
-					// the user's AppConfig.xml of the 016 site
+					// the user's AppConfig.xml of the Web.WebService.DratanorService site
 					string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(_app.Site, "users", AppFixture.User, "AppConfig.xml"));
 					Assert.Contains("<DetailInfoVisible>" + visible.ToString().ToLower() + "</DetailInfoVisible>", saved);
 					Assert.Contains("<IndexChartVisible>" + visible.ToString().ToLower() + "</IndexChartVisible>", saved);

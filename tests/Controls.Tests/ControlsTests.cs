@@ -17,7 +17,7 @@ using jp.co.lordario.Stock.UI;
 using jp.co.lordario.UI;
 using Xunit;
 
-/// <summary>003's controls as 007 joins them, on data from 011 and the files of 016's site/default.</summary>
+/// <summary>Dratanor.Controls's controls as Dratanor.App.Core joins them, on data from Dratanor and the files of Web.WebService.DratanorService's site/default.</summary>
 [Collection("WinForms")]
 public class ControlsTests
 {
@@ -28,7 +28,7 @@ public class ControlsTests
         // A fresh copy: removing an analyzer from the manager's collection deletes its file.
         string dir = Path.Combine(Path.GetTempPath(), "controls-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
-        foreach (string f in Directory.GetFiles(Path.Combine(root, "016_jpcolordarioWebWebServiceDratano/site/default")))
+        foreach (string f in Directory.GetFiles(Path.Combine(root, "jp.co.lordario.Web.WebService.DratanorService/site/default")))
             File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
         return dir;
     }
@@ -37,7 +37,7 @@ public class ControlsTests
 
     static ConditionTextXmlReader Texts() { return new ConditionTextXmlReader(File.ReadAllText(Path.Combine(Site(), "ConditionText.xml"))); }
 
-    /// <summary>160 weekdays of a brand whose close swings around 1000; analysed with the standard condition, as 007's data factory hands it on.</summary>
+    /// <summary>160 weekdays of a brand whose close swings around 1000; analysed with the standard condition, as Dratanor.App.Core's data factory hands it on.</summary>
     static DratanorAnalizedData Data()
     {
         var brand = new Brand("1301", "1301A", "銘柄1301", new Market("A", "東証一部"), new DateTime(2024, 1, 1), BrandAttribute.None);

@@ -5,7 +5,7 @@ using jp.co.lordario;
 using jp.co.lordario.Dratanor.Config;
 using jp.co.lordario.Stock;
 
-/// <summary>Brands, daily series and a copy of the shipped default files for the 011 tests.</summary>
+/// <summary>Brands, daily series and a copy of the shipped default files for the Dratanor tests.</summary>
 static class CoreData
 {
     public static readonly Market Tokyo = new Market("A", "東証一部");
@@ -39,14 +39,14 @@ static class CoreData
         return new StockData(new StockRecordArrayReader(b, EnumStockDataType.Day, list.ToArray()));
     }
 
-    /// <summary>A temp folder holding the files of 016's site/default.</summary>
+    /// <summary>A temp folder holding the files of Web.WebService.DratanorService's site/default.</summary>
     public static string DefaultDir()
     {
         string root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "Lordario.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
         string dir = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
-        foreach (string f in Directory.GetFiles(Path.Combine(root, "016_jpcolordarioWebWebServiceDratano/site/default")))
+        foreach (string f in Directory.GetFiles(Path.Combine(root, "jp.co.lordario.Web.WebService.DratanorService/site/default")))
             File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
         return dir;
     }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Server.Tests
 {
-	/// <summary>016 RemoteConfigManager as the site serves it (.NET Remoting over HTTP, RemoteConfigManager.rem).</summary>
+	/// <summary>Web.WebService.DratanorService RemoteConfigManager as the site serves it (.NET Remoting over HTTP, RemoteConfigManager.rem).</summary>
 	[Collection("web")]
 	public class RemoteConfigManagerTests
 	{

@@ -12,7 +12,7 @@ using Xunit;
 namespace Server.Tests
 {
 	/// <summary>
-	/// Copies the 016 site (with its bin/) and stubs/WebServices to a temporary folder, points the site's
+	/// Copies the Web.WebService.DratanorService site (with its bin/) and stubs/WebServices to a temporary folder, points the site's
 	/// loginServiceUrl at the copy of the login stand-in, and starts the web host stand-in on two free loopback
 	/// ports; stops it by its process at the end.
 	/// </summary>
@@ -27,7 +27,7 @@ namespace Server.Tests
 			string root = AppDomain.CurrentDomain.BaseDirectory;
 			while(!File.Exists(Path.Combine(root, "Lordario.slnx")))
 				root = Path.GetDirectoryName(root.TrimEnd('/'));
-			Copy(Path.Combine(root, "016_jpcolordarioWebWebServiceDratano/site"), Path.Combine(Dir, "site"));
+			Copy(Path.Combine(root, "jp.co.lordario.Web.WebService.DratanorService/site"), Path.Combine(Dir, "site"));
 			Copy(Path.Combine(root, "stubs/WebServices"), Path.Combine(Dir, "ws"));
 			int sitePort = FreePort(), wsPort = FreePort();
 			string config = Path.Combine(Dir, "site/web.config");

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Server.Tests
 {
-	/// <summary>016 YochiWebService through the client's proxy, served by the web host stand-in.</summary>
+	/// <summary>Web.WebService.DratanorService YochiWebService through the client's proxy, served by the web host stand-in.</summary>
 	[Collection("web")]
 	public class YochiWebServiceTests
 	{

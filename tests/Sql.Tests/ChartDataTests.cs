@@ -12,7 +12,7 @@ namespace Sql.Tests
 	[Collection("sql")]
 	public class ChartDataTests
 	{
-		/// <summary>Built as 007 Config.RemoteStockDataFactoryHelper builds it.</summary>
+		/// <summary>Built as Dratanor.App.Core Config.RemoteStockDataFactoryHelper builds it.</summary>
 		class ClientFactory : StockDataFactoryWithLocalCache
 		{
 			public ClientFactory() : base(new RemoteStockDataFactory(), StockDataFactoryFilterType.TokyoStockExchange) { }

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Sql.Tests
 {
-	/// <summary>006 over a real connection to the stand-in.</summary>
+	/// <summary>Dratanor.Data.SqlServer over a real connection to the stand-in.</summary>
 	[Collection("sql")]
 	public class DratanorDataSqlServerTests
 	{

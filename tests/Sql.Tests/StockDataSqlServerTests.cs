@@ -10,7 +10,7 @@ using StockData = jp.co.lordario.Stock.StockData;
 
 namespace Sql.Tests
 {
-	/// <summary>005 over a real connection to the stand-in.</summary>
+	/// <summary>Stock.Data.SqlServer over a real connection to the stand-in.</summary>
 	[Collection("sql")]
 	public class StockDataSqlServerTests
 	{

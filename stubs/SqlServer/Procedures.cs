@@ -59,7 +59,7 @@ namespace SqlServerStandIn
 		public Procedures(Db db)
 		{
 			_db = db;
-			// Stock database: brands (S1-S15), stock data (S17-S21).
+			// Stock database: brands, stock data.
 			Add("SelectBrandByBrandID", "id", a => Brands(r => r.id == a.S("id"), true));
 			Add("SelectBrandByCodeAndMarket", "code marketCode marketName", a => Brands(r => r.code == a.S("code")
 				&& (r.market == a.S("marketCode") || a.S("marketCode") == "" && r.marketName == a.S("marketName"))));
@@ -86,7 +86,7 @@ namespace SqlServerStandIn
 			});
 			Add("GetADayStockRecordList", "dataType marketDate", a => DayRecords(a, null));
 			Add("GetADayStockRecord", "dataType marketDate brandID", a => DayRecords(a, a.S("brandID")));
-			// Screening database: extracted data (D1-D4), index data (D5-D11).
+			// Screening database: extracted data, index data.
 			Add("GetDratanorExtractedDataBySpan", "startDate lastDate version", a => Select(Extracted(a), ExCols,
 				r => InSpan(r[1], a, "startDate", "lastDate"), r => r[1], r => r[4]));
 			Add("GetDratanorExtractedDataDateList", "version", a => DateList(Extracted(a).Rows.Select(r => r[1])));

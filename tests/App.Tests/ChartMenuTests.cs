@@ -22,7 +22,7 @@ using Xunit;
 
 namespace App.Tests
 {
-	/// <summary>The chart's right-click menu (J6), the 機能 and 表示 menus and the bottom button bar.</summary>
+	/// <summary>The chart's right-click menu, the 機能 and 表示 menus and the bottom button bar.</summary>
 	[Collection("App")]
 	public class ChartMenuTests
 	{

@@ -22,7 +22,7 @@ namespace App.Tests
 {
 	/// <summary>
 	/// 抽出 menu from the main window: the extracted brand list (SQL stand-in rows, span, click, open, print), brand
-	/// extraction (J7) into the .extracted file, and the extraction-result check (ValidateMainDialog).
+	/// extraction into the .extracted file, and the extraction-result check (ValidateMainDialog).
 	/// </summary>
 	[Collection("App")]
 	public class ExtractTests : IDisposable

@@ -21,7 +21,7 @@ using Xunit;
 
 namespace App.Tests
 {
-	/// <summary>J1 start and login; behind the login, J2–J5 and J15 on the main window as Starter.Main builds it.</summary>
+	/// <summary>Start and login; behind the login, the main window's jobs as Starter.Main builds it.</summary>
 	[Collection("App")]
 	public class StartTests
 	{

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace UI.Tests
 {
-    /// <summary>Small XML dictionaries read by 013, stock data, and helpers for modal dialogs.</summary>
+    /// <summary>Small XML dictionaries read by Stock.Data.Xml, stock data, and helpers for modal dialogs.</summary>
     static class TestData
     {
         const string Markets = "<MarketDictionary><Market Code='T1' Name='東証1部'/><Market Code='OS' Name='大証'/></MarketDictionary>";

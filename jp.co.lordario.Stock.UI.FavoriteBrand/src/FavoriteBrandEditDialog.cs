@@ -69,8 +69,8 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 		{
 			// A null result means the user cancelled, so the tree is only rebuilt when a group was
 			// actually created.
-			NamedBrandCollection New =new AppendFavoriGroupHelper(this).CreateNew(Manager);
-			if( New != null )
+			NamedBrandCollection newGroup =new AppendFavoriGroupHelper(this).CreateNew(Manager);
+			if( newGroup != null )
 			{
 				_treeView.RefreshTreeNode();
 			}

@@ -86,11 +86,11 @@ namespace jp.co.lordario.Stock.UI
 					// Brands are compared by reference. The event fires and the history grows only
 					// when a handler is attached and the brand differs. A null value keeps the
 					// current brand but still refreshes the text.
-					bool isSelect = (_selectedBrand != value);
+					bool changed = (_selectedBrand != value);
 					_selectedBrand = value;
 					if ( SelectedBrandChanged != null )
 					{
-						if ( isSelect )
+						if ( changed )
 						{
 							SelectedBrandChanged (this, _selectedBrand);
 							AddHistory (SelectedBrand);

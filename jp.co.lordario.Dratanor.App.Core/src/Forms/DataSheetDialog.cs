@@ -59,9 +59,9 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 
             
             //分析条件リストの設定
-            DratanorAnalyzerCollection aalyzers = _dratanorFac.ConfigManager.GetAnalyzers();
+            DratanorAnalyzerCollection analyzers = _dratanorFac.ConfigManager.GetAnalyzers();
             
-            foreach(DratanorAnalyzerItem item in aalyzers)
+            foreach(DratanorAnalyzerItem item in analyzers)
             {
                 cmbAnalyzer.Items.Add(item);
             }
@@ -105,10 +105,10 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
             // None result type.
             if (data.DataType.DataType == jp.co.lordario.Stock.EnumStockDataType.Day)
             {
-                DratanorAnalizedData zzdata = _dratanorFac.GetDratanorData(data, cmbAnalyzer.SelectedItem as DratanorAnalyzerItem) as DratanorAnalizedData;
-                 for (int i = zzdata.Count - 1; i >= 0; i--)
+                DratanorAnalizedData analyzedData = _dratanorFac.GetDratanorData(data, cmbAnalyzer.SelectedItem as DratanorAnalyzerItem) as DratanorAnalizedData;
+                 for (int i = analyzedData.Count - 1; i >= 0; i--)
                 {
-                    items[data.Count - i - 1] = new DratanorDataListViewItem(zzdata.StockData[i], zzdata[i]);
+                    items[data.Count - i - 1] = new DratanorDataListViewItem(analyzedData.StockData[i], analyzedData[i]);
                 }
             }
             else

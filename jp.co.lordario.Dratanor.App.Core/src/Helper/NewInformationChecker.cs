@@ -92,7 +92,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Helper
             Thread.Sleep(120000);
             // The last issue number is read once, so issues are compared against the value stored
             // before the wait.
-            int recented = new RegistryManager().LastMailMagazineNumber;
+            int lastNumber = new RegistryManager().LastMailMagazineNumber;
             ws.MailService.MailService ms = new ws.MailService.MailService();
             ////開発用
             if (Util.MailInfoServiceUrl != null)
@@ -104,7 +104,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Helper
                 ws.MailService.MailInfo mi = ms.GetLatestMailInfo();
                 // Only an issue numbered above the stored one counts; a null reply or an equal or
                 // older number waits another 30 minutes.
-                if (mi != null && mi.No > recented)
+                if (mi != null && mi.No > lastNumber)
                 {
                     // With no subscriber or after cancellation the loop ends without saving the
                     // number, so the issue is found again on the next run.

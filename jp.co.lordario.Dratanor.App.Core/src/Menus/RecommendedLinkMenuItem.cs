@@ -85,8 +85,8 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
             {
                 // Folders are added before links at each level, so submenus always appear above
                 // plain links. Every Folder needs a Name attribute.
-                XmlNodeList gyouL = folderNode.SelectNodes("Folder");
-                foreach (XmlNode node in gyouL)
+                XmlNodeList folderNodes = folderNode.SelectNodes("Folder");
+                foreach (XmlNode node in folderNodes)
                 {
                     ToolStripMenuItem item = new ToolStripMenuItem(node.Attributes["Name"].Value);
                     // Recursion nests Folder elements to any depth.
@@ -95,8 +95,8 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
                 }
             }
             {
-                XmlNodeList gyouL = folderNode.SelectNodes("Link");
-                foreach (XmlNode node in gyouL)
+                XmlNodeList linkNodes = folderNode.SelectNodes("Link");
+                foreach (XmlNode node in linkNodes)
                 {
                     string title = node.Attributes["Title"].Value;
                     // A Link titled "-" becomes a separator and needs no Url.

@@ -443,28 +443,28 @@ namespace jp.co.lordario.Dratanor.Config
     {
       XmlNode target = root.SelectSingleNode(string.Format("inv:ReverseSelCondition[@AnalysisMode='{0}']", mode.Name), nsmng);
       XmlNode child = target.SelectSingleNode("inv:rvPre", nsmng);
-      XmlNode hoge = child.SelectSingleNode("inv:rvpCondition1", nsmng);
-      SingleValueCondition rvPre = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
+      XmlNode conditionNode = child.SelectSingleNode("inv:rvpCondition1", nsmng);
+      SingleValueCondition rvPre = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
 
-      hoge = target.SelectSingleNode("inv:rvMain/inv:rvmCondition1", nsmng);
-      DaysAndValueCondition rvpMain = new DaysAndValueCondition(GetUseValue(hoge),
-        GetDaysValue(hoge), GetValueValue(hoge));
+      conditionNode = target.SelectSingleNode("inv:rvMain/inv:rvmCondition1", nsmng);
+      DaysAndValueCondition rvpMain = new DaysAndValueCondition(GetUseValue(conditionNode),
+        GetDaysValue(conditionNode), GetValueValue(conditionNode));
 
       child = target.SelectSingleNode("inv:rvUnqualified", nsmng);
-      hoge = child.SelectSingleNode("inv:rvuCondition1", nsmng);
-      SingleValueCondition cond2 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition2", nsmng);
-      DayCondition cond3 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition3", nsmng);
-      SingleValueCondition cond4 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition4", nsmng);
-      SingleValueCondition cond5 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition5", nsmng);
-      DayCondition cond6 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition6", nsmng);
-      DayCondition cond7 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition7", nsmng);
-      DayCondition cond8 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition1", nsmng);
+      SingleValueCondition cond2 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition2", nsmng);
+      DayCondition cond3 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition3", nsmng);
+      SingleValueCondition cond4 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition4", nsmng);
+      SingleValueCondition cond5 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition5", nsmng);
+      DayCondition cond6 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition6", nsmng);
+      DayCondition cond7 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition7", nsmng);
+      DayCondition cond8 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
 
       ReverseSelCondition rv = new ReverseSelCondition(rvPre, rvpMain,
         cond2, cond3, cond4, cond5, cond6, cond7, cond8);
@@ -477,20 +477,20 @@ namespace jp.co.lordario.Dratanor.Config
       XmlNode target = root.SelectSingleNode(string.Format("inv:SuddenFallSelCondition[@AnalysisMode='{0}']", mode.Name), nsmng);
       XmlNode child;
 
-      XmlNode hoge = target.SelectSingleNode("inv:sfPre/inv:sfpCondition1", nsmng);
-      SingleValueCondition sfpPre = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
+      XmlNode conditionNode = target.SelectSingleNode("inv:sfPre/inv:sfpCondition1", nsmng);
+      SingleValueCondition sfpPre = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
 
-      hoge = target.SelectSingleNode("inv:sfMain/inv:sfmCondition1", nsmng);
-      SingleValueCondition cond1 = new SingleValueCondition(GetUseValue(hoge), GetValueValue(hoge));
+      conditionNode = target.SelectSingleNode("inv:sfMain/inv:sfmCondition1", nsmng);
+      SingleValueCondition cond1 = new SingleValueCondition(GetUseValue(conditionNode), GetValueValue(conditionNode));
       child = target.SelectSingleNode("inv:sfUnqualified", nsmng);
-      hoge = child.SelectSingleNode("inv:sfuCondition1", nsmng);
-      SingleValueCondition cond2 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:sfuCondition2", nsmng);
-      SingleValueCondition cond3 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:sfuCondition3", nsmng);
-      SingleValueCondition cond4 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:sfuCondition4", nsmng);
-      DayCondition cond5 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
+      conditionNode = child.SelectSingleNode("inv:sfuCondition1", nsmng);
+      SingleValueCondition cond2 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:sfuCondition2", nsmng);
+      SingleValueCondition cond3 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:sfuCondition3", nsmng);
+      SingleValueCondition cond4 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:sfuCondition4", nsmng);
+      DayCondition cond5 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
 
       SuddenFallSelCondition sf = new SuddenFallSelCondition(sfpPre, cond1, cond2, cond3, cond4, cond5);
       return sf;
@@ -500,28 +500,28 @@ namespace jp.co.lordario.Dratanor.Config
     {
       XmlNode target = root.SelectSingleNode(string.Format("inv:ReverseBuyCondition[@AnalysisMode='{0}']", mode.Name), nsmng);
       XmlNode child = target.SelectSingleNode("inv:rvPre", nsmng);
-      XmlNode hoge = child.SelectSingleNode("inv:rvpCondition1", nsmng);
-      SingleValueCondition rvPre = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
+      XmlNode conditionNode = child.SelectSingleNode("inv:rvpCondition1", nsmng);
+      SingleValueCondition rvPre = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
 
-      hoge = target.SelectSingleNode("inv:rvMain/inv:rvmCondition1", nsmng);
-      DaysAndValueCondition rvpMain = new DaysAndValueCondition(GetUseValue(hoge),
-        GetDaysValue(hoge), GetValueValue(hoge));
+      conditionNode = target.SelectSingleNode("inv:rvMain/inv:rvmCondition1", nsmng);
+      DaysAndValueCondition rvpMain = new DaysAndValueCondition(GetUseValue(conditionNode),
+        GetDaysValue(conditionNode), GetValueValue(conditionNode));
 
       child = target.SelectSingleNode("inv:rvUnqualified", nsmng);
-      hoge = child.SelectSingleNode("inv:rvuCondition1", nsmng);
-      SingleValueCondition cond2 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition2", nsmng);
-      DayCondition cond3 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition3", nsmng);
-      SingleValueCondition cond4 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition4", nsmng);
-      SingleValueCondition cond5 = new SingleValueCondition(GetUseValue(hoge), GetPercentValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition5", nsmng);
-      DayCondition cond6 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition6", nsmng);
-      DayCondition cond7 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
-      hoge = child.SelectSingleNode("inv:rvuCondition7", nsmng);
-      DayCondition cond8 = new DayCondition(GetUseValue(hoge), GetDaysValue(hoge));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition1", nsmng);
+      SingleValueCondition cond2 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition2", nsmng);
+      DayCondition cond3 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition3", nsmng);
+      SingleValueCondition cond4 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition4", nsmng);
+      SingleValueCondition cond5 = new SingleValueCondition(GetUseValue(conditionNode), GetPercentValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition5", nsmng);
+      DayCondition cond6 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition6", nsmng);
+      DayCondition cond7 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
+      conditionNode = child.SelectSingleNode("inv:rvuCondition7", nsmng);
+      DayCondition cond8 = new DayCondition(GetUseValue(conditionNode), GetDaysValue(conditionNode));
 
       ReverseBuyCondition rv = new ReverseBuyCondition(rvPre, rvpMain,
         cond2, cond3, cond4, cond5, cond6, cond7, cond8);
@@ -753,18 +753,18 @@ namespace jp.co.lordario.Dratanor.Config
         cond1 = child.SelectSingleNode("inv:acuCondition2", mng);
         DayCondition dayCondition= new DayCondition(GetUseValue(cond1), GetDaysValue(cond1));
         cond1 = child.SelectSingleNode("inv:acuCondition3", mng);
-        DaysAndValueCondition metis = new DaysAndValueCondition(GetUseValue(cond1), GetDaysValue(cond1), GetValueValue(cond1));
+        DaysAndValueCondition un3 = new DaysAndValueCondition(GetUseValue(cond1), GetDaysValue(cond1), GetValueValue(cond1));
         cond1 = child.SelectSingleNode("inv:acuCondition4", mng);
-        DaysAndValueCondition dsfsf = new DaysAndValueCondition(GetUseValue(cond1), GetDaysValue(cond1), GetValueValue(cond1));
+        DaysAndValueCondition un4 = new DaysAndValueCondition(GetUseValue(cond1), GetDaysValue(cond1), GetValueValue(cond1));
         cond1 = child.SelectSingleNode("inv:acuCondition5", mng);
-        DaysAndValueCondition emaa = new DaysAndValueCondition(GetUseValue(cond1), GetDaysValue(cond1), GetValueValue(cond1));
+        DaysAndValueCondition un5 = new DaysAndValueCondition(GetUseValue(cond1), GetDaysValue(cond1), GetValueValue(cond1));
         cond1 = child.SelectSingleNode("inv:acuCondition6", mng);
-        DaysAndValueCondition smma = new DaysAndValueCondition(GetUseValue(cond1), GetDaysValue(cond1), GetValueValue(cond1));
+        DaysAndValueCondition un6 = new DaysAndValueCondition(GetUseValue(cond1), GetDaysValue(cond1), GetValueValue(cond1));
         cond1 = child.SelectSingleNode("inv:acuCondition7", mng);
         SingleValueCondition aveday = new SingleValueCondition(GetUseValue(cond1), GetValueValue(cond1));
 
         ActiveBuyCondition active = new ActiveBuyCondition(pre, main1, main2, main3, main4,
-          cond2, dayCondition, metis, dsfsf, emaa, smma, aveday, useAndCombine);
+          cond2, dayCondition, un3, un4, un5, un6, aveday, useAndCombine);
 
         return active;
       }

@@ -69,7 +69,7 @@ namespace jp.co.lordario.Stock.Chart {
         }
 
         /// <summary>
-        /// <see cref="Day"/> プロパティの値が 0 以下ならば ArgmentOutOfRagneException を発生させます。
+        /// <see cref="Day"/> プロパティの値が 0 以下ならば ArgumentOutOfRangeException を発生させます。
         /// </summary>
         /// <param name="day">Day属性の値</param>
         private void CheckDay(int day) {

@@ -12,7 +12,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService {
 		private Util(){}
 
 		/// <summary>
-		/// A ConectionString object to connect to Stock SQL Server DB.
+		/// The connection string to connect to Stock SQL Server DB.
 		/// </summary>
 		public static string StockDBConnectionString {
 			get {

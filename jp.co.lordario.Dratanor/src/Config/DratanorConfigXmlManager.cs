@@ -226,7 +226,7 @@ namespace jp.co.lordario.Dratanor.Config
 		/// 設定ファイルが破損しています。
 		/// または、その他の理由により設定情報を取得できません。
 		///</exception>
-		///<exception cref="DratanorConfigManager.NullReferenceException">設定ファイルが破損しています。</exception>
+		///<exception cref="System.NullReferenceException">設定ファイルが破損しています。</exception>
 		public virtual DratanorDataConfigBase GetDataConfig()
 		{
 			// With caching off, every call rereads the file and replaces the stored object.
@@ -245,7 +245,7 @@ namespace jp.co.lordario.Dratanor.Config
 		/// 分析情報を取得できません。
 		/// または、分析情報ファイルが破損しています。
 		///</exception>
-		///<exception cref="DratanorConfigManager.NullReferenceException">
+		///<exception cref="System.NullReferenceException">
 		/// 指定された分析条件ディレクトリに分析情報ファイルが存在しません。
 		/// または、分析情報ファイルが破損しています。
 		///</exception>

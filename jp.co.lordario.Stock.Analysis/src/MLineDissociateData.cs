@@ -12,12 +12,12 @@ namespace jp.co.lordario.Stock.Analysis {
             if (data1 == null) { throw new ArgumentNullException("data1"); }
             if (data2 == null) { throw new ArgumentNullException("data2"); }
             // References are compared, so a single instance cannot be paired with itself.
-            if ((object)data1 == (object)data2) { throw new ArgumentException("同じデータが指定されています。", "data1, data2"); }
+            if (data1 == data2) { throw new ArgumentException("同じデータが指定されています。", "data1, data2"); }
 
             if (data1.Day == data2.Day) { throw new ArgumentException("同じ算出日数のMラインデータが指定されています。", "data1, data2"); }
             // Both lines must be built on the same StockData instance, so their indexes refer to
             // the same dates.
-            if ((object)data1.StockData != (object)data2.StockData) { throw new ArgumentException("2つのデータでもとになる株価データが異なります。", "data1, data2"); }
+            if (data1.StockData != data2.StockData) { throw new ArgumentException("2つのデータでもとになる株価データが異なります。", "data1, data2"); }
 
             _data1 = data1;
             _data2 = data2;

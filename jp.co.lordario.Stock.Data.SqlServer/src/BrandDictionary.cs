@@ -136,7 +136,7 @@ namespace jp.co.lordario.Stock.Data.SqlServer
 					//必須(NOT NULL)
 					cmd.Parameters.AddWithValue("@companyName", b.CompanyName);
 					//kanaはNOT NULLで登録するため、未設定値をNULLではなくstring.Emptyにする。
-					cmd.Parameters.AddWithValue("@kana", (object)(b.kana ?? string.Empty));
+					cmd.Parameters.AddWithValue("@kana", b.kana ?? string.Empty);
 					//urlはNOT NULLで登録するため、未設定値をNULLではなくstring.Emptyにする。
 					cmd.Parameters.AddWithValue("@url", b.URL ?? string.Empty);
 					//必須

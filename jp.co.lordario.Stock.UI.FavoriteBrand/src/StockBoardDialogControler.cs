@@ -129,7 +129,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
 					return;
 				}
 				
-				Model.SetBoardViewControl( _view.MainTab.SelectedTab as TabPage );
+				Model.SetBoardViewControl( _view.MainTab.SelectedTab );
 				Model.UpdateQuote( _view.MainTab.SelectedTab.Controls[0] as BrandBoardListViewControl );
 			}
 			catch( Exception ex )
@@ -170,7 +170,7 @@ namespace jp.co.lordario.Stock.UI.FavoriteBrandControls
             {
                 // Rebuilds only the current page; other pages already built keep their old brand
                 // lists.
-                Model.SetBoardViewControl(_view.MainTab.SelectedTab as TabPage);
+                Model.SetBoardViewControl(_view.MainTab.SelectedTab);
                 Model.UpdateQuote(_view.MainTab.SelectedTab.Controls[0] as BrandBoardListViewControl);
             }
         }

@@ -137,7 +137,7 @@ namespace App.Tests
 				f.DialogResult = DialogResult.OK;
 			}))
 			{
-				DratanorAnalyzerCollection analyzers = (DratanorAnalyzerCollection)FactoryUtil.AppConfigManager.ConfigManager.GetAnalyzers();
+				DratanorAnalyzerCollection analyzers = FactoryUtil.AppConfigManager.ConfigManager.GetAnalyzers();
 				if(analyzers.Count == 1)
 				{
 					DratanorAnalyzerItem mine = (DratanorAnalyzerItem)analyzers[0].Clone();

@@ -226,7 +226,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Config
             XmlNode nodeFont = root.SelectSingleNode("//Font");
             // Throws if the Font element or either attribute is missing. Size is parsed
             // invariantly, so "9.75" works on any culture.
-            _fontName = (string)nodeFont.Attributes["Name"].Value;
+            _fontName = nodeFont.Attributes["Name"].Value;
             _fontSize = XmlConvert.ToSingle(nodeFont.Attributes["Size"].Value);
 
             // Searched under ChartSetting, not the root. It reads the first child's Value, so an

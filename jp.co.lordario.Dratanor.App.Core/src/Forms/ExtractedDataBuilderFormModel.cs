@@ -330,7 +330,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms {
                 return;
             }
             DratanorAnalyzerItem za = chk.Tag as DratanorAnalyzerItem;
-            if (((object)za) == null) {
+            if (za == null) {
                 return;
             }
             za.UseAtExtract = chk.Checked;
@@ -353,7 +353,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms {
         /// <summary>同時抽出を止める</summary>
         public void Stop() {
             /* ビルダーがインスタンス化されるのは、開始してから。 この行は大丈夫 */
-            if (((object)_builder) != null) {
+            if (_builder != null) {
                 // The builder exists only after a run has started; before that only the controls
                 // are reset.
                 _builder.Cancel();

@@ -247,7 +247,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 		{
 			//分析条件のコンテクストメニューを作成するかどうか
 			View.ConditionList.VisibleEditableItem = true;
-			View.ConditionList.Analyzers = (DratanorAnalyzerCollection)FactoryUtil.AppConfigManager.ConfigManager.GetAnalyzers();
+			View.ConditionList.Analyzers = FactoryUtil.AppConfigManager.ConfigManager.GetAnalyzers();
 		}
 
 		/// <summary>
@@ -331,7 +331,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 			string message = null;
 
 			// Senders are compared by reference, so only these exact controls produce a hint.
-			if(sender == (object)View.BrandTextBox) 
+			if(sender == View.BrandTextBox) 
 			{
 				message = "銘柄コードを入力してエンターキーを押します。 またはキーボードの↑↓キーを押します。";
 				// Hovering over the code box also focuses it and selects its text, so a new code
@@ -339,27 +339,27 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 				View.BrandTextBox.Focus();
 				View.BrandTextBox.SelectAll();
 			}
-			else if(sender == (object)View.DataTypeList) 
+			else if(sender == View.DataTypeList) 
 			{
 				message = "日足･週足･月足チャートを切り替えます。";
 			}
-			else if(sender == (object)View.MarketDateList) 
+			else if(sender == View.MarketDateList) 
 			{
 				message = "チャートの最終日を変更します。";
 			}
-			else if(sender == (object)View.ChartSpanList) 
+			else if(sender == View.ChartSpanList) 
 			{
 				message = "チャートの表示期間を変更します。";
 			}
-			else if(sender == (object)View.ConditionList) 
+			else if(sender == View.ConditionList) 
 			{
 				message = "チャートに適用する分析条件を指定します。";
 			}
-			else if(sender == (object)View.IndexChart) 
+			else if(sender == View.IndexChart) 
 			{
 				message = "右クリックで指標を変更できます。";
 			}
-			else if(sender == (object)View.MainChart) 
+			else if(sender == View.MainChart) 
 			{
 				message = "右クリックで各種表示の設定変更ができます。";
 			}
@@ -546,7 +546,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 		{
 			// The sub-chart is redrawn only once its builder holds data. A menu change before the
 			// first load draws nothing.
-			if((object)_indexChartBuilder.DratanorData != null) 
+			if(_indexChartBuilder.DratanorData != null) 
 				Model.DrawIndexChart();
 		}
 

@@ -154,7 +154,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
             {
                 // This cast assumes the index chart's builder is a DratanorIndexChartBuilder. Any
                 // other builder throws here, and the settings below are then left unsaved.
-                AppConfig.DefaultIndexChart = ((DratanorIndexChartBuilder)(object)Controler.View.IndexChart.Builder).ChartType;
+                AppConfig.DefaultIndexChart = ((DratanorIndexChartBuilder)Controler.View.IndexChart.Builder).ChartType;
                 AppConfig.ChartSpanListIndex = Controler.View.ChartSpanList.SelectedIndex;
                 AppConfig.IndexChartVisible = Controler.View.IndexChart.Visible;
 
@@ -184,7 +184,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 
                 // The data is fetched up to the last market date, while the visible span below is
                 // anchored at the selected date. The two dates can differ.
-                Controler.View.MainChart.DratanorData = (IDratanorStockData)DratanorDataFactory.GetDratanorData(SelectedBrand, SelectedDataType, Controler.View.MarketDateList.LastDate,SelectedAnalyzer);
+                Controler.View.MainChart.DratanorData = DratanorDataFactory.GetDratanorData(SelectedBrand, SelectedDataType, Controler.View.MarketDateList.LastDate,SelectedAnalyzer);
                 Controler.View.MainChart.Span =  new ChartSpan(Controler.View.MainChart.DratanorData.StockData, Controler.View.MarketDateList.SelectedDate, Controler.View.ChartSpanList.SelectedSpan,0);
                 Controler.View.MainChart.Draw();
 
@@ -208,9 +208,9 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
         /// <summary>下部チャートのみ更新する。</summary>
         public void DrawIndexChart()
         {
-            Controler.IndexChartBuilder.DratanorData = (IDratanorStockData)Controler.View.MainChart.DratanorData;
+            Controler.IndexChartBuilder.DratanorData = Controler.View.MainChart.DratanorData;
             Controler.IndexChartBuilder.Span = Controler.View.MainChart.Span;
-            Controler.IndexChartBuilder.ChartType = ((DratanorIndexChartSelectMenu)(object)Controler.View.IndexChart.ContextMenu).SelectedChart;
+            Controler.IndexChartBuilder.ChartType = ((DratanorIndexChartSelectMenu)Controler.View.IndexChart.ContextMenu).SelectedChart;
 #pragma warning disable 0612
             Controler.View.IndexChart.Draw();
 #pragma warning restore 0612
@@ -283,7 +283,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
         {
             // Order matters here: the new config is built and given to the main chart first, then
             // the index chart is pointed at that same config object.
-            Controler.View.MainChart.Config = (DratanorChartConfig)new ChartConfigFactory().CreateChartConfig(AppConfigManager);
+            Controler.View.MainChart.Config = new ChartConfigFactory().CreateChartConfig(AppConfigManager);
             Controler.View.MainChart.Builder.MainChartType = AppConfig.DefaultMainChartType;
             Controler.View.IndexChart.Config = Controler.View.MainChart.Config;
 

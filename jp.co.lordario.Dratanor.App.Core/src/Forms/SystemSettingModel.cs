@@ -117,7 +117,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 				MLineSettingControlPanel p =new MLineSettingControlPanel();
 				p.Dock = DockStyle.Fill;
 				p.ColorDialog = Form.ColorDialog;
-				((MLineSettingControlPanel)p).SetConfigList(new MLineChartConfig[] {
+				p.SetConfigList(new MLineChartConfig[] {
 					AppConfigManager.ConfigManager.GetDataConfig().XSLine,
 					AppConfigManager.ConfigManager.GetDataConfig().SLine,
 					AppConfigManager.ConfigManager.GetDataConfig().MLine,

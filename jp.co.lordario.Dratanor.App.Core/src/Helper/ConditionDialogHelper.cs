@@ -30,7 +30,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Helper
 				// Fetches the condition text, possibly over the web service, each time the dialog
 				// opens unless the weak cache still holds it.
 				ad.TextReader = new ConditionTextXmlReader(new TextResourceLoader().GetConditionViewText());
-				ad.Analyzers = (DratanorAnalyzerCollection) FactoryUtil.AppConfigManager.ConfigManager.GetAnalyzers();
+				ad.Analyzers = FactoryUtil.AppConfigManager.ConfigManager.GetAnalyzers();
 				ad.Size = GetWindowSize();
 				ad.StartPosition = FormStartPosition.CenterParent;
 				// The caller's handler is added before the local one, so it runs first on each

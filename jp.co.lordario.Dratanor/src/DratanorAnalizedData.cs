@@ -52,7 +52,7 @@ namespace jp.co.lordario.Dratanor
 			ArrayList numList = new ArrayList();
 			// With fewer than 99 days no day is analysed. Every _items entry then keeps the enum's
 			// default value.
-			if(_dratanorStockData.Count < 99)
+			if(_dratanorStockData.Count < DratanorAnalyzer.MIN_START_INDEX)
 				return;
 
 			//計算

@@ -108,31 +108,31 @@ namespace jp.co.lordario.Stock.Chart
             // giving 9. That is above 5, and 450 % 6 = 0, so the result is 6. A range of 0 or of
             // 1,000,000 or more always gives 2.
             int split;
-            int rangeSegmant;
+            int rangeSegment;
             // 範囲の１区分の大きさを算出
             if (srcRange.Range == 0)                     // （範囲の大きさが０）
-                rangeSegmant = 0;                      //  ０
+                rangeSegment = 0;                      //  ０
             else if (srcRange.Range < 100)              //    ～９９
-                rangeSegmant = 10;
+                rangeSegment = 10;
             else if (srcRange.Range < 1000)             //  １００～９９９
-                rangeSegmant = 10000 / 100;
+                rangeSegment = 10000 / 100;
             else if (srcRange.Range < 10000)            //１０００～９９９９
-                rangeSegmant = 1000;
+                rangeSegment = 1000;
             else if (srcRange.Range < 100000)           //１００００～９９９９９
-                rangeSegmant = 10000;
+                rangeSegment = 10000;
             else if (srcRange.Range < 1000000)          //１０００００～９９９９９９
-                rangeSegmant = 100000;
+                rangeSegment = 100000;
             else
-                rangeSegmant = 0;
+                rangeSegment = 0;
 
             // 範囲の大きさを前記１区分の大きさで割り、本数を算出
-            if (rangeSegmant != 0) {
+            if (rangeSegment != 0) {
                 // The range is truncated to an int before the modulo, so fractional ranges are
                 // tested on their whole part.
-                if (((int)Math.Floor(srcRange.Range) % rangeSegmant) == 0)
-                    split = (int)Math.Floor(srcRange.Range / rangeSegmant);
-                else if (((int)Math.Floor(srcRange.Range) % (rangeSegmant / 2)) == 0)
-                    split = (int)Math.Floor(srcRange.Range / (rangeSegmant / 2));
+                if (((int)Math.Floor(srcRange.Range) % rangeSegment) == 0)
+                    split = (int)Math.Floor(srcRange.Range / rangeSegment);
+                else if (((int)Math.Floor(srcRange.Range) % (rangeSegment / 2)) == 0)
+                    split = (int)Math.Floor(srcRange.Range / (rangeSegment / 2));
                 else
                     split = 2;
 

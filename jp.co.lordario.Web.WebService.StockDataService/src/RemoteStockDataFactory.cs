@@ -20,7 +20,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 		/// <summary>
 		/// StockDBへのコネクションを取得します。
 		/// </summary>
-		private SqlConnection GetConnectiion()
+		private SqlConnection GetConnection()
 		{
 			return new SqlConnection(Util.StockDBConnectionString);
 		}
@@ -38,7 +38,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 
 		public System.DateTime GetLastDate(StockDataType dataType)
 		{
-			using (SqlConnection con = GetConnectiion())
+			using (SqlConnection con = GetConnection())
 			{
 				return GetFactory(con).GetLastDate(dataType);
 			}
@@ -46,7 +46,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 
 		public System.DateTime[] GetValidMarketDays(StockDataType dataType)
 		{
-			using (SqlConnection con = GetConnectiion())
+			using (SqlConnection con = GetConnection())
 			{
 				return GetFactory(con).GetValidMarketDays(dataType);
 			}
@@ -54,7 +54,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 
 		public System.DateTime[] GetValidMarketDays(DateSpan span, StockDataType dataType)
 		{
-			using (SqlConnection con = GetConnectiion())
+			using (SqlConnection con = GetConnection())
 			{
 				return GetFactory(con).GetValidMarketDays(span, dataType);
 			}
@@ -69,7 +69,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 
 		public jp.co.lordario.Stock.StockData GetDefaultStockData(DateSpan span, StockDataType dataType)
 		{
-			using (SqlConnection con = GetConnectiion())
+			using (SqlConnection con = GetConnection())
 			{
 				return GetFactory(con).GetDefaultStockData(span, dataType);
 			}
@@ -78,7 +78,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 		public jp.co.lordario.Stock.StockData CreateStockData(Brand brand, StockDataType dataType, DateSpan span, bool supplementNoneTrade, bool useAdjustValue)
 		{
 
-			using (SqlConnection con = GetConnectiion())
+			using (SqlConnection con = GetConnection())
 			{
 				try
 				{
@@ -97,7 +97,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 
 		public jp.co.lordario.Stock.StockData CreateStockData(Brand brand, StockDataType dataType, DateSpan span)
 		{
-			using (SqlConnection con = GetConnectiion())
+			using (SqlConnection con = GetConnection())
 			{
 				try
 				{
@@ -146,7 +146,7 @@ namespace jp.co.lordario.Web.WebService.StockDataService
 		{
 			get
 			{
-				using (SqlConnection con = GetConnectiion())
+				using (SqlConnection con = GetConnection())
 				{
 					// This reads the server name from the connection string without opening the
 					// connection.

@@ -239,25 +239,25 @@ namespace jp.co.lordario.Dratanor.App.Core.Config
             XmlNode detailnode = root.SelectSingleNode("//DetailPanelSetting");
             // These items are required; a missing DetailItem throws ConfigurationErrorsException
             // naming its ID.
-            _baseStockInfo = CreateDetainInfoSetting(detailnode, "BaseStock");
-            _balanceBuy1Info = CreateDetainInfoSetting(detailnode, "BalanceBuy1");
-            _balanceBuy2Info = CreateDetainInfoSetting(detailnode, "BalanceBuy2");
+            _baseStockInfo = CreateDetailInfoSetting(detailnode, "BaseStock");
+            _balanceBuy1Info = CreateDetailInfoSetting(detailnode, "BalanceBuy1");
+            _balanceBuy2Info = CreateDetailInfoSetting(detailnode, "BalanceBuy2");
             // BalanceBuy3 and MoveAveInfo may be missing from older files and get built-in title,
             // index and visibility instead.
-            _balanceBuy3Info = CreateDetainInfoSetting(detailnode, "BalanceBuy3", "急騰直前買3", 4, true);
-            _balanceBuyCommonInfo = CreateDetainInfoSetting(detailnode, "BalanceBuyCommon");
-            _lowPriceAlertInfo = CreateDetainInfoSetting(detailnode, "LowPriceAlert");
-            _sLineInfo = CreateDetainInfoSetting(detailnode, "SLine");
-            _mLineInfo = CreateDetainInfoSetting(detailnode, "MLine");
-            _lLineInfo = CreateDetainInfoSetting(detailnode, "LLine");
-            _sBriskInfo = CreateDetainInfoSetting(detailnode, "SBrisk");
-            _mBriskInfo = CreateDetainInfoSetting(detailnode, "MBrisk");
-            _lBriskInfo = CreateDetainInfoSetting(detailnode, "LBrisk");
+            _balanceBuy3Info = CreateDetailInfoSetting(detailnode, "BalanceBuy3", "急騰直前買3", 4, true);
+            _balanceBuyCommonInfo = CreateDetailInfoSetting(detailnode, "BalanceBuyCommon");
+            _lowPriceAlertInfo = CreateDetailInfoSetting(detailnode, "LowPriceAlert");
+            _sLineInfo = CreateDetailInfoSetting(detailnode, "SLine");
+            _mLineInfo = CreateDetailInfoSetting(detailnode, "MLine");
+            _lLineInfo = CreateDetailInfoSetting(detailnode, "LLine");
+            _sBriskInfo = CreateDetailInfoSetting(detailnode, "SBrisk");
+            _mBriskInfo = CreateDetailInfoSetting(detailnode, "MBrisk");
+            _lBriskInfo = CreateDetailInfoSetting(detailnode, "LBrisk");
             // The "MoveAve" item feeds MoveAveDisInfo, while "MoveAveInfo" feeds MoveAverageInfo.
-            _aveDisInfo = CreateDetainInfoSetting(detailnode, "MoveAve");
+            _aveDisInfo = CreateDetailInfoSetting(detailnode, "MoveAve");
             _moveAverageInfo
-                = CreateDetainInfoSetting(detailnode, "MoveAveInfo", "株価移動平均", 7, false);
-            _otherInfo = CreateDetainInfoSetting(detailnode, "Other");
+                = CreateDetailInfoSetting(detailnode, "MoveAveInfo", "株価移動平均", 7, false);
+            _otherInfo = CreateDetailInfoSetting(detailnode, "Other");
 
             XmlNode appendationNode = root.SelectSingleNode("//DataAppendOption");
             if (appendationNode != null)
@@ -298,7 +298,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Config
         /// failure, including a missing attribute or bad number, is rethrown as
         /// ConfigurationErrorsException tagged with the ID.
         /// </summary>
-        private DetailInfoPanelSetting CreateDetainInfoSetting(XmlNode parent, string id)
+        private DetailInfoPanelSetting CreateDetailInfoSetting(XmlNode parent, string id)
         {
             try
             {
@@ -323,7 +323,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Config
         /// Same as the required form, but an absent item yields the given defaults. A present item
         /// with bad attributes still throws.
         /// </summary>
-        private DetailInfoPanelSetting CreateDetainInfoSetting(XmlNode parent, string id, string defaultTitle, int defaultIndex, bool defaultVisible)
+        private DetailInfoPanelSetting CreateDetailInfoSetting(XmlNode parent, string id, string defaultTitle, int defaultIndex, bool defaultVisible)
         {
             try
             {

@@ -30,7 +30,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
             this.DropDownItems.Add("-");
             ToolStripMenuItem webMenu = new ToolStripMenuItem("Webサイト(&W)");
             this.DropDownItems.Add(webMenu);
-            webMenu.DropDownItems.Add("製品ホームページ(&H)",null, ShowHoemPageEvent);
+            webMenu.DropDownItems.Add("製品ホームページ(&H)",null, ShowHomePageEvent);
             webMenu.DropDownItems.Add("不具合･要望(&C)",null, ShowVoiceEvent);
             webMenu.DropDownItems.Add("お知らせ(&I)",null, ShowNewInfoEvent);
             webMenu.DropDownItems.Add("メールマガジン(&M)",null, MailMagazineMenuOpenEvent);
@@ -62,7 +62,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
             Controler.Model.ShowMailMagazineWeb();
         }
         
-        private void ShowHoemPageEvent(object sender, EventArgs e) {
+        private void ShowHomePageEvent(object sender, EventArgs e) {
             // The URL is read from appSettings in the application config; a missing key gives
             // null, which is passed on unchanged.
             Controler.Model.ShowWebBrowser(

@@ -41,7 +41,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
 			this.DropDownItems.Add("システム設定(&S)", null, new EventHandler(SystemSetting_Click));
 
 			// analysis condition setting
-			this.DropDownItems.Add("分析条件設定(&A)", null, new EventHandler(AnalysisCondtionSetting_Click));
+			this.DropDownItems.Add("分析条件設定(&A)", null, new EventHandler(AnalysisConditionSetting_Click));
 			
 			// The "-" text makes a separator line between the settings dialogs and the cache
 			// deletion entry.
@@ -64,7 +64,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
 			Controler.Model.ShowSystemSettingDialog();
 		}
 
-		private void AnalysisCondtionSetting_Click(object sender, EventArgs e)
+		private void AnalysisConditionSetting_Click(object sender, EventArgs e)
 		{
 			Controler.Model.ShowAnalysisConditionDialog();
 		}

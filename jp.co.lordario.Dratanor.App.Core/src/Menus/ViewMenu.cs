@@ -47,7 +47,7 @@ namespace jp.co.lordario.Dratanor.App.Core.Menus
 			miIndexChart.Checked = FactoryUtil.AppConfigManager.AppConfig.IndexChartVisible;
 		}
 
-		private void ShowWatiCursor(){
+		private void ShowWaitCursor(){
 			Controler.View.Cursor = Cursors.WaitCursor;
 		}
 		private void ShowDefaultCursor(){

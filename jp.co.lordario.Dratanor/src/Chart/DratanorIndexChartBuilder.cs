@@ -239,7 +239,7 @@ namespace jp.co.lordario.Dratanor.Chart
         {
             // Ranges and threshold lines must be set before any series is drawn, because the scale
             // charts read them later in DrawCommonChart.
-            this.SetBriskChartPorperties();
+            this.SetBriskChartProperties();
             if (MBriskVisible == true)
             {
                 _briskChart.BriskData = new VisibleBriskFrequency(this.DratanorData.MBrisk,
@@ -276,7 +276,7 @@ namespace jp.co.lordario.Dratanor.Chart
         /// <summary>
         /// 活性チャートのプロパティを設定する
         /// </summary>
-        private void SetBriskChartPorperties()
+        private void SetBriskChartProperties()
         {
             // The activity value is plotted on a fixed 0–1 scale. With SplitCount 5, grid lines
             // fall every 20%.

@@ -944,7 +944,7 @@ namespace jp.co.lordario.Dratanor.Config
         DaysAndValueCondition sc65CriterionTime = new DaysAndValueCondition(GetUseValue(child), GetDaysValue(child, 60), GetValueValue(child,2.0d));
         child = target.SelectSingleNode("inv:bbu2Condition20", mng);
         if (child == null) { child = node; }
-        PercentCondition iitemsTotalTurnoverValue = new PercentCondition(GetUseValue(child), GetPercentValue(child, 0.04));
+        PercentCondition itemsTotalTurnoverValue = new PercentCondition(GetUseValue(child), GetPercentValue(child, 0.04));
         child = target.SelectSingleNode("inv:bbu2Condition21", mng);
         if (child == null) { child = node; }
         PercentCondition trustedItemsLendBalanceRatio = new PercentCondition(GetUseValue(child), GetPercentValue(child, 0.01));
@@ -956,7 +956,7 @@ namespace jp.co.lordario.Dratanor.Config
           qual_price_1, qual_price_2, qual_per, qual_pbr, qual_increase_ratio, unqual_buy_ratio,
           dayorweek_min, dayorweekmindiff, daily_change_value, daily_change_day,
           dayorweekmindiffday, p2, sg_count, sg2_ratio, active_day_vol, sbuyc65Criterion, sbuyc65P, sbuyc65Day,
-          sc65CriterionTime, iitemsTotalTurnoverValue, trustedItemsLendBalanceRatio, junkyCompaniesRatio);
+          sc65CriterionTime, itemsTotalTurnoverValue, trustedItemsLendBalanceRatio, junkyCompaniesRatio);
 
         return mid;
       }

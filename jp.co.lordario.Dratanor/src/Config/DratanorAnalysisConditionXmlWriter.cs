@@ -44,7 +44,7 @@ namespace jp.co.lordario.Dratanor.Config{
         private void WritePercentAttribute(XmlTextWriter w, Double percent) {
             w.WriteAttributeString("Percent", XmlConvert.ToString(percent));
         }
-        private void WriteDoulbeValueAttribute(XmlTextWriter w, Double value) {
+        private void WriteDoubleValueAttribute(XmlTextWriter w, Double value) {
             w.WriteAttributeString("Value", XmlConvert.ToString(value));
         }
         private void WriteNameAttribute(XmlTextWriter w, string name) {
@@ -78,14 +78,14 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("VolumeCondition");
             WriteUseAttribute(w, con.VolumeCondition.Use);
             WriteDaysAttribute(w, con.VolumeCondition.Span);
-            WriteDoulbeValueAttribute(w, con.VolumeCondition.VolumeAverage);
+            WriteDoubleValueAttribute(w, con.VolumeCondition.VolumeAverage);
             w.WriteEndElement();
 
 			// The element is named LowPriceCondition in the file, but its value comes from
 			// MinPriceCondition.
 			w.WriteStartElement("LowPriceCondition");
             WriteUseAttribute(w, con.MinPriceCondition.Use);
-            WriteDoulbeValueAttribute(w, con.MinPriceCondition.MinPrice);
+            WriteDoubleValueAttribute(w, con.MinPriceCondition.MinPrice);
             w.WriteEndElement();
 			w.WriteEndElement();
 
@@ -135,12 +135,12 @@ namespace jp.co.lordario.Dratanor.Config{
 
 			w.WriteStartElement("sruCondition2");
             WriteUseAttribute(w, con.Un2.Use);
-            WriteDoulbeValueAttribute(w, con.Un2.Value);
+            WriteDoubleValueAttribute(w, con.Un2.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("sruCondition3");
             WriteUseAttribute(w, con.Un3.Use);
-            WriteDoulbeValueAttribute(w, con.Un3.Value);
+            WriteDoubleValueAttribute(w, con.Un3.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("sruCondition4");
@@ -177,18 +177,18 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("sruCondition10");
             WriteUseAttribute(w, con.Un10.Use);
             WriteDaysAttribute(w, con.Un10.Days);
-            WriteDoulbeValueAttribute(w, con.Un10.Value);
+            WriteDoubleValueAttribute(w, con.Un10.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("sruCondition11");
             WriteUseAttribute(w, con.Un11.Use);
             WriteDaysAttribute(w, con.Un11.Days);
-            WriteDoulbeValueAttribute(w, con.Un11.Value);
+            WriteDoubleValueAttribute(w, con.Un11.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("sruCondition12");
             WriteUseAttribute(w, con.Un12.Use);
-            WriteDoulbeValueAttribute(w, con.Un12.Value);
+            WriteDoubleValueAttribute(w, con.Un12.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("sruCondition13");
@@ -210,7 +210,7 @@ namespace jp.co.lordario.Dratanor.Config{
 			// numbered child element.
 			w.WriteStartElement("dfPre");
             WriteUseAttribute(w, con.Pre.Use);
-            WriteDoulbeValueAttribute(w, con.Pre.Value);
+            WriteDoubleValueAttribute(w, con.Pre.Value);
 			w.WriteEndElement();
 
 			w.WriteStartElement("dfMain");
@@ -248,7 +248,7 @@ namespace jp.co.lordario.Dratanor.Config{
 
 			w.WriteStartElement("dfuCondition5");
             WriteUseAttribute(w, con.Un5.Use);
-            WriteDoulbeValueAttribute(w, con.Un5.Value);
+            WriteDoubleValueAttribute(w, con.Un5.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition6");
@@ -269,27 +269,27 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("dfuCondition9");
             WriteUseAttribute(w, con.Un9.Use);
             WriteDaysAttribute(w, con.Un9.Days);
-            WriteDoulbeValueAttribute(w, con.Un9.Value);
+            WriteDoubleValueAttribute(w, con.Un9.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition10");
             WriteUseAttribute(w, con.Un10.Use);
-            WriteDoulbeValueAttribute(w, con.Un10.Value);
+            WriteDoubleValueAttribute(w, con.Un10.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition11");
             WriteUseAttribute(w, con.Un11.Use);
-            WriteDoulbeValueAttribute(w, con.Un11.Value);
+            WriteDoubleValueAttribute(w, con.Un11.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition12");
             WriteUseAttribute(w, con.Un12.Use);
-            WriteDoulbeValueAttribute(w, con.Un12.Value);
+            WriteDoubleValueAttribute(w, con.Un12.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition13");
             WriteUseAttribute(w, con.Un13.Use);
-            WriteDoulbeValueAttribute(w, con.Un13.Value);
+            WriteDoubleValueAttribute(w, con.Un13.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition14");
@@ -326,14 +326,14 @@ namespace jp.co.lordario.Dratanor.Config{
 
 			w.WriteStartElement("acmCondition1");
             WriteUseAttribute(w, con.Main1.Use);
-            WriteDoulbeValueAttribute(w, con.Main1.Value);
+            WriteDoubleValueAttribute(w, con.Main1.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("acmCondition2");
             WriteUseAttribute(w, con.Main2.Use);
             // Main2's Value1 goes into the plain Value attribute, and only Value2 gets a numbered
             // name.
-            WriteDoulbeValueAttribute(w, con.Main2.Value1);
+            WriteDoubleValueAttribute(w, con.Main2.Value1);
             w.WriteAttributeString("Value2", XmlConvert.ToString(con.Main2.Value2));
             w.WriteEndElement();
 
@@ -362,30 +362,30 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("acuCondition3");
             WriteUseAttribute(w, con.Un3.Use);
             WriteDaysAttribute(w, con.Un3.Days);
-            WriteDoulbeValueAttribute(w, con.Un3.Value);
+            WriteDoubleValueAttribute(w, con.Un3.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("acuCondition4");
             WriteUseAttribute(w, con.Un4.Use);
             WriteDaysAttribute(w, con.Un4.Days);
-            WriteDoulbeValueAttribute(w, con.Un4.Value);
+            WriteDoubleValueAttribute(w, con.Un4.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("acuCondition5");
             WriteUseAttribute(w, con.Un5.Use);
             WriteDaysAttribute(w, con.Un5.Days);
-            WriteDoulbeValueAttribute(w, con.Un5.Value);
+            WriteDoubleValueAttribute(w, con.Un5.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("acuCondition6");
             WriteUseAttribute(w, con.Un6.Use);
             WriteDaysAttribute(w, con.Un6.Days);
-            WriteDoulbeValueAttribute(w, con.Un6.Value);
+            WriteDoubleValueAttribute(w, con.Un6.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("acuCondition7");
             WriteUseAttribute(w, con.Un7.Use);
-            WriteDoulbeValueAttribute(w, con.Un7.Value);
+            WriteDoubleValueAttribute(w, con.Un7.Value);
 			w.WriteEndElement();
 
 			w.WriteEndElement();
@@ -412,7 +412,7 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("rvmCondition1");
             WriteUseAttribute(w, con.Main.Use);
             WriteDaysAttribute(w, con.Main.Days);
-            WriteDoulbeValueAttribute(w, con.Main.Value);
+            WriteDoubleValueAttribute(w, con.Main.Value);
 			w.WriteEndElement();
 
 			w.WriteEndElement();
@@ -472,7 +472,7 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("sfMain");
 			w.WriteStartElement("sfmCondition1");
             WriteUseAttribute(w, con.Main.Use);
-            WriteDoulbeValueAttribute(w, con.Main.Value);
+            WriteDoubleValueAttribute(w, con.Main.Value);
 			w.WriteEndElement();
 
 			w.WriteEndElement();
@@ -524,7 +524,7 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("rvmCondition1");
             WriteUseAttribute(w, con.Main.Use);
             WriteDaysAttribute(w, con.Main.Days);
-            WriteDoulbeValueAttribute(w, con.Main.Value);
+            WriteDoubleValueAttribute(w, con.Main.Value);
 			w.WriteEndElement();
 
 			w.WriteEndElement();
@@ -578,7 +578,7 @@ namespace jp.co.lordario.Dratanor.Config{
             WriteAnalysisModeAttribute(w, mode);
 			w.WriteStartElement("dfPre");
             WriteUseAttribute(w, con.Pre.Use);
-            WriteDoulbeValueAttribute(w, con.Pre.Value);
+            WriteDoubleValueAttribute(w, con.Pre.Value);
 			w.WriteEndElement();
 
 
@@ -617,7 +617,7 @@ namespace jp.co.lordario.Dratanor.Config{
 
 			w.WriteStartElement("dfuCondition5");
             WriteUseAttribute(w, con.Un5.Use);
-            WriteDoulbeValueAttribute(w, con.Un5.Value);
+            WriteDoubleValueAttribute(w, con.Un5.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition6");
@@ -638,26 +638,26 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("dfuCondition9");
             WriteUseAttribute(w, con.Un9.Use);
             WriteDaysAttribute(w, con.Un9.Days);
-            WriteDoulbeValueAttribute(w, con.Un9.Value);
+            WriteDoubleValueAttribute(w, con.Un9.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition10");
             WriteUseAttribute(w, con.Un10.Use);
-            WriteDoulbeValueAttribute(w, con.Un10.Value);
+            WriteDoubleValueAttribute(w, con.Un10.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition11");
             WriteUseAttribute(w, con.Un11.Use);
-            WriteDoulbeValueAttribute(w, con.Un11.Value);
+            WriteDoubleValueAttribute(w, con.Un11.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("dfuCondition12");
             WriteUseAttribute(w, con.Un12.Use);
-            WriteDoulbeValueAttribute(w, con.Un12.Value);
+            WriteDoubleValueAttribute(w, con.Un12.Value);
             w.WriteEndElement();
 			w.WriteStartElement("dfuCondition13");
             WriteUseAttribute(w, con.Un13.Use);
-            WriteDoulbeValueAttribute(w, con.Un13.Value);
+            WriteDoubleValueAttribute(w, con.Un13.Value);
             w.WriteEndElement();
 			w.WriteStartElement("dfuCondition14");
             WriteUseAttribute(w, con.Un14.Use);
@@ -678,14 +678,14 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("bbPre");
 			w.WriteStartElement("bbpCondition1");
             WriteUseAttribute(w, con.Pre.Use);
-            WriteDoulbeValueAttribute(w, con.Pre.Value);
+            WriteDoubleValueAttribute(w, con.Pre.Value);
 			w.WriteEndElement();
 			w.WriteEndElement();
 
 			w.WriteStartElement("bbMain");
 			w.WriteStartElement("bbmCondition1");
             WriteUseAttribute(w, con.Main.Use);
-            WriteDoulbeValueAttribute(w, con.Main.Value);
+            WriteDoubleValueAttribute(w, con.Main.Value);
 			w.WriteEndElement();
 			w.WriteEndElement();
 
@@ -693,7 +693,7 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("bbUnqualified");
 			w.WriteStartElement("bbuCondition1");
             WriteUseAttribute(w, con.Un1.Use);
-            WriteDoulbeValueAttribute(w, con.Un1.Value);
+            WriteDoubleValueAttribute(w, con.Un1.Value);
             w.WriteEndElement();
 			w.WriteStartElement("bbuCondition2");
             WriteUseAttribute(w, con.Un2.Use);
@@ -803,12 +803,12 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("bb2Unqualified");
 			w.WriteStartElement("bbu2Condition1");
             WriteUseAttribute(w, con.Un1.Use);
-            WriteDoulbeValueAttribute(w, con.Un1.Value);
+            WriteDoubleValueAttribute(w, con.Un1.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("bbu2Condition2");
             WriteUseAttribute(w, con.Un2.Use);
-            WriteDoulbeValueAttribute(w, con.Un2.Value);
+            WriteDoubleValueAttribute(w, con.Un2.Value);
             w.WriteEndElement();
 
 			w.WriteStartElement("bbu2Condition3");
@@ -842,7 +842,7 @@ namespace jp.co.lordario.Dratanor.Config{
             w.WriteEndElement();
 			w.WriteStartElement("bbu2Condition9");
             WriteUseAttribute(w, con.Un9.Use);
-            WriteDoulbeValueAttribute(w, con.Un9.Value);
+            WriteDoubleValueAttribute(w, con.Un9.Value);
             w.WriteEndElement();
 			w.WriteStartElement("bbu2Condition10");
             WriteUseAttribute(w, con.Un10.Use);
@@ -856,11 +856,11 @@ namespace jp.co.lordario.Dratanor.Config{
 
 			w.WriteStartElement("bbu2Condition12");
             WriteUseAttribute(w, con.Un12.Use);
-            WriteDoulbeValueAttribute(w, con.Un12.Value);
+            WriteDoubleValueAttribute(w, con.Un12.Value);
             w.WriteEndElement();
 			w.WriteStartElement("bbu2Condition13");
             WriteUseAttribute(w, con.Un13.Use);
-            WriteDoulbeValueAttribute(w, con.Un13.Value);
+            WriteDoubleValueAttribute(w, con.Un13.Value);
             w.WriteEndElement();
 			w.WriteStartElement("bbu2Condition14");
             WriteUseAttribute(w, con.Un14.Use);
@@ -885,7 +885,7 @@ namespace jp.co.lordario.Dratanor.Config{
 			w.WriteStartElement("bbu2Condition19");
             WriteUseAttribute(w, con.Un19.Use);
             WriteDaysAttribute(w, con.Un19.Days);
-            WriteDoulbeValueAttribute(w, con.Un19.Value);
+            WriteDoubleValueAttribute(w, con.Un19.Value);
             w.WriteEndElement();
 			// Un20 to Un22 are written from their Percent property, while the Un conditions before
 			// them that write a Percent attribute use Value.

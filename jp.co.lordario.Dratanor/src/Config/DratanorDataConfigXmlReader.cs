@@ -125,15 +125,15 @@ namespace jp.co.lordario.Dratanor.Config
                     root.SelectSingleNode("inv:MaxHighLowConfig", nsmng));
             }
 
-            private HighLowLineChartConfig CreateHighLowConfig(XmlNode targetNdoe)
+            private HighLowLineChartConfig CreateHighLowConfig(XmlNode targetNode)
             {
                 return new HighLowLineChartConfig(
-                    XmlConvert.ToInt32(targetNdoe.Attributes["Days"].Value)
-                    , XmlConvert.ToBoolean(targetNdoe.Attributes["DaysFixed"].Value.ToLower())
-                    , XmlConvert.ToBoolean(targetNdoe.Attributes["Visible"].Value.ToLower())
-                    , Color.FromArgb(XmlConvert.ToInt32(targetNdoe.Attributes["HighColor"].Value))
-                    , Color.FromArgb(XmlConvert.ToInt32(targetNdoe.Attributes["LowColor"].Value))
-                    , Color.FromArgb(XmlConvert.ToInt32(targetNdoe.Attributes["LineColor"].Value)));
+                    XmlConvert.ToInt32(targetNode.Attributes["Days"].Value)
+                    , XmlConvert.ToBoolean(targetNode.Attributes["DaysFixed"].Value.ToLower())
+                    , XmlConvert.ToBoolean(targetNode.Attributes["Visible"].Value.ToLower())
+                    , Color.FromArgb(XmlConvert.ToInt32(targetNode.Attributes["HighColor"].Value))
+                    , Color.FromArgb(XmlConvert.ToInt32(targetNode.Attributes["LowColor"].Value))
+                    , Color.FromArgb(XmlConvert.ToInt32(targetNode.Attributes["LineColor"].Value)));
             }
 
             private void FillMLineConfig(XmlElement root, XmlNamespaceManager nsmng)

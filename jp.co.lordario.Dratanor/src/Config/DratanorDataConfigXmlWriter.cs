@@ -152,8 +152,8 @@ namespace jp.co.lordario.Dratanor.Config
             w.WriteAttributeString("Visible", (buyLineConfig.Visible || selLineConfig.Visible).ToString());
             w.WriteAttributeString("NoneReachVisible", (buyLineConfig.IsDrawNoneReach || selLineConfig.IsDrawNoneReach).ToString());
 
-            this.WriteStepLineConfigChileElement(w, "BuyStepLineConfig", buyLineConfig);
-            this.WriteStepLineConfigChileElement(w, "SelStepLineConfig", selLineConfig);
+            this.WriteStepLineConfigChildElement(w, "BuyStepLineConfig", buyLineConfig);
+            this.WriteStepLineConfigChildElement(w, "SelStepLineConfig", selLineConfig);
 
             w.WriteEndElement();
         }
@@ -162,7 +162,7 @@ namespace jp.co.lordario.Dratanor.Config
         /// Writes the colours and day count of one side of the step line. Visibility is not written
         /// here because it lives on the parent StepLine element.
         /// </summary>
-        private void WriteStepLineConfigChileElement(XmlTextWriter w, string localName, StepLineChartConfig config)
+        private void WriteStepLineConfigChildElement(XmlTextWriter w, string localName, StepLineChartConfig config)
         {
             w.WriteStartElement(localName);
             w.WriteAttributeString("GoLineColor", config.GoColor.ToArgb().ToString());

@@ -566,7 +566,7 @@ namespace jp.co.lordario.Dratanor.IndexRevolution
 			w.WriteEndElement();
 		}
 
-		private void WriteCondtionTitle( XmlTextWriter w, string title )
+		private void WriteConditionTitle( XmlTextWriter w, string title )
 		{
 			w.WriteStartElement( "Title" );
 			w.WriteString( title );
@@ -576,7 +576,7 @@ namespace jp.co.lordario.Dratanor.IndexRevolution
 		private void WriteCommonElement( XmlTextWriter w, IndexRevolutionConditionBase con )
 		{
 			WriteUse( w, con.Use );
-			WriteCondtionTitle( w, con.Name );
+			WriteConditionTitle( w, con.Name );
 		}
 
 		private void WriteConditionID( XmlTextWriter w, string id )

@@ -24,7 +24,7 @@ namespace jp.co.lordario.Stock.Data.SqlServer.Remoting {
 		/// <summary>
 		/// A new connection per call; the using blocks below own and dispose it.
 		/// </summary>
-		SqlConnection GetConnectiion(){
+		SqlConnection GetConnection(){
 			return new SqlConnection(Util.GetConnectionString(this._connectionKey));
 		}
 		IStockDataFactory GetFactory(SqlConnection con) {
@@ -32,21 +32,21 @@ namespace jp.co.lordario.Stock.Data.SqlServer.Remoting {
 		}
 		#region IStockDataFactory メンバ
 		public DateTime GetLastDate(StockDataType dataType) {
-			using (SqlConnection con = this.GetConnectiion()){				
+			using (SqlConnection con = this.GetConnection()){				
 				return this.GetFactory(con).GetLastDate(dataType);
 			}
 			
 		}
 
 		public DateTime[] GetValidMarketDays(StockDataType dataType) {
-			using (SqlConnection con = this.GetConnectiion()){				
+			using (SqlConnection con = this.GetConnection()){				
 				return this.GetFactory(con).GetValidMarketDays(dataType);
 			}
 			
 		}
 
 		public DateTime[] GetValidMarketDays(jp.co.lordario.DateSpan span, StockDataType dataType) {
-			using (SqlConnection con = this.GetConnectiion()){				
+			using (SqlConnection con = this.GetConnection()){				
 				return this.GetFactory(con).GetValidMarketDays(span, dataType);
 			}
 			
@@ -60,14 +60,14 @@ namespace jp.co.lordario.Stock.Data.SqlServer.Remoting {
 		}
 
 		public jp.co.lordario.Stock.StockData GetDefaultStockData(jp.co.lordario.DateSpan span, StockDataType dataType) {
-			using (SqlConnection con = this.GetConnectiion()){
+			using (SqlConnection con = this.GetConnection()){
 				return this.GetFactory(con).GetDefaultStockData(span, dataType);
 			}
 			
 		}
 
 		public jp.co.lordario.Stock.StockData CreateStockData(Brand brand,StockDataType dataType,jp.co.lordario.DateSpan span,bool supplementNoneTrade,bool useAdjustValue) {
-			using (SqlConnection con = this.GetConnectiion()){
+			using (SqlConnection con = this.GetConnection()){
 				try{
 					return this.GetFactory(con).CreateStockData(brand, dataType, span,supplementNoneTrade,useAdjustValue);
 				}catch(HasNoValidStockDataException ex){
@@ -77,7 +77,7 @@ namespace jp.co.lordario.Stock.Data.SqlServer.Remoting {
 			
 		}
 		public jp.co.lordario.Stock.StockData CreateStockData(Brand brand,StockDataType dataType,jp.co.lordario.DateSpan span) {
-			using (SqlConnection con = this.GetConnectiion()){
+			using (SqlConnection con = this.GetConnection()){
 				try{
 					return this.GetFactory(con).CreateStockData(brand, dataType, span);
 				}catch(HasNoValidStockDataException ex){
@@ -105,7 +105,7 @@ namespace jp.co.lordario.Stock.Data.SqlServer.Remoting {
 			get	{
 				// Reading DataSource needs no open connection; the connection is only built to
 				// parse the configured string.
-				using (SqlConnection con = this.GetConnectiion())
+				using (SqlConnection con = this.GetConnection())
 				{
 					return con.DataSource;
 				}

@@ -112,9 +112,8 @@ namespace jp.co.lordario.Stock.Chart
       get { return _font; }
       set
       {
-        // Disposes the previous font on replace, so a caller must not keep using the old Font
-        // after setting a new one.
-        if (_font != null) _font.Dispose();
+        // The font belongs to the caller and may be shared with other configs, so the old one
+        // is not disposed here.
         _font = value;
       }
     }

@@ -173,11 +173,11 @@ namespace jp.co.lordario.Stock.Chart
         // 描画条件を満たしているかを返す
         protected override bool ReadyToDraw()
         {
-            // Only daily data is drawn, and a positive withdraw point and interval are required; a
-            // zero interval would leave stepPoint unchanged and the step loops in DrawChart would
-            // never end.
+            // Only daily data is drawn, and a positive go price, withdraw point and interval are
+            // required; a zero go price or interval would leave stepPoint unchanged and the step
+            // loops in DrawChart would never end.
             return base.ReadyToDraw() && _stepConfig != null && _chartConfig != null &&
-                StepLineConfig.Use && StepLineConfig.WithdrawPoint > 0.0 &&
+                StepLineConfig.Use && StepLineConfig.GoPoint > 0.0 && StepLineConfig.WithdrawPoint > 0.0 &&
                 StepLineConfig.Interval > 0.0 && _chartConfig.Visible &&
                 _stockData.DataType.DataType == EnumStockDataType.Day;
         }

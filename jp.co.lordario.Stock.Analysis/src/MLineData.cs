@@ -35,16 +35,15 @@ namespace jp.co.lordario.Stock.Analysis
 			_compareDay = compareDay;
 			_items = new MLinePoint[_ave.Count];
 
-			// FillData runs before _startIndex is set, so SearchTrend sees StartIndex as 0 there
-			// and trend values before ave.StartIndex compare unfilled average values.
-			FillData();
-
 			// The first comparable day is compareDay-1 days past the average's first valid day;
 			// e.g. StartIndex 24 with compareDay 5 gives 28, and -1 when Count cannot reach it.
 			if ((ave.StartIndex + compareDay - 1) > ave.Count - 1)
 				_startIndex = -1;// compareDayで指定された日数が足りないので比較できない。
 			else
 				_startIndex = ave.StartIndex + compareDay - 1;
+
+			// FillData runs after _startIndex is set, so SearchTrend counts the days before it as flat.
+			FillData();
 		}
 
 		#endregion
@@ -98,7 +97,7 @@ namespace jp.co.lordario.Stock.Analysis
 		{
 			// Days before StartIndex, including every day when StartIndex is -1, count as flat, so
 			// FillData folds them into one flat run that starts at day 0.
-			if (index < StartIndex) { return EnumTrend.None; }
+			if (index < StartIndex || StartIndex < 0) { return EnumTrend.None; }
 
 			int sIndex = index - _compareDay;
 			// Clamping to 0 compares early days against the first day instead of indexing before

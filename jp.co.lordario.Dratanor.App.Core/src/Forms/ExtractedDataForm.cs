@@ -152,7 +152,14 @@ namespace jp.co.lordario.Dratanor.App.Core.Forms
 
 		private void SetExtractedData(string fileName)
 		{
-			_fac.ExtractedDataManager.GetExtractedDataSet(GetSelectedDataSpan());
+			// The file is read first, so a file that cannot be read leaves the old data set in use.
+			DratanorExtractedDataSet ds = new DratanorExtractedDataSet();
+			ds.ReadXml(fileName);
+			if(_ds != null)
+			{
+				_ds.Dispose();
+			}
+			_ds = ds;
 		}
 
 		private void ShowDataSheet()

@@ -42,7 +42,8 @@ namespace jp.co.lordario.Stock.Analysis
 			else
 				_startIndex = ave.StartIndex + compareDay - 1;
 
-			// FillData runs after _startIndex is set, so SearchTrend counts the days before it as flat.
+			// FillData runs after _startIndex is set, so SearchTrend counts the days before it as
+			// flat.
 			FillData();
 		}
 
